@@ -1,0 +1,17 @@
+namespace BrareMex.DirectoryService.Configuration.CSV
+{
+    /// <summary>
+    /// Defines possible dialog types.
+    /// </summary>
+    public enum CSVListConfigurationType
+    {
+        /// <summary>
+        /// Add CSV configuration.
+        /// </summary>
+        CSVListConfigurationTypeAdd=0,
+        /// <summary>
+        /// Edit CSV configuration.
+        /// </summary>
+        CSVListConfigurationTypeEdit=1
+    }
+}
