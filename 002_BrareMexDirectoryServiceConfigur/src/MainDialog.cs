@@ -102,11 +102,11 @@ namespace BrareMex.DirectoryService.Configuration
             CfgTreeNode root_node   = new CfgTreeNode(Str("ids_root_node"), Str("ids_root_node_description"));
             root_node.Name = OMDS_ROOT_NODE;
             root_node.Name = OMDS_ROOT_NODE;
-            CfgTreeNode hardware_node = new CfgTreeNode(CfgNodeType.Hardware, Str("ids_hardware_node"), Str("ids_hardware_node_description"));
+            CfgTreeNode hardware_node = new CfgTreeNode(CfgNodeType.CfgNodeTypeHardware, Str("ids_hardware_node"), Str("ids_hardware_node_description"));
             hardware_node.Name = OMDS_HARDWARE_NODE;
-            CfgTreeNode sources_node = new CfgTreeNode(CfgNodeType.Sources, Str("ids_sources_node"), Str("ids_sources_node_description"));
+            CfgTreeNode sources_node = new CfgTreeNode(CfgNodeType.CfgNodeTypeSources, Str("ids_sources_node"), Str("ids_sources_node_description"));
             sources_node.Name = OMDS_SOURCES_NODE;
-            CfgTreeNode service_node = new CfgTreeNode(CfgNodeType.Service, Str("ids_service_node"), Str("ids_service_node_description"));
+            CfgTreeNode service_node = new CfgTreeNode(CfgNodeType.CfgNodeTypeServiceConfig, Str("ids_service_node"), Str("ids_service_node_description"));
             service_node.Name = OMDS_SERVICE_NODE;
 
             m_main_tree.Nodes.Add(root_node);
@@ -242,11 +242,11 @@ namespace BrareMex.DirectoryService.Configuration
         {
             CfgTreeNode node = (CfgTreeNode)m_main_tree.SelectedNode;
 
-            if (node.NodeType == CfgNodeType.Hardware)
+            if (node.NodeType == CfgNodeType.CfgNodeTypeHardware)
             {
                 m_hardware_dlg.UpdateList(node);
             }
-            else if (node.NodeType == CfgNodeType.Service)
+            else if (node.NodeType == CfgNodeType.CfgNodeTypeServiceConfig)
             {
                 m_service_dlg.UpdateList(node);
             }
@@ -261,10 +261,10 @@ namespace BrareMex.DirectoryService.Configuration
 
             switch (node.NodeType)
             {
-                case CfgNodeType.Hardware:
+                case CfgNodeType.CfgNodeTypeHardware:
                     m_hardware_dlg.UpdateList(node);
                     break;
-                case CfgNodeType.Service:
+                case CfgNodeType.CfgNodeTypeServiceConfig:
                     break;
 
             }
@@ -554,7 +554,7 @@ namespace BrareMex.DirectoryService.Configuration
 
                 //
                 //SChedule
-                ScheduleType type = ScheduleType.Daily;
+                ScheduleType type = ScheduleType.ScheduleTypeDaily;
 
                 try
                 {
@@ -571,28 +571,28 @@ namespace BrareMex.DirectoryService.Configuration
                     {
                         case "M":
                             {
-                                type = ScheduleType.Monthly;
+                                type = ScheduleType.ScheduleTypeMonthly;
                                 schedule.ScheduleType = type; 
                                 schedule.WeekDay = Convert.ToInt32(w) - 1;
                                 break;
                             }
                         case "W":
                             {
-                                type = ScheduleType.Weekly;
+                                type = ScheduleType.ScheduleTypeWeekly;
                                 schedule.Time = new DateTime(2000, 1, 1, Convert.ToInt32(h), Convert.ToInt32(m), 0);
                                 schedule.WeekDay = Convert.ToInt32(w);
                                 break;
                             }
                         case "D":
                             {
-                                type = ScheduleType.Daily;
+                                type = ScheduleType.ScheduleTypeDaily;
                                 schedule.Time = new DateTime(2000, 1, 1, Convert.ToInt32(h), Convert.ToInt32(m), 0);
                                 schedule.WeekDay = Convert.ToInt32(w);
                                 break;
                             }
                         case "H":
                             {
-                                type = ScheduleType.Hourly;
+                                type = ScheduleType.ScheduleTypeHourly;
                                 schedule.Time = new DateTime(2000, 1, 1, Convert.ToInt32(h), Convert.ToInt32(m), 0);
                                 schedule.MinuteInterval = 0;
                                 schedule.WeekDay = Convert.ToInt32(w);

@@ -6,7 +6,6 @@ using System.ServiceProcess;
 using System.Threading;
 using System.Resources;
 
-using BrareMex.DirectoryService.Core;
 using Microsoft.Win32;
 
 namespace BrareMex.DirectoryService.Configuration

@@ -164,7 +164,7 @@ namespace BrareMex.DirectoryService.Configuration.Common
 					}
 					break;
 				}
-				case ScheduleType.ScheduleTypeHour:
+				case ScheduleType.ScheduleTypeHourly:
 				{
 					if(LogEngine != null)
 					{
@@ -188,7 +188,7 @@ namespace BrareMex.DirectoryService.Configuration.Common
 					}
 					break;
 				}
-				case ScheduleType.ScheduleTypeDay:
+				case ScheduleType.ScheduleTypeDaily:
 				{
 					if(LogEngine != null)
 					{
@@ -211,7 +211,7 @@ namespace BrareMex.DirectoryService.Configuration.Common
 					}
 					break;
 				}
-				case ScheduleType.ScheduleTypeWeek:
+				case ScheduleType.ScheduleTypeWeekly:
 				{
 					// WeekDay follows the DayOfWeek numbering, where Sunday is 0.
 					if(item.Time.Hour == CurrentTime.Hour && item.Time.Minute == CurrentTime.Minute && (item.WeekDay) == (int)(CurrentTime.DayOfWeek))
@@ -220,11 +220,11 @@ namespace BrareMex.DirectoryService.Configuration.Common
 					}
 					break;
 				}
-				case ScheduleType.ScheduleTypeMonth:
+				case ScheduleType.ScheduleTypeMonthly:
 				{
-					// For monthly schedules WeekDay holds the day of the month (1 to 31), so day
-					// 31 never fires in shorter months.
-					if(item.Time.Hour == CurrentTime.Hour && item.Time.Minute == CurrentTime.Minute && (item.WeekDay) == (CurrentTime.Day))
+					// For monthly schedules WeekDay holds the day of the month less one (0 for the
+					// 1st to 30 for the 31st), so the last day never fires in shorter months.
+					if(item.Time.Hour == CurrentTime.Hour && item.Time.Minute == CurrentTime.Minute && (item.WeekDay + 1) == (CurrentTime.Day))
 					{
 						return true;
 					}
@@ -447,9 +447,8 @@ namespace BrareMex.DirectoryService.Configuration.Common
 
 		public void Save()
 		{
-			// Relative path, so it resolves against the current directory, unlike Load(), which
-			// uses the startup folder.
-			Save(CONFIGURATION_FILE);
+			// Written where Load() reads it: the application's startup folder.
+			Save(Application.StartupPath+@"\"+CONFIGURATION_FILE);
 		}
 
 		private string Encode(string StringToEncode)

@@ -321,12 +321,12 @@ namespace BrareMex.DirectoryService.Configuration.Common
                 RegularExpressionItem ret = new RegularExpressionItem();
                 ret.Expression = m_search_pattern.Text;
                 ret.Replacement = m_replacement_pattern.Text;
-                ret.ExpressionType = RegularExpressionType.RegularExpressionTypeSearch;
+                ret.ExpressionType = RegularExpressionType.RegularExpressionTypeItemMatching;
 
                 // An empty replacement makes the item a pure search. Any replacement text, even a
                 // single space, makes it a replacement.
                 if(ret.Replacement != "")
-                    ret.ExpressionType = RegularExpressionType.RegularExpressionTypeReplacement;
+                    ret.ExpressionType = RegularExpressionType.RegularExpressionTypeItemSubstitute;
 
                 return ret;
             }

@@ -35,7 +35,7 @@ namespace BrareMex.DirectoryService.Configuration
 
         public static CfgNodeType GetNodeType()
         {
-            return CfgNodeType.Scheduler;
+            return CfgNodeType.CfgNodeTypeSourceCSV;
         }
 
         public static string GetLocalizedDisplayname()

@@ -315,11 +315,11 @@ namespace BrareMex.DirectoryService.Configuration.MSAD
                                             // replacement means replace.
                                             if (myExpressionItem.Replacement.Length > 0)
                                             {
-                                                myExpressionItem.ExpressionType = RegularExpressionType.Replace;
+                                                myExpressionItem.ExpressionType = RegularExpressionType.RegularExpressionTypeItemSubstitute;
                                             }
                                             else
                                             {
-                                                myExpressionItem.ExpressionType = RegularExpressionType.ExtractOnly;
+                                                myExpressionItem.ExpressionType = RegularExpressionType.RegularExpressionTypeItemMatching;
                                             }
                                             myItem.Selection_ExpressionItems.Add(myExpressionItem);
                                         }

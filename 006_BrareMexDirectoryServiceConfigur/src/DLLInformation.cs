@@ -49,7 +49,7 @@ namespace BrareMex.DirectoryService.Configuration {
         /// </summary>
         /// <returns></returns>
         public static CfgNodeType GetNodeType() {
-            return CfgNodeType.SourceNode;
+            return CfgNodeType.CfgNodeTypeSourceTXT;
         }
 
         /// <summary>

@@ -252,9 +252,9 @@ namespace BrareMex.DirectoryService.Configuration.CSV
 											// empty always comes back as Extract, whatever type it
 											// had before saving.
 											if(item.Replacement.Length>0)
-												item.ExpressionType=RegularExpressionType.Replace;
+												item.ExpressionType=RegularExpressionType.RegularExpressionTypeItemSubstitute;
 											else
-												item.ExpressionType=RegularExpressionType.Extract;
+												item.ExpressionType=RegularExpressionType.RegularExpressionTypeItemMatching;
 											criterion.Selection_ExpressionItems.Add(item);
 										}
 									}
@@ -272,9 +272,9 @@ namespace BrareMex.DirectoryService.Configuration.CSV
 											// non-empty replacement means Replace, otherwise
 											// Extract.
 											if(item.Replacement.Length>0)
-												item.ExpressionType=RegularExpressionType.Replace;
+												item.ExpressionType=RegularExpressionType.RegularExpressionTypeItemSubstitute;
 											else
-												item.ExpressionType=RegularExpressionType.Extract;
+												item.ExpressionType=RegularExpressionType.RegularExpressionTypeItemMatching;
 											criterion.Number_ExpressionItems.Add(item);
 										}
 									}

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Text;
 using System.Windows.Forms;
 using System.Resources;
-using BrareMex.DirectoryService.Core;
 
 using BrareMex.DirectoryService.Configuration.Common;
 
