@@ -619,9 +619,6 @@ namespace BrareMex.DirectoryService.Configuration.Common
 			// msgs
 			private const int WM_PAINT = 0x0f;
 		
-			[System.Runtime.InteropServices.DllImport("user32")]
-			static extern IntPtr GetWindowDC(IntPtr hwnd);
-        
 			private InfoTextBox m_parent;
 		
 			public			_InfoTextBox(InfoTextBox parent)
@@ -663,9 +660,8 @@ namespace BrareMex.DirectoryService.Configuration.Common
 					// Normal painting runs first so the hint is drawn over it.
 					base.WndProc(ref m);
 				
-					// GetWindowDC covers the whole window, so coordinates are relative to its
-					// outer corner.
-					using (Graphics g = Graphics.FromHdc(GetWindowDC(this.Handle)))
+					// Draws on the box's own surface; coordinates are relative to its corner.
+					using (Graphics g = this.CreateGraphics())
 					{
 						this.OnCustomPaint(g);
 					}

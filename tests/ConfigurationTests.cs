@@ -1,0 +1,39 @@
+using System;
+using System.IO;
+using System.Windows.Forms;
+using BrareMex.DirectoryService.Configuration.Common;
+using Xunit;
+
+namespace BrareMex.DirectoryService.Tests
+{
+	public class ConfigurationTests
+	{
+		[Fact]
+		public void SavedConfigurationLoadsBackWithItsValues()
+		{
+			MainConfigurationData data = new MainConfigurationData();
+			data.CreateUserInterfaceConfig().LastNode = "Hardware";
+			data.HardwareItems.Add(new ConfigHardwareItem { DisplayName = "Box 1", Address = "127.0.0.1", Password = "sécret;1", Description = "first", BoxID = "b1" });
+			ConfigScheduleItem schedule = new ConfigScheduleItem { DisplayName = "Nightly", ScheduleType = ScheduleType.ScheduleTypeDaily, Time = new DateTime(2001, 1, 1, 3, 15, 0), ScheduleId = "s1", MinuteInterval = 5, WeekDay = 2 };
+			schedule.HardwareLinks.Add("b1");
+			data.ScheduleItems.Add(schedule);
+			data.PluginItems.Add(new ConfigPluginItem { DisplayName = "CSV", XmlData = "<CSV><Item>1</Item></CSV>" });
+			data.Save();
+
+			string file = Path.Combine(Application.StartupPath, MainConfigurationData.CONFIGURATION_FILE);
+			Assert.True(File.Exists(file));
+			Assert.DoesNotContain("sécret", File.ReadAllText(file));
+
+			MainConfigurationData loaded = new MainConfigurationData();
+			loaded.Load();
+			Assert.Equal("Hardware", loaded.UserInterface.LastNode);
+			Assert.Equal("sécret;1", loaded.HardwareItems[0].Password);
+			Assert.Equal("127.0.0.1", loaded.GetHardwareItem("b1").Address);
+			ConfigScheduleItem back = loaded.GetScheduleItem("s1");
+			Assert.Equal(ScheduleType.ScheduleTypeDaily, back.ScheduleType);
+			Assert.Equal(new DateTime(2001, 1, 1, 3, 15, 0), back.Time);
+			Assert.Equal("b1", back.HardwareLinks[0]);
+			Assert.Contains("<Item>1</Item>", loaded.GetPluginItem("csv").XmlData);
+		}
+	}
+}
