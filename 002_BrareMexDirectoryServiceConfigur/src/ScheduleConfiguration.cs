@@ -61,7 +61,7 @@ namespace BrareMex.DirectoryService.Configuration
         public ScheduleConfiguration(ScheduleConfigurationType Type, string Guid)
         {
             InitializeComponent();
-            Text = GetResourceString("ids_add_schedule");
+            Text = GetResourceString("ids_edit_schedule");
 
             if (Type == ScheduleConfigurationType.ScheduleConfigurationTypeEdit)
             {
@@ -73,7 +73,7 @@ namespace BrareMex.DirectoryService.Configuration
                 // A new plan gets a fresh id to save under, while SetScheduler and FillList below
                 // still receive the passed Guid.
                 m_guid = CreateUniqueBoxId();
-                Text = GetResourceString("ids_edit_schedule");
+                Text = GetResourceString("ids_add_schedule");
             }
 
             m_type = Type;
@@ -123,7 +123,7 @@ namespace BrareMex.DirectoryService.Configuration
             string month_day = GetResourceString("ids_month_day_format");
 
             m_month_day.Items.Clear();
-            for (int i = 1; i < 31; i++)
+            for (int i = 1; i < 32; i++)
             {
                 string mday = String.Format(month_day, i);
                 m_month_day.Items.Add(mday);
@@ -449,7 +449,7 @@ namespace BrareMex.DirectoryService.Configuration
 
             if (dlg.ShowDialog() == DialogResult.OK)
             {
-                List<string> hl = dlg.GetSelectedItems();
+                List<string> hl = new List<string>(dlg.GetSelectedItems() ?? new string[0]);
 
                 foreach (string id in hl)
                 {
