@@ -423,7 +423,7 @@ namespace BrareMex.DirectoryService.Configuration
 
 
 
-                    IPEndPoint remoteEP = new IPEndPoint(IPAddress.Parse(IP_CAST_ADDR), PRIROZA_FOAM_PORT);
+                    IPEndPoint remoteEP = new IPEndPoint(IPAddress.Parse(Properties.Settings.Default.BroadcastAddress), PRIROZA_FOAM_PORT);
                     IPEndPoint localEP = new IPEndPoint(source, PRIROZA_FOAM_PORT);
 
                     UdpClient b = new UdpClient();

@@ -12,5 +12,14 @@ namespace BrareMex.DirectoryService.Configuration.Properties {
                 return defaultInstance;
             }
         }
+        
+        [global::System.Configuration.ApplicationScopedSettingAttribute()]
+        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+        [global::System.Configuration.DefaultSettingValueAttribute(UdpBoxFinder.IP_CAST_ADDR)]
+        public string BroadcastAddress {
+            get {
+                return ((string)(this["BroadcastAddress"]));
+            }
+        }
     }
 }
