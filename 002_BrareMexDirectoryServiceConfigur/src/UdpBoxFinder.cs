@@ -223,33 +223,37 @@ namespace BrareMex.DirectoryService.Configuration
 
         private void m_listen_thread_ProgressChanged(object sender, ProgressChangedEventArgs e)
         {
-            // All reply handling runs here on the UI thread, so the list and items are not touched
-            // by the listener thread.
+            // The listener is started from the worker thread, so its reports arrive on pool threads,
+            // several at once. The lock handles one reply at a time, so replies about one box merge
+            // into one entry.
             ListenThreadInfo nfo = (ListenThreadInfo)e.UserState;
 
-            // A find reply is recognised by "markF000" without "markF00000000". It is kept once
-            // per distinct text and is not counted as progress.
-            if (nfo.ResponseText.Contains("OMCA ") && nfo.ResponseText.Contains("markF000") && nfo.ResponseText.Contains("markF00000000") == false)
+            lock (m_items)
             {
-                if (m_boxlist_response.Contains(nfo.ResponseText) == false)
+                // A find reply is recognised by "markF000" without "markF00000000". It is kept once
+                // per distinct text and is not counted as progress.
+                if (nfo.ResponseText.Contains("OMCA ") && nfo.ResponseText.Contains("markF000") && nfo.ResponseText.Contains("markF00000000") == false)
                 {
-                    m_boxlist_response.Add(nfo.ResponseText);
+                    if (m_boxlist_response.Contains(nfo.ResponseText) == false)
+                    {
+                        m_boxlist_response.Add(nfo.ResponseText);
+                    }
+
+                    return;
                 }
 
-                return;
+                // Only messages starting with "OMCA" are box replies. This also drops the commands
+                // this program broadcasts itself.
+                if (!nfo.ResponseText.StartsWith("OMCA", StringComparison.Ordinal))
+                {
+                    return;
+                }
+
+                m_items.Add(nfo.ResponseText, nfo.RemoteIPAddress, GetResponseType(nfo.ResponseText));
+
+                m_percentage++;
+                m_main_thread.ReportProgress(0);
             }
-
-            // Only messages starting with "OMCA" are box replies. This also drops the commands
-            // this program broadcasts itself.
-            if (!nfo.ResponseText.StartsWith("OMCA", StringComparison.Ordinal))
-            {
-                return;
-            }
-
-            m_items.Add(nfo.ResponseText, nfo.RemoteIPAddress, GetResponseType(nfo.ResponseText));
-
-            m_percentage++;
-            m_main_thread.ReportProgress(0);
         }
         private void m_listen_thread_DoWork(object sender, DoWorkEventArgs e)
         {
