@@ -451,6 +451,8 @@ namespace BrareMex.DirectoryService.Configuration.TXT
             m_schedule_list.View = System.Windows.Forms.View.Details;
             m_schedule_list.ColumnClick += OnColumnClick;
             m_schedule_list.ItemMouseHover += OnListItemMouseHover;
+            m_schedule_list.MouseHover += OnMouseHover;
+            m_schedule_list.MouseLeave += OnMouseLeave;
             // 
             // m_col_name
             // 
