@@ -12,6 +12,10 @@ namespace BrareMex.DirectoryService.Configuration.CSV
         /// <summary>
         /// Edit CSV configuration.
         /// </summary>
-        CSVListConfigurationTypeEdit=1
+        CSVListConfigurationTypeEdit=1,
+        /// <summary>
+        /// Create a filter criterion.
+        /// </summary>
+        CSVListConfigurationTypeCreate=2
     }
 }
