@@ -170,6 +170,9 @@ namespace OmDirectoryService
             //  Start the worker thread and let it do the job.
             //
 
+            // The plugins' controls made this thread's context the WinForms one, which nothing
+            // pumps here: the worker reports to the thread pool instead.
+            SynchronizationContext.SetSynchronizationContext(null);
             m_worker.RunWorkerAsync(log);
             // OnStop waits only while both this flag and IsBusy are true. RunWorkerCompleted
             // clears the flag.
