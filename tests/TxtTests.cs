@@ -12,7 +12,7 @@ using DLLInformation = txt::BrareMex.DirectoryService.Configuration.DLLInformati
 
 namespace BrareMex.DirectoryService.Tests
 {
-	public class TxtTests : IClassFixture<BoxStandIn>
+	public class TxtTests : IClassFixture<BoxStandIn>, IDisposable
 	{
 		private readonly BoxStandIn m_box;
 		private readonly string m_dir = Path.Combine(Path.GetTempPath(), "txt-" + Guid.NewGuid().ToString("N"));
@@ -23,6 +23,11 @@ namespace BrareMex.DirectoryService.Tests
 			Directory.CreateDirectory(m_dir);
 			foreach (string f in Directory.GetFiles(box.Data))
 				File.Delete(f);
+		}
+
+		public void Dispose()
+		{
+			Directory.Delete(m_dir, true);
 		}
 
 		private string P(string name) { return Path.Combine(m_dir, name); }
@@ -100,7 +105,8 @@ namespace BrareMex.DirectoryService.Tests
 			Assert.Empty(queue);
 		}
 
-		/// <summary>A step that fills the dialog of the named class and clicks its OK (by name: the plugin loader loads its own copy of the assembly).</summary>
+		/// <summary>A step that fills the dialog of the named class and clicks its OK (by class name, so that it also matches the dialogs
+		/// of the copy of the assembly that the plugin loader loads with Assembly.LoadFile).</summary>
 		private static Func<Form, bool> Ok(string dialog, Action<Form> fill)
 		{
 			return f => {
@@ -240,6 +246,21 @@ namespace BrareMex.DirectoryService.Tests
 				.Concat(new byte[] { 4 }).Concat(System.Text.Encoding.ASCII.GetBytes("4711"))
 				.Concat(new byte[] { 4 }).Concat(System.Text.Encoding.ASCII.GetBytes("9999")), lst);
 			Assert.Equal(lst, File.ReadAllBytes(P("backup.lst")));
+		}
+
+		[Fact]
+		public void CreateAppendsToTheDestinationWhenSetAndLeavesItAloneWhenTheSourceIsMissing()
+		{
+			TXTListItemConfig config = Numbers("g1");
+			config.AddItemToExistingDestination = true;
+			WriteConfig();
+			File.WriteAllLines(P("g1.txt"), new[] { "1234" });
+			Assert.True(DLLInformation.CreateAsciiNumberListFile(config));
+			Assert.Equal(new[] { "1234", "0815;Miller", "4711", "9999" }, File.ReadAllLines(P("g1.txt")));
+
+			config.SourcePath = P("missing.txt");
+			Assert.False(DLLInformation.CreateAsciiNumberListFile(config));
+			Assert.Equal(new[] { "1234", "0815;Miller", "4711", "9999" }, File.ReadAllLines(P("g1.txt")));
 		}
 
 		[Fact]
