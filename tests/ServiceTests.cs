@@ -1,10 +1,15 @@
+extern alias txt;
+extern alias csv;
 using System;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Threading;
+using System.Windows.Forms;
 using BrareMex.DirectoryService.Configuration.Common;
 using Xunit;
+using CSV = csv::BrareMex.DirectoryService.Configuration.CSV;
+using TXT = txt::BrareMex.DirectoryService.Configuration.TXT;
 
 namespace BrareMex.DirectoryService.Tests
 {
@@ -53,8 +58,13 @@ namespace BrareMex.DirectoryService.Tests
 
 		public bool WaitFor(EventLogEntryType type, string text)
 		{
+			return WaitFor(() => Entries(type).Any(entry => entry.Contains(text)));
+		}
+
+		public static bool WaitFor(Func<bool> condition)
+		{
 			for (DateTime end = DateTime.Now.AddSeconds(30); DateTime.Now < end; Thread.Sleep(200))
-				if (Entries(type).Any(entry => entry.Contains(text)))
+				if (condition())
 					return true;
 			return false;
 		}
@@ -106,6 +116,52 @@ namespace BrareMex.DirectoryService.Tests
 				Assert.True(took < TimeSpan.FromSeconds(10), took.ToString());
 				Assert.Single(service.Entries(EventLogEntryType.Information), entry => entry.Contains("The service has been stopped."));
 				Assert.False(File.Exists(service.LockFile));
+			}
+		}
+
+		[Fact]
+		public void CycleBuildsAndUploadsThePluginsListsAndLogsAPluginError()
+		{
+			using (BoxStandIn box = new BoxStandIn())
+			using (ServiceRun service = new ServiceRun())
+			{
+				string P(string name) => Path.Combine(service.Folder, name);
+				File.WriteAllLines(P("numbers.txt"), new[] { "4711", "0815" });
+				File.WriteAllLines(P("people.csv"), new[] { "Name;Phone", "Ann;0301234" });
+
+				// As the tool saves it: the box stand-in, a schedule due every minute, one TXT and two CSV lists (one source missing).
+				MainConfigurationData data = new MainConfigurationData();
+				data.CreateUserInterfaceConfig().LastNode = "";
+				data.HardwareItems.Add(new ConfigHardwareItem { DisplayName = "Box", Address = "127.0.0.1", Password = BoxStandIn.Password, BoxID = "b1" });
+				ConfigScheduleItem schedule = new ConfigScheduleItem { DisplayName = "Minutely", ScheduleId = "s1", ScheduleType = ScheduleType.ScheduleTypeMinute, MinuteInterval = 1 };
+				schedule.HardwareLinks.Add("b1");
+				data.ScheduleItems.Add(schedule);
+				TXT.TXTListItemConfig text = new TXT.TXTListItemConfig { ConfigName = "numbers", Guid = "t1", SourcePath = P("numbers.txt"), DestinationPath = P("numbers-list.txt") };
+				text.SearchCriteria.Add(new TXT.TXTFilterCriterion { Selection_SimpleTextMatch = "" });
+				text.ScheduleItems.Add("s1");
+				text.EncodeXml();
+				TXT.TXTListItemConfigCollection texts = new TXT.TXTListItemConfigCollection { text };
+				data.CreatePluginItem(TXT.SourceTXT.PLUGIN_NAME_TXT).XmlData = texts.GetXmlData();
+				CSV.CSVListItemConfigCollection tables = new CSV.CSVListItemConfigCollection();
+				foreach (string name in new[] { "people", "missing" })
+				{
+					CSV.CSVListItemConfig table = new CSV.CSVListItemConfig { ConfigName = name, Guid = name, SourcePath = P(name + ".csv"), DestinationPath = P(name + "-list.txt") };
+					table.SearchCriteria.Add(new CSV.CSVFilterCriterion { Selection_SourceColumn = 0, Selection_SimpleTextMatch = "Ann", Number_SourceColumn = 1 });
+					table.ScheduleItems.Add("s1");
+					table.EncodeXml();
+					tables.Add(table);
+				}
+				data.CreatePluginItem(CSV.SourceCSV.PLUGIN_NAME_CSV).XmlData = tables.GetXmlData();
+				data.Save();
+				File.Copy(Path.Combine(Application.StartupPath, MainConfigurationData.CONFIGURATION_FILE), Path.Combine(service.ServiceFolder, MainConfigurationData.CONFIGURATION_FILE));
+
+				service.Start();
+				string[] lists = { "numbers-list.lst", "people-list.lst" };
+				Assert.True(ServiceRun.WaitFor(() => lists.All(l => File.Exists(Path.Combine(box.Data, l)))));
+				foreach (string l in lists)
+					Assert.Equal(File.ReadAllBytes(P(l)), File.ReadAllBytes(Path.Combine(box.Data, l)));
+				Assert.Equal(new[] { "0301234" }, File.ReadAllLines(P("people-list.txt")));
+				Assert.True(service.WaitFor(EventLogEntryType.Error, "List creation"));
 			}
 		}
 	}
