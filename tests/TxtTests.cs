@@ -93,10 +93,13 @@ namespace BrareMex.DirectoryService.Tests
 		private static void Drive(Action start, params Func<Form, bool>[] steps)
 		{
 			Queue<Func<Form, bool>> queue = new Queue<Func<Form, bool>>(steps);
+			DateTime end = DateTime.Now.AddSeconds(30);
 			Timer timer = new Timer { Interval = 50 };
 			timer.Tick += delegate {
 				Form top = Application.OpenForms.Count > 0 ? Application.OpenForms[Application.OpenForms.Count - 1] : null;
-				if (queue.Count > 0 && top != null && queue.Peek()(top))
+				if (top != null && top.Modal && DateTime.Now > end)
+					top.DialogResult = DialogResult.Cancel; // a step that never matches fails the test instead of hanging it
+				else if (queue.Count > 0 && top != null && queue.Peek()(top))
 					queue.Dequeue();
 			};
 			timer.Start();
