@@ -316,24 +316,24 @@ namespace BrareMex.DirectoryService.Configuration
             {
                 // Index 0 of the month-day list stands for the 1st, so the day is SelectedIndex +
                 // 1.
-                next = new DateTime(now.Year, now.Month, m_month_day.SelectedIndex + 1, m_month_time.Value.Hour, m_month_time.Value.Minute, m_month_time.Value.Second);
+                int month = now.Month;
+                int year = now.Year;
 
                 // This month's day has passed, so the same day next month is used. Example: on the
                 // 20th with index 9 picked at 08:00, the 10th has passed and the result is the
-                // 10th of next month. In December the month wraps to January of the next year.
-                if (next < now)
+                // 10th of next month. In December the month wraps to January of the next year. A
+                // month without the picked day (the 31st in April) is passed over, as the
+                // service's check never fires in it.
+                while (m_month_day.SelectedIndex + 1 > DateTime.DaysInMonth(year, month) ||
+                    (next = new DateTime(year, month, m_month_day.SelectedIndex + 1, m_month_time.Value.Hour, m_month_time.Value.Minute, m_month_time.Value.Second)) < now)
                 {
-                    int month = now.Month;
                     month++;
-                    int year = now.Year;
 
                     if (month > 12)
                     {
                         month = 1;
                         year++;
                     }
-
-                    next = new DateTime(year, month, m_month_day.SelectedIndex + 1, m_month_time.Value.Hour, m_month_time.Value.Minute, m_month_time.Value.Second);
                 }
             }
             else if (m_weekly.Checked)
