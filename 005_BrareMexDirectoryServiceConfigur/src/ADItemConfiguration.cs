@@ -87,7 +87,7 @@ namespace BrareMex.DirectoryService.Configuration.MSAD
             this.m_type = Type;
             // Only a new criterion gets defaults here. In edit mode the fields are expected to be
             // filled afterwards through Content.
-            if (Type == MSADListConfigurationType.MSADListConfigurationTypeNew)
+            if (Type == MSADListConfigurationType.MSADListConfigurationTypeAdd)
             {
                 MSADFilterCriterion criterion = new MSADFilterCriterion();
                 this.m_displayname.Text = this.GetResourceString("ids_new_filter");
@@ -193,6 +193,7 @@ namespace BrareMex.DirectoryService.Configuration.MSAD
         {
             RegularExpressionEditorTestData data = new RegularExpressionEditorTestData();
             ADExporter exporter = new ADExporter(this.m_DC, this.m_objectclass.Text, this.m_attributes.Text, this.m_Username, this.m_Password, this.m_GC, this.m_use_resp_groups.Checked);
+            exporter.RootDn = this.m_BaseDN;
             if (exporter.ExecuteForTest())
             {
                 foreach (ADExportItem item in exporter.Content)

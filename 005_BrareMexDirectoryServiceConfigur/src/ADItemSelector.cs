@@ -92,7 +92,7 @@ namespace BrareMex.DirectoryService.Configuration.MSAD
 			m_progress.Visible = false;
 			m_status_label.Visible = true;
 
-			if (Mode == ADItemSelectionMode.ADItemSelectionClass)
+			if (Mode == ADItemSelectionMode.ADItemSelectionObjectClass)
 			{
 				// Add list of typical classes...
 				m_list.Groups.Add("typical", GetResourceString("ids_typical_classes"));
@@ -135,7 +135,7 @@ namespace BrareMex.DirectoryService.Configuration.MSAD
 			BackgroundWorker worker = (BackgroundWorker)sender;
 			System.DirectoryServices.DirectoryEntry r = new System.DirectoryServices.DirectoryEntry("LDAP://rootdse");
 
-			if ((ADItemSelectionMode)e.Argument == ADItemSelectionMode.ADItemSelectionClass)
+			if ((ADItemSelectionMode)e.Argument == ADItemSelectionMode.ADItemSelectionObjectClass)
 			{
 				// Directory class...
 				string scheme = (string)r.Properties["schemaNamingContext"].Value;
