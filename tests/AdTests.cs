@@ -80,7 +80,7 @@ msRTCSIP-Line: tel:+49 30 1234-50
 		}
 	}
 
-	public class AdTests : IClassFixture<AdDirectory>, IClassFixture<BoxStandIn>
+	public class AdTests : IClassFixture<AdDirectory>, IClassFixture<BoxStandIn>, IDisposable
 	{
 		private readonly AdDirectory m_ad;
 		private readonly BoxStandIn m_box;
@@ -91,6 +91,11 @@ msRTCSIP-Line: tel:+49 30 1234-50
 			m_ad = ad;
 			m_box = box;
 			Directory.CreateDirectory(m_work);
+		}
+
+		public void Dispose()
+		{
+			Directory.Delete(m_work, true);
 		}
 
 		private static T F<T>(object o, string name)
