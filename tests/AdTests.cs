@@ -129,19 +129,19 @@ msRTCSIP-Line: tel:+49 30 1234-50
 		}
 
 		/// <summary>Staff numbers from msRTCSIP-Line/-PrivateLine and FAX proxies, "+4930" rewritten to "0".</summary>
-		private MSADListItemConfig StaffList(string name, string password)
+		internal static MSADListItemConfig StaffList(string dc, string folder, string name, string password)
 		{
 			MSADListItemConfig list = new MSADListItemConfig();
 			list.Guid = Guid.NewGuid().ToString();
 			list.ConfigName = name;
 			list.SpecificDC = true;
-			list.Dc = m_ad.Dc;
+			list.Dc = dc;
 			list.RootPath = AdDirectory.Root;
 			list.Username = AdDirectory.User;
 			list.Password = password;
-			list.DestinationPath = Path.Combine(m_work, name + ".txt");
+			list.DestinationPath = Path.Combine(folder, name + ".txt");
 			list.EnableLog = true;
-			list.LogfilePath = Path.Combine(m_work, name + ".log");
+			list.LogfilePath = Path.Combine(folder, name + ".log");
 			MSADFilterCriterion criterion = new MSADFilterCriterion();
 			criterion.Displayname = "Staff";
 			criterion.Selection_Attributes = "msRTCSIP-Line, msRTCSIP-PrivateLine, proxyAddresses";
@@ -312,7 +312,7 @@ msRTCSIP-Line: tel:+49 30 1234-50
 		[Fact]
 		public void CreateNowWritesTheRewrittenNumbersOfTheMatchingEntriesAndTheLst()
 		{
-			MSADListItemConfig list = StaffList("staff", AdDirectory.Password);
+			MSADListItemConfig list = StaffList(m_ad.Dc, m_work, "staff", AdDirectory.Password);
 			SaveConfiguration(new ConfigScheduleItem[0], list);
 			ADListConfiguration dlg = new ADListConfiguration(MSADListConfigurationType.MSADListConfigurationTypeEdit, list.Guid);
 			dlg.Show();
@@ -327,13 +327,13 @@ msRTCSIP-Line: tel:+49 30 1234-50
 		[Fact]
 		public void AFailedDirectorySearchIsLoggedAndKeepsThePreviousList()
 		{
-			MSADListItemConfig wrongPassword = StaffList("wrongpw", "wrong");
+			MSADListItemConfig wrongPassword = StaffList(m_ad.Dc, m_work, "wrongpw", "wrong");
 			File.WriteAllText(wrongPassword.DestinationPath, "previous\n");
 			Assert.False(AdPlugin.CreateAsciiNumberListFile(wrongPassword));
 			Assert.Equal("previous\n", File.ReadAllText(wrongPassword.DestinationPath));
 			Assert.Contains("Invalid Credentials", File.ReadAllText(wrongPassword.LogfilePath));
 
-			MSADListItemConfig wrongRoot = StaffList("wrongroot", AdDirectory.Password);
+			MSADListItemConfig wrongRoot = StaffList(m_ad.Dc, m_work, "wrongroot", AdDirectory.Password);
 			wrongRoot.RootPath = "ou=Nowhere,dc=ad,dc=test";
 			Assert.False(AdPlugin.CreateAsciiNumberListFile(wrongRoot));
 			Assert.False(File.Exists(wrongRoot.DestinationPath));
@@ -343,7 +343,7 @@ msRTCSIP-Line: tel:+49 30 1234-50
 		[Fact]
 		public void TransferNowUploadsTheLstToTheBoxesOfTheSchedules()
 		{
-			MSADListItemConfig list = StaffList("upload", AdDirectory.Password);
+			MSADListItemConfig list = StaffList(m_ad.Dc, m_work, "upload", AdDirectory.Password);
 			list.ScheduleItems.Add("s1");
 			SaveConfiguration(new[] { new ConfigScheduleItem { DisplayName = "Nightly", ScheduleId = "s1", ScheduleType = ScheduleType.ScheduleTypeDaily } }, list);
 			ADListConfiguration dlg = new ADListConfiguration(MSADListConfigurationType.MSADListConfigurationTypeEdit, list.Guid);
@@ -358,9 +358,9 @@ msRTCSIP-Line: tel:+49 30 1234-50
 		[Fact]
 		public void ServiceExecuteBuildsAndUploadsOnlyTheListsOfDueSchedules()
 		{
-			MSADListItemConfig due = StaffList("due", AdDirectory.Password);
+			MSADListItemConfig due = StaffList(m_ad.Dc, m_work, "due", AdDirectory.Password);
 			due.ScheduleItems.Add("every-minute");
-			MSADListItemConfig later = StaffList("later", AdDirectory.Password);
+			MSADListItemConfig later = StaffList(m_ad.Dc, m_work, "later", AdDirectory.Password);
 			later.ScheduleItems.Add("later");
 			SaveConfiguration(new[] {
 				new ConfigScheduleItem { DisplayName = "Every minute", ScheduleId = "every-minute", ScheduleType = ScheduleType.ScheduleTypeMinute, MinuteInterval = 1 },

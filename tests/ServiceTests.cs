@@ -1,5 +1,6 @@
 extern alias txt;
 extern alias csv;
+extern alias msad;
 using System;
 using System.Diagnostics;
 using System.IO;
@@ -9,6 +10,7 @@ using System.Windows.Forms;
 using BrareMex.DirectoryService.Configuration.Common;
 using Xunit;
 using CSV = csv::BrareMex.DirectoryService.Configuration.CSV;
+using MSAD = msad::BrareMex.DirectoryService.Configuration.MSAD;
 using TXT = txt::BrareMex.DirectoryService.Configuration.TXT;
 
 namespace BrareMex.DirectoryService.Tests
@@ -123,13 +125,14 @@ namespace BrareMex.DirectoryService.Tests
 		public void CycleBuildsAndUploadsThePluginsListsAndLogsAPluginError()
 		{
 			using (BoxStandIn box = new BoxStandIn())
+			using (AdDirectory ad = new AdDirectory())
 			using (ServiceRun service = new ServiceRun())
 			{
 				string P(string name) => Path.Combine(service.Folder, name);
 				File.WriteAllLines(P("numbers.txt"), new[] { "4711", "0815" });
 				File.WriteAllLines(P("people.csv"), new[] { "Name;Phone", "Ann;0301234" });
 
-				// As the tool saves it: the box stand-in, a schedule due every minute, one TXT and two CSV lists (one source missing).
+				// As the tool saves it: the box stand-in, a schedule due every minute, one TXT, two CSV (one source missing) and one AD list.
 				MainConfigurationData data = new MainConfigurationData();
 				data.CreateUserInterfaceConfig().LastNode = "";
 				data.HardwareItems.Add(new ConfigHardwareItem { DisplayName = "Box", Address = "127.0.0.1", Password = BoxStandIn.Password, BoxID = "b1" });
@@ -152,15 +155,20 @@ namespace BrareMex.DirectoryService.Tests
 					tables.Add(table);
 				}
 				data.CreatePluginItem(CSV.SourceCSV.PLUGIN_NAME_CSV).XmlData = tables.GetXmlData();
+				MSAD.MSADListItemConfig staff = AdTests.StaffList(ad.Dc, service.Folder, "staff", AdDirectory.Password);
+				staff.ScheduleItems.Add("s1");
+				staff.EncodeXml();
+				data.CreatePluginItem(MSAD.SourceMSAD.PLUGIN_NAME_MSAD).XmlData = new MSAD.MSADListItemConfigCollection { staff }.GetXmlData();
 				data.Save();
 				File.Copy(Path.Combine(Application.StartupPath, MainConfigurationData.CONFIGURATION_FILE), Path.Combine(service.ServiceFolder, MainConfigurationData.CONFIGURATION_FILE));
 
 				service.Start();
-				string[] lists = { "numbers-list.lst", "people-list.lst" };
+				string[] lists = { "numbers-list.lst", "people-list.lst", "staff.lst" };
 				Assert.True(ServiceRun.WaitFor(() => lists.All(l => File.Exists(Path.Combine(box.Data, l)))));
 				foreach (string l in lists)
 					Assert.Equal(File.ReadAllBytes(P(l)), File.ReadAllBytes(Path.Combine(box.Data, l)));
 				Assert.Equal(new[] { "0301234" }, File.ReadAllLines(P("people-list.txt")));
+				Assert.Equal(new[] { "0123410", "0123420", "0123499" }, File.ReadAllLines(P("staff.txt")).OrderBy(n => n));
 				Assert.True(service.WaitFor(EventLogEntryType.Error, "List creation"));
 			}
 		}
