@@ -1,17 +1,16 @@
 extern alias msad;
 
 using System;
-using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Net;
 using System.Net.Sockets;
-using System.Reflection;
 using System.Windows.Forms;
 using BrareMex.DirectoryService.Configuration.Common;
 using msad::BrareMex.DirectoryService.Configuration.MSAD;
 using Xunit;
 using AdPlugin = msad::BrareMex.DirectoryService.Configuration.DLLInformation;
+using static BrareMex.DirectoryService.Tests.Ui;
 
 namespace BrareMex.DirectoryService.Tests
 {
@@ -50,6 +49,7 @@ objectClass: user
 cn: Eve
 msRTCSIP-Line: tel:+49 30 1234-50
 ";
+		private static readonly string Script = "\"" + Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "..", "stubs", "ad", "slapd.sh")) + "\" ";
 		private readonly string m_dir = Path.Combine(Path.GetTempPath(), "ad-" + Guid.NewGuid().ToString("N"));
 		public readonly string Dc;
 
@@ -62,21 +62,13 @@ msRTCSIP-Line: tel:+49 30 1234-50
 			Dc = "127.0.0.1:" + port;
 			string ldif = m_dir + ".ldif";
 			File.WriteAllText(ldif, Entries);
-			Run(string.Format("start {0} \"{1}\" secret \"{2}\"", port, m_dir, ldif));
+			Run("/bin/sh", Script + string.Format("start {0} \"{1}\" secret \"{2}\"", port, m_dir, ldif));
 			File.Delete(ldif);
-		}
-
-		private static void Run(string arguments)
-		{
-			string script = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "..", "stubs", "ad", "slapd.sh"));
-			Process p = Process.Start(new ProcessStartInfo("/bin/sh", "\"" + script + "\" " + arguments) { UseShellExecute = false });
-			p.WaitForExit();
-			Assert.Equal(0, p.ExitCode);
 		}
 
 		public void Dispose()
 		{
-			Run("stop \"" + m_dir + "\"");
+			Run("/bin/sh", Script + "stop \"" + m_dir + "\"");
 		}
 	}
 
@@ -96,36 +88,6 @@ msRTCSIP-Line: tel:+49 30 1234-50
 		public void Dispose()
 		{
 			Directory.Delete(m_work, true);
-		}
-
-		private static T F<T>(object o, string name)
-		{
-			return (T)o.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(o);
-		}
-
-		/// <summary>Runs act on the next shown form of that type (a modal dialog opened after this call).</summary>
-		private static void WhenShown(string type, Action<Form> act)
-		{
-			Timer t = new Timer { Interval = 100 };
-			t.Tick += (s, e) =>
-			{
-				Form f = Application.OpenForms.Cast<Form>().LastOrDefault(x => x.GetType().Name == type && x.Visible);
-				if (f == null)
-					return;
-				t.Stop();
-				t.Dispose();
-				try
-				{
-					act(f);
-				}
-				catch
-				{
-					// A failed step closes its dialog, so the test fails instead of hanging.
-					f.Close();
-					throw;
-				}
-			};
-			t.Start();
 		}
 
 		/// <summary>Staff numbers from msRTCSIP-Line/-PrivateLine and FAX proxies, "+4930" rewritten to "0".</summary>
@@ -201,27 +163,20 @@ msRTCSIP-Line: tel:+49 30 1234-50
 			ListView list = F<ListView>(plugin.SubDialog, "m_ads_list");
 			Assert.Empty(list.Items);
 
-			WhenShown("ADListConfiguration", dlg =>
+			Drive(F<ToolStripButton>(plugin.SubDialog, "m_add_ads").PerformClick, Ok("ADListConfiguration", dlg =>
 			{
 				F<TextBox>(dlg, "m_name").Text = "Staff";
 				TextBox password = F<TextBox>(dlg, "m_password");
 				password.Focus();
 				password.Text = "pw-secret";
 				F<TextBox>(dlg, "m_description").Focus();
-				F<Button>(dlg, "m_ok").PerformClick();
-			});
-			F<ToolStripButton>(plugin.SubDialog, "m_add_ads").PerformClick();
+			}));
 			Assert.Equal("Staff", list.Items[0].Text);
 			Assert.DoesNotContain("pw-secret", File.ReadAllText(Path.Combine(Application.StartupPath, MainConfigurationData.CONFIGURATION_FILE)));
 			Assert.Equal("pw-secret", StoredList(0).Password);
 
 			list.Items[0].Selected = true;
-			WhenShown("ADListConfiguration", dlg =>
-			{
-				F<TextBox>(dlg, "m_description").Text = "edited";
-				F<Button>(dlg, "m_ok").PerformClick();
-			});
-			F<ToolStripButton>(plugin.SubDialog, "m_prop_ads").PerformClick();
+			Drive(F<ToolStripButton>(plugin.SubDialog, "m_prop_ads").PerformClick, Ok("ADListConfiguration", dlg => F<TextBox>(dlg, "m_description").Text = "edited"));
 			Assert.Equal("edited", list.Items[0].SubItems[1].Text);
 
 			list.Items[0].Selected = true;
@@ -232,8 +187,12 @@ msRTCSIP-Line: tel:+49 30 1234-50
 
 			list.Items[0].Selected = false;
 			list.Items[1].Selected = true;
-			WhenShown("MessageBoxForm", box => box.Controls.OfType<Button>().Single(b => b.Text.Replace("&", "") == "Yes").PerformClick());
-			F<ToolStripButton>(plugin.SubDialog, "m_remove_ads").PerformClick();
+			Drive(F<ToolStripButton>(plugin.SubDialog, "m_remove_ads").PerformClick, box =>
+			{
+				if (box.GetType().Name != "MessageBoxForm") return false;
+				box.Controls.OfType<Button>().Single(b => b.Text.Replace("&", "") == "Yes").PerformClick();
+				return true;
+			});
 			Assert.Equal(new[] { "Staff" }, list.Items.Cast<ListViewItem>().Select(i => i.Text));
 			host.Close();
 		}
@@ -255,16 +214,12 @@ msRTCSIP-Line: tel:+49 30 1234-50
 			F<TextBox>(dlg, "m_username").Focus();
 			F<CheckBox>(dlg, "m_enable_log").Checked = true;
 
-			WhenShown("ScheduleSelector", sel =>
-			{
-				F<ListView>(sel, "m_list").Items[0].Selected = true;
-				F<Button>(sel, "m_ok").PerformClick();
-			});
-			F<ToolStripButton>(dlg, "m_add_schedule").PerformClick();
+			Drive(F<ToolStripButton>(dlg, "m_add_schedule").PerformClick, Ok("ScheduleSelector", sel => F<ListView>(sel, "m_list").Items[0].Selected = true));
 
 			string tested = null;
-			WhenShown("ADItemConfiguration", item =>
+			Drive(F<ToolStripButton>(dlg, "m_add_filter").PerformClick, item =>
 			{
+				if (item.GetType().Name != "ADItemConfiguration") return false;
 				// A new criterion comes with its defaults; a raw LDAP filter is checked without losing them.
 				Assert.Equal("New filter criterion", F<TextBox>(item, "m_displayname").Text);
 				Assert.Equal(MSADFilterCriterion.DEFAULT_ATTRIBUTES, F<TextBox>(item, "m_attributes").Text);
@@ -277,17 +232,14 @@ msRTCSIP-Line: tel:+49 30 1234-50
 				F<CheckBox>(item, "m_use_resp_groups").Checked = false;
 				F<CheckBox>(item, "m_proxy_fax").Checked = true;
 				F<CheckBox>(item, "m_src_regexp").Checked = true;
-				WhenShown("RegularExpressionEditor", editor =>
-				{
-					editor.GetType().GetProperty("Content").SetValue(editor, new RegularExpressionItem { Expression = @"^\+4930(\d+)$", Replacement = @"0\1" });
-					F<Button>(editor, "m_test_forward").PerformClick();
-					tested = F<TextBox>(editor, "m_test_replacement").Text;
-					F<Button>(editor, "m_ok").PerformClick();
-				});
-				F<ToolStripButton>(item, "m_add_src_reg").PerformClick();
-				F<Button>(item, "m_ok").PerformClick();
-			});
-			F<ToolStripButton>(dlg, "m_add_filter").PerformClick();
+				item.BeginInvoke((Action)F<ToolStripButton>(item, "m_add_src_reg").PerformClick);
+				return true;
+			}, Ok("RegularExpressionEditor", editor =>
+			{
+				editor.GetType().GetProperty("Content").SetValue(editor, new RegularExpressionItem { Expression = @"^\+4930(\d+)$", Replacement = @"0\1" });
+				F<Button>(editor, "m_test_forward").PerformClick();
+				tested = F<TextBox>(editor, "m_test_replacement").Text;
+			}), Ok("ADItemConfiguration", item => { }));
 			F<Button>(dlg, "m_ok").PerformClick();
 
 			// Alice is the only user under the root path; her line is the editor's first test entry.

@@ -1,13 +1,13 @@
 using System;
 using System.CodeDom.Compiler;
 using System.IO;
-using System.Reflection;
 using System.Text;
 using System.Text.RegularExpressions;
 using System.Windows.Forms;
 using BrareMex.DirectoryService.Configuration.Common;
 using Microsoft.CSharp;
 using Xunit;
+using static BrareMex.DirectoryService.Tests.Ui;
 
 namespace BrareMex.DirectoryService.Tests
 {
@@ -196,11 +196,6 @@ namespace BrareMex.DirectoryService.Tests
 			}
 		}
 
-		private static T Field<T>(Form form, string name)
-		{
-			return (T)form.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
-		}
-
 		[Fact]
 		public void RegexEditorStepsThroughTestDataAndGivesBackItsContent()
 		{
@@ -218,31 +213,31 @@ namespace BrareMex.DirectoryService.Tests
 				timer.Stop();
 				try
 				{
-					InfoTextBox text = Field<InfoTextBox>(editor, "m_testtext");
-					TextBox result = Field<TextBox>(editor, "m_test_replacement");
-					Button forward = Field<Button>(editor, "m_test_forward");
-					Button back = Field<Button>(editor, "m_test_backward");
+					InfoTextBox text = F<InfoTextBox>(editor, "m_testtext");
+					TextBox result = F<TextBox>(editor, "m_test_replacement");
+					Button forward = F<Button>(editor, "m_test_forward");
+					Button back = F<Button>(editor, "m_test_backward");
 					foreach (Button step in new[] { forward, forward, back, back })
 					{
 						step.PerformClick();
 						seen.AppendFormat("{0}/{1}/{2};", text.Displayname, text.Text, result.Text);
 					}
 					// An invalid pattern shows the resource text; the menus append their elements.
-					TextBox pattern = Field<TextBox>(editor, "m_search_pattern");
+					TextBox pattern = F<TextBox>(editor, "m_search_pattern");
 					pattern.Text = "(";
-					seen.Append(Field<Label>(editor, "m_label_errortext").Text + ";");
+					seen.Append(F<Label>(editor, "m_label_errortext").Text + ";");
 					pattern.Text = "";
-					Field<ToolStripMenuItem>(editor, "m_menu_pattern_11").PerformClick();
-					Field<ToolStripMenuItem>(editor, "m_menu_pattern_3").PerformClick();
-					Field<ToolStripMenuItem>(editor, "m_menu_pattern_9").PerformClick();
-					Field<ToolStripMenuItem>(editor, "m_menu_pattern_12").PerformClick();
-					Field<TextBox>(editor, "m_replacement_pattern").Text = "";
-					Field<ToolStripMenuItem>(editor, "m_menu_replacement_1").PerformClick();
+					F<ToolStripMenuItem>(editor, "m_menu_pattern_11").PerformClick();
+					F<ToolStripMenuItem>(editor, "m_menu_pattern_3").PerformClick();
+					F<ToolStripMenuItem>(editor, "m_menu_pattern_9").PerformClick();
+					F<ToolStripMenuItem>(editor, "m_menu_pattern_12").PerformClick();
+					F<TextBox>(editor, "m_replacement_pattern").Text = "";
+					F<ToolStripMenuItem>(editor, "m_menu_replacement_1").PerformClick();
 					seen.Append(result.Text);
 				}
 				finally
 				{
-					Field<Button>(editor, "m_ok").PerformClick();
+					F<Button>(editor, "m_ok").PerformClick();
 				}
 			};
 			timer.Start();

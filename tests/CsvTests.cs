@@ -3,12 +3,12 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using System.Windows.Forms;
 using BrareMex.DirectoryService.Configuration.Common;
 using csv::BrareMex.DirectoryService.Configuration.CSV;
 using Xunit;
 using DLLInformation = csv::BrareMex.DirectoryService.Configuration.DLLInformation;
+using static BrareMex.DirectoryService.Tests.Ui;
 
 namespace BrareMex.DirectoryService.Tests
 {
@@ -74,55 +74,6 @@ namespace BrareMex.DirectoryService.Tests
 			return new CSVListItemConfigCollection(data.GetPluginItem(SourceCSV.PLUGIN_NAME_CSV).XmlData).Cast<CSVListItemConfig>().ToList();
 		}
 
-		private static T C<T>(Control root, string name) where T : class
-		{
-			return (T)(object)root.Controls.Find(name, true)[0];
-		}
-
-		private static ToolStripItem Tool(Control root, string bar, string item)
-		{
-			return C<ToolStrip>(root, bar).Items[item];
-		}
-
-		private static void Click(Control c)
-		{
-			typeof(Control).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(c, new object[] { EventArgs.Empty });
-		}
-
-		/// <summary>Runs start (which opens modal dialogs) while a timer hands each step the top-most open form until the step
-		/// accepts it; a step that opens a further dialog posts that click.</summary>
-		private static void Drive(Action start, params Func<Form, bool>[] steps)
-		{
-			Queue<Func<Form, bool>> queue = new Queue<Func<Form, bool>>(steps);
-			Timer timer = new Timer { Interval = 50 };
-			timer.Tick += delegate {
-				Form top = Application.OpenForms.Count > 0 ? Application.OpenForms[Application.OpenForms.Count - 1] : null;
-				if (queue.Count > 0 && top != null && queue.Peek()(top))
-					queue.Dequeue();
-			};
-			timer.Start();
-			start();
-			timer.Stop();
-			Assert.Empty(queue);
-		}
-
-		private static Func<Form, bool> Ok<T>(Action<T> fill) where T : Form
-		{
-			return f => {
-				if (!(f is T)) return false;
-				fill((T)f);
-				C<Button>(f, "m_ok").PerformClick();
-				return true;
-			};
-		}
-
-		private static void Select(ListView list, int index)
-		{
-			foreach (ListViewItem i in list.Items)
-				i.Selected = i.Index == index;
-			Application.DoEvents();
-		}
-
 		[Fact]
 		public void ToolPageAddsEditsClonesAndRemovesLists()
 		{
@@ -138,9 +89,9 @@ namespace BrareMex.DirectoryService.Tests
 			plugin.UpdateList(new CfgTreeNode(plugin));
 			ListView list = C<ListView>(host, "m_csv_list");
 
-			Drive(() => Tool(host, "m_source_toolbar", "m_add_csv").PerformClick(), Ok<CSVListConfiguration>(f => C<TextBox>(f, "m_name").Text = "People"));
+			Drive(() => Tool(host, "m_source_toolbar", "m_add_csv").PerformClick(), Ok("CSVListConfiguration", f => C<TextBox>(f, "m_name").Text = "People"));
 			Select(list, 0);
-			Drive(() => Tool(host, "m_source_toolbar", "m_prop_csv").PerformClick(), Ok<CSVListConfiguration>(f => C<TextBox>(f, "m_description").Text = "edited"));
+			Drive(() => Tool(host, "m_source_toolbar", "m_prop_csv").PerformClick(), Ok("CSVListConfiguration", f => C<TextBox>(f, "m_description").Text = "edited"));
 			Select(list, 0);
 			Tool(host, "m_source_toolbar", "m_clone_csv").PerformClick();
 			Assert.Equal(new[] { "People", "People (Copy)" }, Saved().Select(c => c.ConfigName));
@@ -148,11 +99,7 @@ namespace BrareMex.DirectoryService.Tests
 			Assert.NotEqual(Saved()[0].Guid, Saved()[1].Guid);
 
 			Select(list, 0);
-			Drive(() => Tool(host, "m_source_toolbar", "m_remove_csv").PerformClick(), f => {
-				if (f.GetType().Name != "MessageBoxForm") return false;
-				f.DialogResult = DialogResult.Yes;
-				return true;
-			});
+			Drive(() => Tool(host, "m_source_toolbar", "m_remove_csv").PerformClick(), Yes);
 			Assert.Equal(new[] { "People (Copy)" }, list.Items.Cast<ListViewItem>().Select(i => i.Text));
 			Assert.Equal(new[] { "People (Copy)" }, Saved().Select(c => c.ConfigName));
 			host.Close();
@@ -169,7 +116,7 @@ namespace BrareMex.DirectoryService.Tests
 			C<CheckBox>(dialog, "m_backup_lst").Checked = true;
 			C<TextBox>(dialog, "m_lst_dir").Text = P("backup.lst");
 			C<CheckBox>(dialog, "m_add_to_existing").Checked = true;
-			Drive(() => Tool(dialog, "m_schedule_toolbar", "m_add_schedule").PerformClick(), Ok<ScheduleSelector>(f => C<ListView>(f, "m_list").Items[0].Selected = true));
+			Drive(() => Tool(dialog, "m_schedule_toolbar", "m_add_schedule").PerformClick(), Ok("ScheduleSelector", f => C<ListView>(f, "m_list").Items[0].Selected = true));
 
 			string[] plainColumns = null, headColumns = null, testCells = new string[2];
 			Drive(Tool(dialog, "m_filter_toolbar", "m_add_filter").PerformClick,
@@ -186,7 +133,7 @@ namespace BrareMex.DirectoryService.Tests
 					f.BeginInvoke((Action)Tool(f, "m_toolbar_regexp_src", "m_add_src_reg").PerformClick);
 					return true;
 				},
-				Ok<RegularExpressionEditor>(f => {
+				Ok("RegularExpressionEditor", f => {
 					C<Button>(f, "m_test_forward").PerformClick();
 					testCells[0] = C<Control>(f, "m_testtext").Text;
 					C<TextBox>(f, "m_search_pattern").Text = "^Sales";
@@ -196,13 +143,13 @@ namespace BrareMex.DirectoryService.Tests
 					f.BeginInvoke((Action)Tool(f, "m_toolbar_regexp_src_2", "m_add_src_reg_2").PerformClick);
 					return true;
 				},
-				Ok<RegularExpressionEditor>(f => {
+				Ok("RegularExpressionEditor", f => {
 					C<Button>(f, "m_test_forward").PerformClick();
 					testCells[1] = C<Control>(f, "m_testtext").Text;
 					C<TextBox>(f, "m_search_pattern").Text = @"^0(\d+)$";
 					C<TextBox>(f, "m_replacement_pattern").Text = @"+49\1";
 				}),
-				Ok<CSVItemConfiguration>(f => { }));
+				Ok("CSVItemConfiguration", f => { }));
 			Assert.Equal("2 / 3", C<ListView>(dialog, "m_filter_list").Items[0].Text);
 			C<Button>(dialog, "m_ok").PerformClick();
 

@@ -5,7 +5,6 @@ using System;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
-using System.Threading;
 using System.Windows.Forms;
 using BrareMex.DirectoryService.Configuration.Common;
 using Xunit;
@@ -60,15 +59,7 @@ namespace BrareMex.DirectoryService.Tests
 
 		public bool WaitFor(EventLogEntryType type, string text)
 		{
-			return WaitFor(() => Entries(type).Any(entry => entry.Contains(text)));
-		}
-
-		public static bool WaitFor(Func<bool> condition)
-		{
-			for (DateTime end = DateTime.Now.AddSeconds(30); DateTime.Now < end; Thread.Sleep(200))
-				if (condition())
-					return true;
-			return false;
+			return Ui.WaitFor(() => Entries(type).Any(entry => entry.Contains(text)));
 		}
 
 		/// <summary>Kills the service's process (its id is in the lock file) and returns how long it took to end.</summary>
@@ -164,7 +155,7 @@ namespace BrareMex.DirectoryService.Tests
 
 				service.Start();
 				string[] lists = { "numbers-list.lst", "people-list.lst", "staff.lst" };
-				Assert.True(ServiceRun.WaitFor(() => lists.All(l => File.Exists(Path.Combine(box.Data, l)))));
+				Assert.True(Ui.WaitFor(() => lists.All(l => File.Exists(Path.Combine(box.Data, l)))));
 				foreach (string l in lists)
 					Assert.Equal(File.ReadAllBytes(P(l)), File.ReadAllBytes(Path.Combine(box.Data, l)));
 				Assert.Equal(new[] { "0301234" }, File.ReadAllLines(P("people-list.txt")));

@@ -8,6 +8,7 @@ using BrareMex.DirectoryService.Configuration;
 using BrareMex.DirectoryService.Configuration.Common;
 using Microsoft.Win32;
 using Xunit;
+using static BrareMex.DirectoryService.Tests.Ui;
 
 namespace BrareMex.DirectoryService.Tests
 {
@@ -24,11 +25,6 @@ namespace BrareMex.DirectoryService.Tests
 			{
 				Environment.SetEnvironmentVariable("MONO_REGISTRY_PATH", Path.Combine(Path.GetTempPath(), "bmx-test-registry"));
 			}
-		}
-
-		static T F<T>(object o, string name)
-		{
-			return (T)o.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(o);
 		}
 
 		static void Call(object o, string name)
@@ -186,13 +182,6 @@ namespace BrareMex.DirectoryService.Tests
 				Call(f, "LeavePasswordFocus");
 				F<Button>(f, "m_ok").PerformClick();
 			};
-		}
-
-		static void Select(ListView list, int index)
-		{
-			list.SelectedItems.Clear();
-			list.Items[index].Selected = true;
-			Application.DoEvents();
 		}
 
 		[Fact]

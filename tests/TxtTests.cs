@@ -3,12 +3,12 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using System.Windows.Forms;
 using BrareMex.DirectoryService.Configuration.Common;
 using txt::BrareMex.DirectoryService.Configuration.TXT;
 using Xunit;
 using DLLInformation = txt::BrareMex.DirectoryService.Configuration.DLLInformation;
+using static BrareMex.DirectoryService.Tests.Ui;
 
 namespace BrareMex.DirectoryService.Tests
 {
@@ -68,76 +68,6 @@ namespace BrareMex.DirectoryService.Tests
 			MainConfigurationData data = new MainConfigurationData();
 			data.Load();
 			return new TXTListItemConfigCollection(data.GetPluginItem(SourceTXT.PLUGIN_NAME_TXT).XmlData).Cast<TXTListItemConfig>().ToList();
-		}
-
-		private static T C<T>(Control root, string name) where T : class
-		{
-			return (T)(object)root.Controls.Find(name, true)[0];
-		}
-
-		private static ToolStripItem Tool(Control root, string bar, string item)
-		{
-			return C<ToolStrip>(root, bar).Items[item];
-		}
-
-		/// <summary>A user's click on a control that has no PerformClick (check boxes).</summary>
-		private static void Click(Control c)
-		{
-			typeof(Control).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(c, new object[] { EventArgs.Empty });
-		}
-
-		/// <summary>
-		/// Runs start, which opens modal dialogs, while a timer hands each step in turn the top-most open form;
-		/// a step returns false while its form is not up yet. Steps that open a further dialog post that click.
-		/// </summary>
-		private static void Drive(Action start, params Func<Form, bool>[] steps)
-		{
-			Queue<Func<Form, bool>> queue = new Queue<Func<Form, bool>>(steps);
-			DateTime end = DateTime.Now.AddSeconds(30);
-			Timer timer = new Timer { Interval = 50 };
-			timer.Tick += delegate {
-				Form top = Application.OpenForms.Count > 0 ? Application.OpenForms[Application.OpenForms.Count - 1] : null;
-				if (top != null && top.Modal && DateTime.Now > end)
-					top.DialogResult = DialogResult.Cancel; // a step that never matches fails the test instead of hanging it
-				else if (queue.Count > 0 && top != null && queue.Peek()(top))
-					queue.Dequeue();
-			};
-			timer.Start();
-			start();
-			timer.Stop();
-			Assert.Empty(queue);
-		}
-
-		/// <summary>A step that fills the dialog of the named class and clicks its OK (by class name, so that it also matches the dialogs
-		/// of the copy of the assembly that the plugin loader loads with Assembly.LoadFile).</summary>
-		private static Func<Form, bool> Ok(string dialog, Action<Form> fill)
-		{
-			return f => {
-				if (f.GetType().Name != dialog) return false;
-				fill(f);
-				C<Button>(f, "m_ok").PerformClick();
-				return true;
-			};
-		}
-
-		private static bool Yes(Form f)
-		{
-			if (f.GetType().Name != "MessageBoxForm") return false;
-			f.DialogResult = DialogResult.Yes;
-			return true;
-		}
-
-		/// <summary>Shows the list's tab page, as a user does, and selects one row.</summary>
-		private static void Select(ListView list, int index)
-		{
-			Control page = list;
-			while (page != null && !(page is TabPage))
-				page = page.Parent;
-			if (page != null)
-				((TabControl)page.Parent).SelectedTab = (TabPage)page;
-			foreach (ListViewItem i in list.Items)
-				i.Selected = i.Index == index;
-			Application.DoEvents();
 		}
 
 		[Fact]
