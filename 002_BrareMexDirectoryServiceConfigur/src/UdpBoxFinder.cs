@@ -126,6 +126,7 @@ namespace BrareMex.DirectoryService.Configuration
             // Five commands per box, so the maximum expected is five replies each. With 3 boxes it
             // is 15.
             m_max_percentage = (tcopy.Length * 5);
+            List<string> commands = new List<string>();
 
             foreach (string s in tcopy)
             {
@@ -136,12 +137,9 @@ namespace BrareMex.DirectoryService.Configuration
                 string cmd4 = CreateCommand(boxid, @"env | grep 'IP_ADDRESS\|IP_MASK\|IP_GW\|IP_DNS1\|IP_DNS2\|IP_DHCPMODE\|HTTP_PROXY\|CHANNELS'", m_channels_id);
                 string cmd5 = CreateCommand(boxid, "getchannels -d 2>&1 | grep \"/D/\" | sort -n | sed -e 's,.*/D/\\(.*\\)/.*,\\1', | tr '\\n' ';'; echo", m_channels2_id);
 
-                SendCommand(cmd1);
-                SendCommand(cmd2);
-                SendCommand(cmd3);
-                SendCommand(cmd4);
-                SendCommand(cmd5);
+                commands.AddRange(new string[] { cmd1, cmd2, cmd3, cmd4, cmd5 });
             }
+            SendCommand(commands.ToArray());
 
             // Another roughly 500 ms for command replies before the listener is stopped.
             for (int t = 0; t < 100; t++)
@@ -223,8 +221,9 @@ namespace BrareMex.DirectoryService.Configuration
 
         private void m_listen_thread_ProgressChanged(object sender, ProgressChangedEventArgs e)
         {
-            // The listener is started from the worker thread, so its reports arrive on pool threads,
-            // several at once. The lock handles one reply at a time, so replies about one box merge
+            // The listener calls this itself for each datagram, so a find reply is listed as soon as
+            // it arrives, not when a pool thread is free (the two workers can hold all of them past
+            // the 500 ms wait). The lock handles one reply at a time, so replies about one box merge
             // into one entry.
             ListenThreadInfo nfo = (ListenThreadInfo)e.UserState;
 
@@ -296,7 +295,7 @@ namespace BrareMex.DirectoryService.Configuration
                         receiveBytes = c.Receive(ref remoteEp);
                         ListenThreadInfo nfo = new ListenThreadInfo(Encoding.ASCII.GetString(receiveBytes), remoteEp.Address.ToString());
 
-                        w.ReportProgress(0, nfo);
+                        m_listen_thread_ProgressChanged(w, new ProgressChangedEventArgs(0, nfo));
                     }
                     catch
                     {
@@ -393,12 +392,13 @@ namespace BrareMex.DirectoryService.Configuration
 
         /// <summary>
         /// Broadcasts from each interface's IPv4 address, so boxes on every attached network are
-        /// reached. It always returns true.
+        /// reached. It always returns true. All the commands go through one socket per interface:
+        /// bound to the port but not yet connected, a socket takes the boxes' replies to that
+        /// address from the listener, so a reply that came while a later command's socket was
+        /// being set up was lost.
         /// </summary>
-        private bool SendCommand(string Command)
+        private bool SendCommand(params string[] Commands)
         {
-            byte[] CommandBytes = String2Byte(Command);
-
             foreach (NetworkInterface n in NetworkInterface.GetAllNetworkInterfaces())
             {
                 IPInterfaceProperties adapterProperties = n.GetIPProperties();
@@ -439,7 +439,11 @@ namespace BrareMex.DirectoryService.Configuration
                     b.Client.Bind(localEP);
 
                     b.Connect(remoteEP);
-                    b.Send(CommandBytes, CommandBytes.Length);
+                    foreach (string Command in Commands)
+                    {
+                        byte[] CommandBytes = String2Byte(Command);
+                        b.Send(CommandBytes, CommandBytes.Length);
+                    }
                 }
                 catch
                 {
