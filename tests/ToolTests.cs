@@ -310,6 +310,11 @@ namespace BrareMex.DirectoryService.Tests
 			Assert.False(Due("m_hourly", f => F<DateTimePicker>(f, "m_hour").Value = new DateTime(2000, 1, 1, 0, later.Minute, 0), now));
 			Assert.True(Due("m_minute_intervall", f => F<DateTimePicker>(f, "m_minute").Value = new DateTime(2000, 1, 1, 0, 7, 0), now.AddMinutes(-14)));
 			Assert.False(Due("m_minute_intervall", f => F<DateTimePicker>(f, "m_minute").Value = new DateTime(2000, 1, 1, 0, 7, 0), now.AddMinutes(-3)));
+			// Minutes are counted from the start, across hours; an interval of 0 is never due.
+			Assert.True(Due("m_minute_intervall", f => F<DateTimePicker>(f, "m_minute").Value = new DateTime(2000, 1, 1, 0, 45, 0), now.AddMinutes(-90)));
+			Assert.False(Due("m_minute_intervall", f => F<DateTimePicker>(f, "m_minute").Value = new DateTime(2000, 1, 1, 0, 45, 0), now.AddMinutes(-60)));
+			Assert.False(Due("m_minute_intervall", f => F<DateTimePicker>(f, "m_minute").Value = new DateTime(2000, 1, 1, 0, 0, 0), now));
+			Assert.False(Stored().MustExecuteScheduleItem("unknown", now, null));
 
 			ScheduleConfiguration dlg = new ScheduleConfiguration(ScheduleConfigurationType.ScheduleConfigurationTypeAdd, "");
 			ComboBox days = F<ComboBox>(dlg, "m_month_day");
@@ -350,6 +355,13 @@ namespace BrareMex.DirectoryService.Tests
 				Assert.Equal("127.0.0.9", Stored().GetHardwareItem("s1").Address);
 				ListView list = F<ListView>(F<HardwareList>(main, "m_hardware_dlg"), "m_list");
 				Assert.Equal("Saved box", list.Items[0].Text);
+
+				// A file that is not a configuration leaves a whole, empty configuration that later saves reach.
+				File.WriteAllText(file, "not a configuration");
+				Dialogs(() => F<ToolStripMenuItem>(main, "importToolStripMenuItem").PerformClick(), ChooseFile(file), Answer(DialogResult.Yes));
+				Assert.Empty(Stored().HardwareItems);
+				Dialogs(() => F<ToolStripButton>(F<HardwareList>(main, "m_hardware_dlg"), "m_add_hardware").PerformClick(), FillBox("127.0.0.3", "New box", "p", ""));
+				Assert.Equal("New box", Stored().HardwareItems[0].DisplayName);
 			}
 			finally
 			{

@@ -75,15 +75,21 @@ namespace OmDirectoryService
             // Get the Current Processes Id
             int CurrentProcessObjectId = Process.GetCurrentProcess().Id;
 
-            // Prepare a Management Object Searcher Queary
-            var Searcher = new ManagementObjectSearcher("SELECT * FROM Win32_Service where ProcessId = " + CurrentProcessObjectId.ToString());
-
-            // Itterate on Results
-            foreach (ManagementObject result in Searcher.Get())
+            try
             {
-                // Only the first matching service is used. When there is no match, as when started
-                // from a console, this returns an empty string.
-                return result["Name"].ToString();
+                // Prepare a Management Object Searcher Queary
+                var Searcher = new ManagementObjectSearcher("SELECT * FROM Win32_Service where ProcessId = " + CurrentProcessObjectId.ToString());
+
+                // Itterate on Results
+                foreach (ManagementObject result in Searcher.Get())
+                {
+                    // Only the first matching service is used. When there is no match, as when started
+                    // from a console, or the lookup fails (Mono has no WMI), this returns an empty string.
+                    return result["Name"].ToString();
+                }
+            }
+            catch (Exception)
+            {
             }
             return "";
         }
@@ -229,6 +235,7 @@ namespace OmDirectoryService
             {
                 Log(" ");
                 Log("Enter job processing cycle.");
+                long cycle_minute = DateTime.Now.Ticks / TimeSpan.TicksPerMinute;
                 // Cancellation is checked only here and during the wait below, never while a
                 // plugin runs. A plugin that runs long can outlast OnStop's wait.
                 if (worker.CancellationPending)
@@ -274,9 +281,9 @@ namespace OmDirectoryService
                 }
 
                 Log("Thread is healthy. Waiting for next job queue processing.");
-                // 610 × 100 ms gives about 61 s between cycles, and a stop request is noticed
-                // within 100 ms.
-                for (int i = 0; i < 610; i++)
+                // The wait ends when the next minute begins, so each minute is checked once, and a
+                // stop request is noticed within 100 ms.
+                while (DateTime.Now.Ticks / TimeSpan.TicksPerMinute == cycle_minute)
                 {
                     if (worker.CancellationPending)
                     {

@@ -150,11 +150,10 @@ namespace BrareMex.DirectoryService.Configuration.Common
 					{
 						LogEngine.LogFormat("Item Minute {0} --> Current Minute {1} / Start Minute {2}.",item.MinuteInterval,CurrentTime.Minute,startMinute);
 					}
-					// Minute values wrap at 60, so with start 50, current 5 and interval 15 the
-					// delta is -45 and still fires. Intervals that don't divide 60 drift across
-					// hour boundaries, and an interval of 0 throws DivideByZeroException.
-					int delta = currentMinute - startMinute;
-					if((delta)%interval == 0)
+					// The delta counts the minutes since the start reference, so any interval
+					// keeps its spacing across hours. An interval of 0 is never due.
+					long delta = CurrentTime.Ticks/TimeSpan.TicksPerMinute - StartReference.Ticks/TimeSpan.TicksPerMinute;
+					if(interval > 0 && (delta)%interval == 0)
 					{
 					    if(LogEngine != null)
 						{
@@ -479,6 +478,7 @@ namespace BrareMex.DirectoryService.Configuration.Common
 	    {
 			for(int i = 0;i<10;i++) 
 			{
+				XmlWriter writer = null;
 				try
 				{ 
 
@@ -487,17 +487,16 @@ namespace BrareMex.DirectoryService.Configuration.Common
 					writersettings.IndentChars = "   ";
 					writersettings.NewLineHandling = NewLineHandling.Entitize;
 
-					XmlWriter writer = XmlWriter.Create(Filename,writersettings);
+					writer = XmlWriter.Create(Filename,writersettings);
 					writer.WriteStartElement("Document");
 
 					// USER INTERFACE CONFIGURATION //////////////////////////////////////////////
 					{
 						writer.WriteStartElement("UserInterfaceConfiguration");
 						writer.WriteElementString("LastUpdate",DateTime.Now.ToString("F"));
-						// UserInterface must be set, for example through
-						// CreateUserInterfaceConfig. Otherwise every attempt throws and nothing is
-						// saved.
-						writer.WriteElementString("LastOpenedNode",UserInterface.LastNode);
+						// A Load that found no configuration left UserInterface unset: a new one
+						// is made, so the whole file is written.
+						writer.WriteElementString("LastOpenedNode",CreateUserInterfaceConfig().LastNode);
 						writer.WriteEndElement();
 					}
 
@@ -626,7 +625,11 @@ namespace BrareMex.DirectoryService.Configuration.Common
 					writer.Flush();
 					writer.Close();
 				} catch (Exception) { 
-					// A failed attempt leaves the writer unclosed and retries.
+					// A failed attempt closes the writer and retries.
+					if(writer != null)
+					{
+						((IDisposable)writer).Dispose();
+					}
 					continue;
 				}
 				break;
