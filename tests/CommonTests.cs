@@ -234,6 +234,9 @@ namespace BrareMex.DirectoryService.Tests
 					F<TextBox>(editor, "m_replacement_pattern").Text = "";
 					F<ToolStripMenuItem>(editor, "m_menu_replacement_1").PerformClick();
 					seen.Append(result.Text);
+					// A test text that doesn't match gives an empty result, not the previous one.
+					text.Text = "abc";
+					seen.AppendFormat(";[{0}]", result.Text);
 				}
 				finally
 				{
@@ -244,7 +247,7 @@ namespace BrareMex.DirectoryService.Tests
 
 			Assert.Equal(DialogResult.OK, editor.ShowDialog());
 			Assert.Equal("Bob/089 55/55;Bob/089 55/55;Alice/030 1234/1234;Alice/030 1234/1234;"
-				+ "The search pattern is not a valid regular expression.;030", seen.ToString());
+				+ "The search pattern is not a valid regular expression.;030;[]", seen.ToString());
 			RegularExpressionItem content = editor.Content;
 			Assert.Equal(@"(\d+)", content.Expression);
 			Assert.Equal(@"\1", content.Replacement);
@@ -253,6 +256,14 @@ namespace BrareMex.DirectoryService.Tests
 			editor.Content = new RegularExpressionItem { Expression = "^a", Replacement = "" };
 			Assert.Equal(RegularExpressionType.RegularExpressionTypeItemMatching, editor.Content.ExpressionType);
 			editor.Dispose();
+
+			// A directory search that found nothing gives no test values: the steps do nothing.
+			editor = new RegularExpressionEditor(new RegularExpressionEditorTestData());
+			editor.Show();
+			F<Button>(editor, "m_test_forward").PerformClick();
+			F<Button>(editor, "m_test_backward").PerformClick();
+			Assert.Equal("", F<InfoTextBox>(editor, "m_testtext").Text);
+			editor.Close();
 		}
 	}
 }

@@ -350,8 +350,8 @@ namespace BrareMex.DirectoryService.Configuration
             // 
             // m_remove_hardware
             // 
-            resources.ApplyResources(this.m_remove_hardware, "m_remove_hardware");
             this.m_remove_hardware.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Image;
+            resources.ApplyResources(this.m_remove_hardware, "m_remove_hardware");
             this.m_remove_hardware.Name = "m_remove_hardware";
             this.m_remove_hardware.Click += new System.EventHandler(this.OnRemoveHardware);
             // 

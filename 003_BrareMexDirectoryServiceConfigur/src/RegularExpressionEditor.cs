@@ -289,10 +289,9 @@ namespace BrareMex.DirectoryService.Configuration.Common
                 if (repl.Length > 0)
                 {
                     // The replacement is typed with \N group references and rewritten to ${N}
-                    // before Match.Result, so the preview shows the group values. When the match
-                    // failed, Match.Result throws and the catch below leaves the previous preview
-                    // and pictures as they were.
-                    string res = m.Result(MakePriroza(repl));
+                    // before Match.Result, so the preview shows the group values. A failed match
+                    // gives an empty result.
+                    string res = m.Success ? m.Result(MakePriroza(repl)) : "";
 
                     // An empty result is flagged as a warning, not as an error.
                     if (res.Length > 0)
@@ -398,8 +397,20 @@ namespace BrareMex.DirectoryService.Configuration.Common
             { }
         }
 
+        /// <summary>
+        /// True when a source of test values is set but holds none.
+        /// </summary>
+        private bool NoTestValues()
+        {
+            return m_test_data != null ? m_test_data.Length == 0 : m_adv_test_data != null && m_adv_test_data.Count == 0;
+        }
+
         private void OnTestBack(object sender, EventArgs e)
         {
+            // With no test values the step buttons do nothing.
+            if (NoTestValues())
+                return;
+
             m_test_data_index--;
 
             // The index never drops below 0, so stepping back at the first entry shows it again.
@@ -419,6 +430,9 @@ namespace BrareMex.DirectoryService.Configuration.Common
 
         private void OnTestForward(object sender, EventArgs e)
         {
+            if (NoTestValues())
+                return;
+
             m_test_data_index++;
 
             if (m_test_data != null)

@@ -122,8 +122,8 @@ namespace BrareMex.DirectoryService.Configuration.TXT
 			// 
 			// m_remove_txt
 			// 
-			resources.ApplyResources(this.m_remove_txt, "m_remove_txt");
 			this.m_remove_txt.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Image;
+			resources.ApplyResources(this.m_remove_txt, "m_remove_txt");
 			this.m_remove_txt.Name = "m_remove_txt";
 			this.m_remove_txt.Click += new System.EventHandler(this.OnRemoveTXT);
 			// 

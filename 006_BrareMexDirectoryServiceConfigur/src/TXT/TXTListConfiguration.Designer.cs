@@ -391,8 +391,8 @@ namespace BrareMex.DirectoryService.Configuration.TXT
             // 
             // m_remove_filter
             // 
-            resources.ApplyResources(m_remove_filter, "m_remove_filter");
             m_remove_filter.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Image;
+            resources.ApplyResources(m_remove_filter, "m_remove_filter");
             m_remove_filter.Name = "m_remove_filter";
             m_remove_filter.Click += OnDeleteFilterCriterion;
             // 
@@ -479,8 +479,8 @@ namespace BrareMex.DirectoryService.Configuration.TXT
             // 
             // m_remove_schedule
             // 
-            resources.ApplyResources(m_remove_schedule, "m_remove_schedule");
             m_remove_schedule.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Image;
+            resources.ApplyResources(m_remove_schedule, "m_remove_schedule");
             m_remove_schedule.Name = "m_remove_schedule";
             m_remove_schedule.Click += OnRemoveSchedule;
             // 
