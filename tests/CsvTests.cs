@@ -23,7 +23,7 @@ namespace BrareMex.DirectoryService.Tests
 			Directory.CreateDirectory(m_dir);
 			foreach (string f in Directory.GetFiles(box.Data))
 				File.Delete(f);
-			File.WriteAllLines(P("people.csv"), new[] { "Name;Dept;Phone", "Ann;Sales;0301234", "Bob;IT;0305678", "Cid;Sales;0309999", "Dan;Sales-East;0401111" });
+			File.WriteAllLines(P("people.csv"), new[] { "First Name;Dept;Phone", "Ann Lee;Sales;0301234", "Bob;IT;0305678", "Cid;Sales;0309999", "Dan;Sales-East;0401111" });
 		}
 
 		private string P(string name) { return Path.Combine(m_dir, name); }
@@ -154,7 +154,7 @@ namespace BrareMex.DirectoryService.Tests
 			C<Button>(dialog, "m_ok").PerformClick();
 
 			Assert.Equal(new[] { "Column 1", "Column 2", "Column 3" }, plainColumns);
-			Assert.Equal(new[] { "Name", "Dept", "Phone" }, headColumns);
+			Assert.Equal(new[] { "First Name", "Dept", "Phone" }, headColumns);
 			Assert.Equal(new[] { "Sales", "0301234" }, testCells);
 			CSVListItemConfig saved = Saved().Single();
 			Assert.Equal(new[] { P("people.csv"), P("out.txt"), P("backup.lst") }, new[] { saved.SourcePath, saved.DestinationPath, saved.LST_DestinationPath });
@@ -193,6 +193,8 @@ namespace BrareMex.DirectoryService.Tests
 			CSVListItemConfig config = People("g1");
 			config.SearchCriteria.Insert(0, new CSVFilterCriterion { Selection_SourceColumn = 1, Selection_SimpleTextMatch = "IT", Number_SourceColumn = 7 });
 			File.WriteAllLines(P("g1.txt"), new[] { "111" });
+			// A closing row with fewer cells than the chosen columns is passed over.
+			File.AppendAllLines(P("people.csv"), new[] { "Total" });
 
 			Assert.True(DLLInformation.CreateAsciiNumberListFile(config));
 			Assert.Equal(PeopleNumbers, File.ReadAllLines(P("g1.txt")));
@@ -233,7 +235,10 @@ namespace BrareMex.DirectoryService.Tests
 		{
 			CSVListItemConfig missing = People("missing", "s1");
 			missing.SourcePath = P("none.csv");
-			WriteConfig(People("g1", "s1"), People("later", "s4"));
+			// "Delete after transfer" removes the files after a delivery, and keeps them after a failed upload (box 2).
+			CSVListItemConfig delivered = People("ok", "s1"), failing = People("failing", "s2");
+			delivered.DeleteDestinationAfterTransfer = delivered.DeleteLSTAfterTransfer = failing.DeleteDestinationAfterTransfer = failing.DeleteLSTAfterTransfer = true;
+			WriteConfig(People("g1", "s1"), People("later", "s4"), delivered);
 
 			Assert.Equal(0u, DLLInformation.Execute(DateTime.Now.AddMinutes(30), null).ErrorCode);
 			Assert.False(File.Exists(P("g1.txt")));
@@ -242,8 +247,13 @@ namespace BrareMex.DirectoryService.Tests
 			Assert.Equal(0u, DLLInformation.Execute(DateTime.Now, null).ErrorCode);
 			Assert.Equal(PeopleNumbers, File.ReadAllLines(P("g1.txt")));
 			Assert.Equal(File.ReadAllBytes(P("g1.lst")), File.ReadAllBytes(Path.Combine(m_box.Data, "g1.lst")));
-			Assert.Single(Directory.GetFiles(m_box.Data));
+			Assert.Equal(new[] { "g1.lst", "ok.lst" }, Directory.GetFiles(m_box.Data).Select(Path.GetFileName).OrderBy(n => n));
 			Assert.False(File.Exists(P("later.txt")));
+			Assert.False(File.Exists(P("ok.txt")) || File.Exists(P("ok.lst")));
+
+			WriteConfig(failing);
+			Assert.Equal(JobExecutionInfo.E_FAIL, DLLInformation.Execute(DateTime.Now, null).ErrorCode);
+			Assert.True(File.Exists(P("failing.txt")) && File.Exists(P("failing.lst")));
 
 			WriteConfig(missing);
 			JobExecutionInfo info = DLLInformation.Execute(DateTime.Now, null);

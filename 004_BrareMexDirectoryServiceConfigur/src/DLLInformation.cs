@@ -191,6 +191,10 @@ namespace BrareMex.DirectoryService.Configuration
                     // duplicates can appear in the list.
                     foreach (CSVLine line in parser.Content)
                     {
+                        // A row with fewer cells than the chosen columns, such as a closing total
+                        // line, is passed over.
+                        if (line.Content.Length <= Math.Max(SelectionColumn, NumberColumn))
+                            continue;
                         foreach (RegularExpressionItem item in criterion.Selection_ExpressionItems)
                         {
                             string InputExpression;
@@ -269,6 +273,10 @@ namespace BrareMex.DirectoryService.Configuration
                 {
                     foreach (CSVLine line in parser.Content)
                     {
+                        // A row with fewer cells than the chosen columns, such as a closing total
+                        // line, is passed over.
+                        if (line.Content.Length <= Math.Max(SelectionColumn, NumberColumn))
+                            continue;
                         string InputExpression = line.Content[SelectionColumn];
                         // Plain-text selection is an exact, case-sensitive comparison of the whole
                         // cell.
@@ -569,8 +577,7 @@ namespace BrareMex.DirectoryService.Configuration
                             {
                                 LogEngine.LogFormat("Using hardware: '{0}'", CHI.DisplayName);
                                 // This flag is set before the upload is attempted, so a failed
-                                // upload still counts as having found hardware and still permits
-                                // the configured deletions below.
+                                // upload still counts as having found hardware.
                                 TransferedAtLeastToOne = true;
 
                                 SFTP lib = new SFTP();
@@ -590,13 +597,13 @@ namespace BrareMex.DirectoryService.Configuration
                 }
             }
 
-            // Source files are deleted only when some hardware was found and the caller did not
-            // ask to skip deletion.
+            // Source files are deleted only when some hardware was found, every upload succeeded
+            // and the caller did not ask to skip deletion.
             if (!TransferedAtLeastToOne)
             {
                 LogEngine.LogFormat("There was no hardware found to transfer to.");
             }
-            else if (!SkipDeletion)
+            else if (!SkipDeletion && Result)
             {
                 if (configuration.DeleteDestinationAfterTransfer)
                 {

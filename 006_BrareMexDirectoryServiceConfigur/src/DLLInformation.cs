@@ -487,7 +487,7 @@ namespace BrareMex.DirectoryService.Configuration {
                                 log.LogFormat("Using hardware: '{0}'", chi.DisplayName);
 
                                 // The flag is set before the upload, so a box counts as found even
-                                // if its transfer fails. The cleanup below then still runs.
+                                // if its transfer fails.
                                 IsTransported = true;
 
                                 SFTP f = new SFTP();
@@ -514,8 +514,9 @@ namespace BrareMex.DirectoryService.Configuration {
             if (!IsTransported) {
                 log.LogFormat("There was no hardware found to transfer to.");
             } else {
-                // With SkipDeletion set, the deletion settings are ignored and both files remain.
-                if (!SkipDeletion) {
+                // With SkipDeletion set, or after a failed transfer, the deletion settings are
+                // ignored and both files remain.
+                if (!SkipDeletion && IsSuccessful) {
                     // Delete destination path after transfer (if configured)
                     if (configuration.DeleteDestinationAfterTransfer) {
                         try {

@@ -76,7 +76,8 @@ namespace BrareMex.DirectoryService.Configuration.CSV
 			if (Line == null) return "";
 			if (Line == "") return "";
 
-			// The first comma, semicolon, tab or space wins, so "a b,c" splits on the space.
+			// The first comma, semicolon or tab wins. A space separates only where the line
+			// holds none of them.
 			for(int i = 0; i < Line.Length; i++)
 			{
 				switch(Line[i])
@@ -87,10 +88,10 @@ namespace BrareMex.DirectoryService.Configuration.CSV
 						return ";";
 					case (char) 0x09:
 						return ((char) 0x09).ToString();
-					case ' ':
-						return " ";
 				}
 			}
+
+			if (Line.IndexOf(' ') >= 0) return " ";
 
 			// otherwise
 			return sSeparator;

@@ -449,7 +449,7 @@ namespace BrareMex.DirectoryService.Configuration
             {
                 LogEngine.LogFormat("There was no hardware found to transfer to.");
             }
-            else if (!SkipDeletion)
+            else if (!SkipDeletion && Result)
             {
                 if (configuration.DeleteDestinationAfterTransfer)
                 {
