@@ -209,6 +209,17 @@ namespace BrareMex.DirectoryService.Tests
 			HardwareList page = F<HardwareList>(main, "m_hardware_dlg");
 			ListView list = F<ListView>(page, "m_list");
 
+			// With no address the new box can't be confirmed.
+			bool confirmable = true;
+			Drive(F<ToolStripButton>(page, "m_add_hardware").PerformClick, f => {
+				if (!(f is HardwareConfiguration)) return false;
+				confirmable = C<Button>(f, "m_ok").Enabled;
+				C<Button>(f, "m_cancel").PerformClick();
+				return true;
+			});
+			Assert.False(confirmable);
+			Assert.Empty(Stored().HardwareItems);
+
 			Dialogs(() => F<ToolStripButton>(page, "m_add_hardware").PerformClick(), FillBox("127.0.0.1", "Box 1", "pw;1", "first"));
 			ConfigHardwareItem box = Stored().HardwareItems[0];
 			Assert.Equal(new[] { "127.0.0.1", "Box 1", "pw;1", "first" }, new[] { box.Address, box.DisplayName, box.Password, box.Description });

@@ -26,7 +26,8 @@ namespace BrareMex.DirectoryService.Configuration
         }
 
         /// <summary>
-        /// Skips the first 19 characters, then looks for "Attribute=" at the start of each line.
+        /// Skips the 18-character header, as GetValue does, then looks for "Attribute=" at the start
+        /// of each line.
         /// Any exception returns the default, including from a line shorter than the attribute
         /// name.
         /// </summary>
@@ -34,7 +35,7 @@ namespace BrareMex.DirectoryService.Configuration
         {
             try
             {
-                string[] items = ChannelInfo.Substring((3 + 4 + 4 + 8)).Split(new string[] { "\n" }, System.StringSplitOptions.RemoveEmptyEntries);
+                string[] items = ChannelInfo.Substring(18).Split(new string[] { "\n" }, System.StringSplitOptions.RemoveEmptyEntries);
 
                 foreach (string ss in items)
                 {

@@ -401,7 +401,7 @@ namespace BrareMex.DirectoryService.Configuration
 
                     if (!info.IsDirectory)
                     {
-                        InsertFileToList(info.Name, info.LastWriteTime.ToString("dd.MM.yyyy hh:mm"), size);
+                        InsertFileToList(info.Name, info.LastWriteTime.ToString("dd.MM.yyyy HH:mm"), size);
                         // fileitems holds every plain file name, including those the .lst filter
                         // hides, and drives the removal pass below.
                         fileitems.Add(info.Name);
@@ -990,9 +990,9 @@ namespace BrareMex.DirectoryService.Configuration
                             continue;
                         }
 
-                        // Existence is judged from the rows currently shown in the list, not from
-                        // the device.
-                        if (FtpFileAlreadyExists(Filename))
+                        // Existence is asked of the device, so a file that the filter hides counts
+                        // too.
+                        if (client.Exists(BOX_DATA_DIR + @"/" + Filename))
                         {
                             DialogResult answer = MessageBox.Show(this, string.Format(this.GetResourceString("ids_ftp_overwrite_question"), Filename), GetResourceString("ids_ftp_overwrite"), MessageBoxButtons.YesNoCancel, MessageBoxIcon.Warning);
                             if (answer == DialogResult.Cancel)
@@ -1054,7 +1054,7 @@ namespace BrareMex.DirectoryService.Configuration
 
         /// <summary>
         /// Uploads files dropped from the shell under the same rules as OnFtpPaste: skip missing
-        /// paths, ask before overwriting a listed name, and reload afterwards.
+        /// paths, ask before overwriting a file of the box, and reload afterwards.
         /// </summary>
         void HandleDroppedFileList(StringCollection FilesToDrop)
         {
@@ -1079,7 +1079,7 @@ namespace BrareMex.DirectoryService.Configuration
                             continue;
                         }
 
-                        if (FtpFileAlreadyExists(Filename))
+                        if (client.Exists(BOX_DATA_DIR + @"/" + Filename))
                         {
                             DialogResult answer = MessageBox.Show(this, string.Format(this.GetResourceString("ids_ftp_overwrite_question"), Filename), GetResourceString("ids_ftp_overwrite"), MessageBoxButtons.YesNoCancel, MessageBoxIcon.Warning);
                             if (answer == DialogResult.Cancel)

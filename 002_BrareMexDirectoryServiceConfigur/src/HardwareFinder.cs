@@ -194,6 +194,9 @@ namespace BrareMex.DirectoryService.Configuration
 			m_status.Text = String.Format ("Searching...");
 			// disable gui for now
 			m_list.Enabled     = false;
+			// A new search shows only what it finds.
+			m_list.Items.Clear ();
+			m_finder.Items.Clear ();
 			
 			// start search
 			m_finder.StartBoxFinding();

@@ -223,36 +223,32 @@ namespace BrareMex.DirectoryService.Configuration
         {
             // The listener calls this itself for each datagram, so a find reply is listed as soon as
             // it arrives, not when a pool thread is free (the two workers can hold all of them past
-            // the 500 ms wait). The lock handles one reply at a time, so replies about one box merge
-            // into one entry.
+            // the 500 ms wait).
             ListenThreadInfo nfo = (ListenThreadInfo)e.UserState;
 
-            lock (m_items)
+            // A find reply is recognised by "markF000" without "markF00000000". It is kept once
+            // per distinct text and is not counted as progress.
+            if (nfo.ResponseText.Contains("OMCA ") && nfo.ResponseText.Contains("markF000") && nfo.ResponseText.Contains("markF00000000") == false)
             {
-                // A find reply is recognised by "markF000" without "markF00000000". It is kept once
-                // per distinct text and is not counted as progress.
-                if (nfo.ResponseText.Contains("OMCA ") && nfo.ResponseText.Contains("markF000") && nfo.ResponseText.Contains("markF00000000") == false)
+                if (m_boxlist_response.Contains(nfo.ResponseText) == false)
                 {
-                    if (m_boxlist_response.Contains(nfo.ResponseText) == false)
-                    {
-                        m_boxlist_response.Add(nfo.ResponseText);
-                    }
-
-                    return;
+                    m_boxlist_response.Add(nfo.ResponseText);
                 }
 
-                // Only messages starting with "OMCA" are box replies. This also drops the commands
-                // this program broadcasts itself.
-                if (!nfo.ResponseText.StartsWith("OMCA", StringComparison.Ordinal))
-                {
-                    return;
-                }
-
-                m_items.Add(nfo.ResponseText, nfo.RemoteIPAddress, GetResponseType(nfo.ResponseText));
-
-                m_percentage++;
-                m_main_thread.ReportProgress(0);
+                return;
             }
+
+            // Only messages starting with "OMCA" are box replies. This also drops the commands
+            // this program broadcasts itself.
+            if (!nfo.ResponseText.StartsWith("OMCA", StringComparison.Ordinal))
+            {
+                return;
+            }
+
+            m_items.Add(nfo.ResponseText, nfo.RemoteIPAddress, GetResponseType(nfo.ResponseText));
+
+            m_percentage++;
+            m_main_thread.ReportProgress(0);
         }
         private void m_listen_thread_DoWork(object sender, DoWorkEventArgs e)
         {
@@ -273,7 +269,7 @@ namespace BrareMex.DirectoryService.Configuration
                 c.ExclusiveAddressUse = false;
 
                 c.Client.Bind(localEp);
-                c.Client.ReceiveBufferSize = 8192;
+                c.Client.ReceiveBufferSize = 65536;
                 c.Client.DontFragment = true;
                 // The 10 ms timeout makes Receive throw often. The catch swallows it, so the loop
                 // can check for cancellation.

@@ -18,18 +18,16 @@ It prints "ready" once both ports listen, and runs until it is killed.
 
 import argparse
 import errno
-import fcntl
 import os
 import posixpath
 import socket
-import struct
+import subprocess
 import sys
 import threading
 
 import paramiko
 
 DISCOVERY_PORT = 3216
-SIOCGIFADDR = 0x8915
 
 
 class Box(object):
@@ -154,18 +152,11 @@ def serve_ssh(box, conn, key):
 
 
 def interface_of(address):
-	"""Name of the network interface that holds the address."""
-	probe = socket.socket(socket.AF_INET, socket.SOCK_DGRAM)
-	try:
-		for index, name in socket.if_nameindex():
-			try:
-				req = fcntl.ioctl(probe.fileno(), SIOCGIFADDR, struct.pack("256s", name.encode()[:15]))
-			except OSError:
-				continue
-			if socket.inet_ntoa(req[20:24]) == address:
-				return name
-	finally:
-		probe.close()
+	"""Name of the network interface that holds the address, as its first or a further one."""
+	for line in subprocess.check_output(["ip", "-o", "-4", "addr", "show"]).decode().splitlines():
+		fields = line.split()
+		if fields[3].split("/")[0] == address:
+			return fields[1].split("@")[0]
 	raise SystemExit("no interface holds %s" % address)
 
 
