@@ -6,8 +6,7 @@ namespace BrareMex.DirectoryService.Configuration
 {
     /// <summary>
     /// Page of the nodes that have no page of their own, such as the root and the sources node.
-    /// It lists the children of the selected node with their names and descriptions; a double
-    /// click selects that child in the tree.
+    /// It lists the children of the selected node with their names and descriptions.
     /// </summary>
     public class DefaultList : System.Windows.Forms.UserControl
     {
@@ -61,16 +60,7 @@ namespace BrareMex.DirectoryService.Configuration
             {
                 ListViewItem item = new ListViewItem(node.Text, node.ImageIndex);
                 item.SubItems.Add(node.Description);
-                item.Tag = node;
                 m_list.Items.Add(item);
-            }
-        }
-
-        private void OnItemDoubleClick(object sender, EventArgs e)
-        {
-            if (m_list.SelectedItems.Count > 0)
-            {
-                m_treeview.SelectedNode = (TreeNode)m_list.SelectedItems[0].Tag;
             }
         }
 
@@ -100,7 +90,6 @@ namespace BrareMex.DirectoryService.Configuration
             this.m_list.Name = "m_list";
             this.m_list.UseCompatibleStateImageBehavior = false;
             this.m_list.View = System.Windows.Forms.View.Details;
-            this.m_list.DoubleClick += new System.EventHandler(this.OnItemDoubleClick);
             // 
             // m_col_name
             // 

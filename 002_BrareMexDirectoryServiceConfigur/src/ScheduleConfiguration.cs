@@ -449,7 +449,7 @@ namespace BrareMex.DirectoryService.Configuration
 
             if (dlg.ShowDialog() == DialogResult.OK)
             {
-                List<string> hl = new List<string>(dlg.GetSelectedItems() ?? new string[0]);
+                List<string> hl = new List<string>(dlg.GetSelectedItems());
 
                 foreach (string id in hl)
                 {

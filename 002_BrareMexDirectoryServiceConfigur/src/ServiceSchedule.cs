@@ -45,8 +45,6 @@ namespace BrareMex.DirectoryService.Configuration
         private System.Windows.Forms.ColumnHeader m_col_status;
 
         private ImageList m_ilist;
-        private TreeView m_treeview;
-        private TreeNode m_parent_treenode;
 
         /// <summary>
         /// Runs the service commands, which wait up to 30 seconds each, off the UI thread.
@@ -64,9 +62,6 @@ namespace BrareMex.DirectoryService.Configuration
 
         public void InitList(TreeView AssociatedView, TreeNode Parent)
         {
-            m_treeview = AssociatedView;
-            m_parent_treenode = Parent;
-
             m_ilist = new ImageList();
             m_ilist.Images.Add(Resources.service);              // 0 service
             m_ilist.Images.Add(Resources.schedule);             // 1 enabled schedule
@@ -79,7 +74,6 @@ namespace BrareMex.DirectoryService.Configuration
         public void UpdateList(CfgTreeNode Parent)
         {
             BringToFront();
-            m_parent_treenode = Parent;
             UpdateScheduleItems();
         }
 

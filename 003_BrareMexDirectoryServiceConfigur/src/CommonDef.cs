@@ -619,6 +619,9 @@ namespace BrareMex.DirectoryService.Configuration.Common
 			// msgs
 			private const int WM_PAINT = 0x0f;
 		
+			[System.Runtime.InteropServices.DllImport("user32")]
+			static extern IntPtr GetWindowDC(IntPtr hwnd);
+        
 			private InfoTextBox m_parent;
 		
 			public			_InfoTextBox(InfoTextBox parent)

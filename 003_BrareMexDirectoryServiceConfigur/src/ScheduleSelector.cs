@@ -13,7 +13,6 @@ namespace BrareMex.DirectoryService.Configuration.Common
 		private ListView m_list;
 		private Button m_ok;
 		private Button m_cancel;
-		private ListViewColumnSorter m_lvwColumnSorter = new ListViewColumnSorter();
 
 		public ScheduleSelector()
 		{
@@ -28,7 +27,6 @@ namespace BrareMex.DirectoryService.Configuration.Common
 				row.Tag = item.ScheduleId;
 				m_list.Items.Add(row);
 			}
-			m_list.ListViewItemSorter = m_lvwColumnSorter;
 			m_ok.Enabled = false;
 		}
 
@@ -53,16 +51,6 @@ namespace BrareMex.DirectoryService.Configuration.Common
 			m_ok.Enabled = m_list.SelectedItems.Count > 0;
 		}
 
-		private void OnColumnClick(object sender, ColumnClickEventArgs e)
-		{
-			if (e.Column == m_lvwColumnSorter.SortColumn && m_lvwColumnSorter.Order == SortOrder.Ascending)
-				m_lvwColumnSorter.Order = SortOrder.Descending;
-			else
-				m_lvwColumnSorter.Order = SortOrder.Ascending;
-			m_lvwColumnSorter.SortColumn = e.Column;
-			m_list.Sort();
-		}
-
 		private void InitializeComponent()
 		{
 			this.m_list = new ListView();
@@ -82,7 +70,6 @@ namespace BrareMex.DirectoryService.Configuration.Common
 			this.m_list.Size = new Size(420, 240);
 			this.m_list.View = View.Details;
 			this.m_list.SelectedIndexChanged += new EventHandler(this.OnSelChange);
-			this.m_list.ColumnClick += new ColumnClickEventHandler(this.OnColumnClick);
 			// 
 			// m_ok
 			// 

@@ -36,11 +36,6 @@ namespace BrareMex.DirectoryService.Configuration
             return Resources.msad;
         }
 
-        public static CfgNodeType GetNodeType()
-        {
-            return CfgNodeType.CfgNodeTypeSourceAD;
-        }
-
         public static string GetLocalizedDisplayname()
         {
             AssemblyInfo asmi = new AssemblyInfo();
