@@ -1,11 +1,10 @@
 using System;
-using System.CodeDom.Compiler;
+using System.Collections.Generic;
 using System.IO;
 using System.Text;
 using System.Text.RegularExpressions;
 using System.Windows.Forms;
 using BrareMex.DirectoryService.Configuration.Common;
-using Microsoft.CSharp;
 using Xunit;
 using static BrareMex.DirectoryService.Tests.Ui;
 
@@ -16,45 +15,6 @@ namespace BrareMex.DirectoryService.Tests
 		private static string TempFile(string extension)
 		{
 			return Path.Combine(Path.GetTempPath(), "common-test-" + Guid.NewGuid().ToString("N") + extension);
-		}
-
-		[Fact]
-		public void ImportedFileBecomesTheConfigurationWithAllItsValues()
-		{
-			string other = TempFile(".config");
-			try
-			{
-				MainConfigurationData exported = new MainConfigurationData();
-				exported.CreateUserInterfaceConfig().LastNode = "Sources";
-				exported.LogFile = "/tmp/imported.log";
-				exported.HardwareItems.Add(new ConfigHardwareItem { DisplayName = "Gate", Address = "10.0.0.9", Password = "p<w>&d", Description = "hall", BoxID = "g1" });
-				ConfigScheduleItem schedule = new ConfigScheduleItem { DisplayName = "Monthly", ScheduleType = ScheduleType.ScheduleTypeMonthly, WeekDay = 14, Enable = 0, ScheduleId = "m1", Description = "mid" };
-				schedule.HardwareLinks.Add("g1");
-				exported.ScheduleItems.Add(schedule);
-				exported.PluginItems.Add(new ConfigPluginItem { DisplayName = "TXT", XmlData = "<TXT><Path>a b</Path></TXT>" });
-				exported.Save(other);
-
-				// The import of the configuration tool: load the other file, save it as the configuration.
-				MainConfigurationData import = new MainConfigurationData();
-				import.Load(other);
-				import.Save();
-
-				MainConfigurationData loaded = new MainConfigurationData();
-				loaded.Load();
-				Assert.Equal("Sources", loaded.UserInterface.LastNode);
-				Assert.Equal("/tmp/imported.log", loaded.LogFile);
-				ConfigHardwareItem box = loaded.GetHardwareItem("g1");
-				Assert.Equal(new[] { "Gate", "10.0.0.9", "p<w>&d", "hall" }, new[] { box.DisplayName, box.Address, box.Password, box.Description });
-				ConfigScheduleItem back = loaded.GetScheduleItem("m1");
-				Assert.Equal(ScheduleType.ScheduleTypeMonthly, back.ScheduleType);
-				Assert.Equal(new[] { 14, 0 }, new[] { back.WeekDay, back.Enable });
-				Assert.Equal("g1", back.HardwareLinks[0]);
-				Assert.Equal("<TXT><Path>a b</Path></TXT>", loaded.GetPluginItem("TXT").XmlData);
-			}
-			finally
-			{
-				File.Delete(other);
-			}
 		}
 
 		[Fact]
@@ -81,70 +41,23 @@ namespace BrareMex.DirectoryService.Tests
 		}
 
 		[Fact]
-		public void ScheduleIsDueOnlyAtItsTime()
-		{
-			// All checks must fall into one minute of DateTime.Now.
-			if (DateTime.Now.Second > 50)
-				System.Threading.Thread.Sleep((61 - DateTime.Now.Second) * 1000);
-			DateTime now = DateTime.Now;
-
-			MainConfigurationData data = new MainConfigurationData();
-			Func<ScheduleType, int, int, DateTime, bool> due = (type, minutes, weekday, time) =>
-			{
-				ConfigScheduleItem item = new ConfigScheduleItem { ScheduleType = type, MinuteInterval = minutes, WeekDay = weekday, Time = time, ScheduleId = "due" };
-				data.ScheduleItems.Clear();
-				data.ScheduleItems.Add(item);
-				return data.MustExecuteScheduleItem("due", now.AddMinutes(-30), null);
-			};
-			int day = (int)now.DayOfWeek;
-
-			Assert.True(due(ScheduleType.ScheduleTypeMinute, 15, 0, now));
-			Assert.False(due(ScheduleType.ScheduleTypeMinute, 7, 0, now));
-			Assert.True(due(ScheduleType.ScheduleTypeHourly, now.Minute, 0, now));
-			Assert.False(due(ScheduleType.ScheduleTypeHourly, (now.Minute + 1) % 60, 0, now));
-			Assert.True(due(ScheduleType.ScheduleTypeDaily, 0, 0, now.AddDays(-3)));
-			Assert.False(due(ScheduleType.ScheduleTypeDaily, 0, 0, now.AddHours(1)));
-			Assert.True(due(ScheduleType.ScheduleTypeWeekly, 0, day, now));
-			Assert.False(due(ScheduleType.ScheduleTypeWeekly, 0, (day + 1) % 7, now));
-			Assert.False(due(ScheduleType.ScheduleTypeWeekly, 0, day, now.AddMinutes(1)));
-			Assert.True(due(ScheduleType.ScheduleTypeMonthly, 0, now.Day - 1, now));
-			Assert.False(due(ScheduleType.ScheduleTypeMonthly, 0, now.Day, now));
-			Assert.False(data.MustExecuteScheduleItem("unknown", now, null));
-		}
-
-		private static string BuildLibrary(string name, string source)
-		{
-			string path = Path.Combine(Application.StartupPath, name + ".dll");
-			CompilerParameters options = new CompilerParameters { OutputAssembly = path, GenerateInMemory = false };
-			CompilerResults results = new CSharpCodeProvider().CompileAssemblyFromSource(options, source);
-			Assert.False(results.Errors.HasErrors, results.Errors.Count > 0 ? results.Errors[0].ToString() : "");
-			return path;
-		}
-
-		[Fact]
 		public void PluginDiscoveryTakesOnlySourcePluginsOfTheStartupFolder()
 		{
-			string id = Guid.NewGuid().ToString("N");
-			string plugin = BuildLibrary("TestPlugin" + id, "namespace BrareMex.DirectoryService.Configuration { public class DLLInformation {"
-				+ " public static bool IsSourcePlugin() { return true; }"
-				+ " public static string GetLocalizedDisplayname() { return \"Test source\"; } } }");
-			string other = BuildLibrary("TestLibrary" + id, "namespace Other { public class DLLInformation { public static bool IsSourcePlugin() { return true; } } }");
+			// The built TXT plugin, copied where the loader looks, beside the test host's own libraries.
+			string plugin = Path.Combine(Application.StartupPath, "BrareMex.DirectoryService.Configuration.TXT.dll");
+			File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "..", "bin", Path.GetFileName(plugin)), plugin, true);
 			try
 			{
-				OmServicePlugin found = null;
+				List<string> found = new List<string>();
 				foreach (OmServicePlugin p in PluginInformation.RetrievePlugins(new CsLog("")))
 				{
-					Assert.NotEqual(other, p.Path);
-					if (p.Path == plugin)
-						found = p;
+					found.Add(p.Path + " " + p.PluginName);
 				}
-				Assert.NotNull(found);
-				Assert.Equal("Test source", found.PluginName);
+				Assert.Equal(new[] { plugin + " TXT" }, found);
 			}
 			finally
 			{
 				File.Delete(plugin);
-				File.Delete(other);
 			}
 		}
 

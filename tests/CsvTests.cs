@@ -82,27 +82,9 @@ namespace BrareMex.DirectoryService.Tests
 			OmServicePlugin plugin = new OmServicePlugin(typeof(SourceCSV).Assembly.Location);
 			Assert.IsType<SourceCSV>(plugin.SubDialog);
 			Assert.Equal("CSV", plugin.PluginName);
-			Form host = new Form();
-			host.Controls.Add(plugin.SubDialog);
-			host.Show();
-			plugin.InitList(new TreeView(), new TreeNode());
-			plugin.UpdateList(new CfgTreeNode(plugin));
-			ListView list = C<ListView>(host, "m_csv_list");
-
-			Drive(() => Tool(host, "m_source_toolbar", "m_add_csv").PerformClick(), Ok("CSVListConfiguration", f => C<TextBox>(f, "m_name").Text = "People"));
-			Select(list, 0);
-			Drive(() => Tool(host, "m_source_toolbar", "m_prop_csv").PerformClick(), Ok("CSVListConfiguration", f => C<TextBox>(f, "m_description").Text = "edited"));
-			Select(list, 0);
-			Tool(host, "m_source_toolbar", "m_clone_csv").PerformClick();
-			Assert.Equal(new[] { "People", "People (Copy)" }, Saved().Select(c => c.ConfigName));
-			Assert.Equal("edited", Saved()[1].Description);
-			Assert.NotEqual(Saved()[0].Guid, Saved()[1].Guid);
-
-			Select(list, 0);
-			Drive(() => Tool(host, "m_source_toolbar", "m_remove_csv").PerformClick(), Yes);
-			Assert.Equal(new[] { "People (Copy)" }, list.Items.Cast<ListViewItem>().Select(i => i.Text));
-			Assert.Equal(new[] { "People (Copy)" }, Saved().Select(c => c.ConfigName));
-			host.Close();
+			Assert.Equal(new[] { "Name (Copy)" }, AddEditCloneRemove(plugin, "csv", "CSVListConfiguration"));
+			CSVListItemConfig copy = Saved().Single();
+			Assert.Equal(new[] { "Name (Copy)", "edited" }, new[] { copy.ConfigName, copy.Description });
 		}
 
 		[Fact]

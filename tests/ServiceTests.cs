@@ -81,39 +81,8 @@ namespace BrareMex.DirectoryService.Tests
 
 	public class ServiceTests
 	{
-		private const string NoConfiguration = "There is no configuration for plugin type";
-
 		[Fact]
-		public void StartLogsTheStartLoadsThePluginsAndRunsTheirFirstCycle()
-		{
-			using (ServiceRun service = new ServiceRun())
-			{
-				service.Start();
-				Assert.True(service.WaitFor(EventLogEntryType.Information, "The service has been started."));
-				// Without a configuration file each loaded plugin reports its run as an error, while the service runs.
-				Assert.True(service.WaitFor(EventLogEntryType.Error, NoConfiguration));
-				Assert.False(service.HasExited);
-			}
-		}
-
-		[Fact]
-		public void KillEndsTheCycleThroughOnStopWithinItsWait()
-		{
-			using (ServiceRun service = new ServiceRun())
-			{
-				service.Start();
-				Assert.True(service.WaitFor(EventLogEntryType.Error, NoConfiguration));
-				TimeSpan took = service.Stop();
-				Assert.True(service.HasExited);
-				// OnStop gives the worker about 20 s before it gives up.
-				Assert.True(took < TimeSpan.FromSeconds(10), took.ToString());
-				Assert.Single(service.Entries(EventLogEntryType.Information), entry => entry.Contains("The service has been stopped."));
-				Assert.False(File.Exists(service.LockFile));
-			}
-		}
-
-		[Fact]
-		public void CycleBuildsAndUploadsThePluginsListsAndLogsAPluginError()
+		public void StartRunsACycleThatBuildsAndUploadsThePluginsListsAndLogsAPluginErrorAndKillStopsIt()
 		{
 			using (BoxStandIn box = new BoxStandIn())
 			using (AdDirectory ad = new AdDirectory())
@@ -154,6 +123,7 @@ namespace BrareMex.DirectoryService.Tests
 				File.Copy(Path.Combine(Application.StartupPath, MainConfigurationData.CONFIGURATION_FILE), Path.Combine(service.ServiceFolder, MainConfigurationData.CONFIGURATION_FILE));
 
 				service.Start();
+				Assert.True(service.WaitFor(EventLogEntryType.Information, "The service has been started."));
 				string[] lists = { "numbers-list.lst", "people-list.lst", "staff.lst" };
 				Assert.True(Ui.WaitFor(() => lists.All(l => File.Exists(Path.Combine(box.Data, l)))));
 				foreach (string l in lists)
@@ -161,6 +131,13 @@ namespace BrareMex.DirectoryService.Tests
 				Assert.Equal(new[] { "0301234" }, File.ReadAllLines(P("people-list.txt")));
 				Assert.Equal(new[] { "0123410", "0123420", "0123499" }, File.ReadAllLines(P("staff.txt")).OrderBy(n => n));
 				Assert.True(service.WaitFor(EventLogEntryType.Error, "List creation"));
+
+				// A kill ends the worker through OnStop, within its wait for the next minute.
+				TimeSpan took = service.Stop();
+				Assert.True(service.HasExited);
+				Assert.True(took < TimeSpan.FromSeconds(10), took.ToString());
+				Assert.Single(service.Entries(EventLogEntryType.Information), entry => entry.Contains("The service has been stopped."));
+				Assert.False(File.Exists(service.LockFile));
 			}
 		}
 	}

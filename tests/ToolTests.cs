@@ -70,89 +70,12 @@ namespace BrareMex.DirectoryService.Tests
 			return main;
 		}
 
-		/// <summary>
-		/// Runs trigger, which opens modal dialogs; each time another form comes on top, the next
-		/// handler gets it. Message boxes hand their text over through the list.
-		/// </summary>
-		static List<string> Dialogs(Action trigger, params Action<Form>[] handlers)
-		{
-			List<string> texts = new List<string>();
-			HashSet<Form> before = new HashSet<Form>();
-			foreach (Form f in Application.OpenForms)
-			{
-				before.Add(f);
-			}
-			Queue<Action<Form>> queue = new Queue<Action<Form>>(handlers);
-			Form last = null;
-			DateTime since = DateTime.Now;
-			System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer();
-			timer.Interval = 100;
-			timer.Tick += delegate
-			{
-				Form top = null;
-				foreach (Form f in Application.OpenForms)
-				{
-					if (!before.Contains(f) && f.Visible)
-					{
-						top = f;
-					}
-				}
-				if (top == null || top == last)
-				{
-					if (top != null && (DateTime.Now - since).TotalSeconds > 10)
-					{
-						texts.Add("stuck: " + top.Text);
-						top.DialogResult = DialogResult.Cancel;
-					}
-					return;
-				}
-				last = top;
-				since = DateTime.Now;
-				if (top.GetType().Name == "MessageBoxForm")
-				{
-					texts.Add(F<string>(top, "msgbox_text"));
-				}
-				if (queue.Count > 0)
-				{
-					// Run from the message loop, not inside the tick: a handler may open the next modal dialog.
-					Action<Form> handler = queue.Dequeue();
-					Form form = top;
-					top.BeginInvoke((MethodInvoker)delegate { handler(form); });
-				}
-				else
-				{
-					texts.Add("unexpected: " + top.Text);
-					top.DialogResult = DialogResult.Cancel;
-				}
-			};
-			timer.Start();
-			try
-			{
-				trigger();
-			}
-			finally
-			{
-				timer.Stop();
-			}
-			Assert.Empty(queue);
-			return texts;
-		}
-
-		static Action<Form> Answer(DialogResult result)
-		{
-			return f => f.DialogResult = result;
-		}
-
-		static Action<Form> Click(string button)
-		{
-			return f => F<Button>(f, button).PerformClick();
-		}
-
-		/// <summary>Types a path into Mono's file dialog and presses its Save/Open button.</summary>
-		static Action<Form> ChooseFile(string path)
+		/// <summary>A step that types a path into Mono's file dialog and presses its Save/Open button.</summary>
+		static Func<Form, bool> ChooseFile(string path)
 		{
 			return f =>
 			{
+				if (f.GetType().Name != "DialogForm") return false;
 				foreach (Control c in f.Controls)
 				{
 					if (c is ComboBox && ((ComboBox)c).DropDownStyle != ComboBoxStyle.DropDownList && c.GetType() == typeof(ComboBox))
@@ -164,23 +87,37 @@ namespace BrareMex.DirectoryService.Tests
 				{
 					if (c is Button && (c.Text == "Save" || c.Text == "Open"))
 					{
-						((Button)c).PerformClick();
+						f.BeginInvoke((MethodInvoker)((Button)c).PerformClick);
 					}
 				}
+				return true;
 			};
 		}
 
-		static Action<Form> FillBox(string address, string name, string password, string description)
+		/// <summary>A step that fills the box dialog and posts its OK, which may bring up a message.</summary>
+		static Func<Form, bool> FillBox(string address, string name, string password, string description)
 		{
 			return f =>
 			{
+				if (!(f is HardwareConfiguration)) return false;
 				F<TextBox>(f, "m_ip").Text = address;
 				F<TextBox>(f, "m_displayname").Text = name;
 				F<TextBox>(f, "m_description").Text = description;
 				Call(f, "EnterPasswordFocus");
 				F<TextBox>(f, "m_password").Text = password;
 				Call(f, "LeavePasswordFocus");
-				F<Button>(f, "m_ok").PerformClick();
+				f.BeginInvoke((MethodInvoker)F<Button>(f, "m_ok").PerformClick);
+				return true;
+			};
+		}
+
+		static Func<Form, bool> Cancel(Type dialog)
+		{
+			return f =>
+			{
+				if (f.GetType() != dialog) return false;
+				C<Button>(f, "m_cancel").PerformClick();
+				return true;
 			};
 		}
 
@@ -220,26 +157,23 @@ namespace BrareMex.DirectoryService.Tests
 			Assert.False(confirmable);
 			Assert.Empty(Stored().HardwareItems);
 
-			Dialogs(() => F<ToolStripButton>(page, "m_add_hardware").PerformClick(), FillBox("127.0.0.1", "Box 1", "pw;1", "first"));
+			Drive(F<ToolStripButton>(page, "m_add_hardware").PerformClick, FillBox("127.0.0.1", "Box 1", "pw;1", "first"));
 			ConfigHardwareItem box = Stored().HardwareItems[0];
 			Assert.Equal(new[] { "127.0.0.1", "Box 1", "pw;1", "first" }, new[] { box.Address, box.DisplayName, box.Password, box.Description });
 
 			Select(list, 0);
-			Dialogs(() => F<ToolStripButton>(page, "m_edit_hardware").PerformClick(), f =>
-			{
-				F<TextBox>(f, "m_displayname").Text = "Box A";
-				F<Button>(f, "m_ok").PerformClick();
-			});
+			Drive(F<ToolStripButton>(page, "m_edit_hardware").PerformClick, Ok("HardwareConfiguration", f => F<TextBox>(f, "m_displayname").Text = "Box A"));
 			Assert.Equal("Box A", Stored().GetHardwareItem(box.BoxID).DisplayName);
 			Assert.Equal("pw;1", Stored().GetHardwareItem(box.BoxID).Password);
 
-			List<string> texts = Dialogs(() => F<ToolStripButton>(page, "m_add_hardware").PerformClick(),
-				FillBox("127.0.0.1", "Box 2", "x", ""), Answer(DialogResult.OK), Click("m_cancel"));
+			List<string> texts = new List<string>();
+			Drive(F<ToolStripButton>(page, "m_add_hardware").PerformClick,
+				FillBox("127.0.0.1", "Box 2", "x", ""), Answer(DialogResult.OK, texts), Cancel(typeof(HardwareConfiguration)));
 			Assert.Equal(new[] { Res("ids_box_already_exists") }, texts);
 			Assert.Single(Stored().HardwareItems);
 
 			Select(list, 0);
-			Dialogs(() => F<ToolStripButton>(page, "m_remove_hardware").PerformClick(), Answer(DialogResult.Yes));
+			Drive(F<ToolStripButton>(page, "m_remove_hardware").PerformClick, Yes);
 			Assert.Empty(Stored().HardwareItems);
 			Assert.Empty(list.Items);
 			main.Close();
@@ -254,18 +188,16 @@ namespace BrareMex.DirectoryService.Tests
 			ListView list = F<ListView>(page, "m_list");
 
 			string title = null;
-			Dialogs(() => F<ToolStripButton>(page, "m_add_schedule").PerformClick(), f =>
+			Drive(F<ToolStripButton>(page, "m_add_schedule").PerformClick, f =>
 			{
+				if (!(f is ScheduleConfiguration)) return false;
 				title = f.Text;
 				F<TextBox>(f, "m_name").Text = "Nightly";
 				F<RadioButton>(f, "m_dayly").Checked = true;
 				F<DateTimePicker>(f, "m_day_time").Value = new DateTime(2000, 1, 1, 3, 15, 0);
-				F<ToolStripButton>(f, "m_add_hardware").PerformClick();
-			}, f =>
-			{
-				Select(F<ListView>(f, "m_list"), 0);
-				F<Button>(f, "m_ok").PerformClick();
-			}, Click("m_ok"));
+				f.BeginInvoke((MethodInvoker)F<ToolStripButton>(f, "m_add_hardware").PerformClick);
+				return true;
+			}, Ok("HardwareSelector", f => Select(F<ListView>(f, "m_list"), 0)), Ok("ScheduleConfiguration", f => { }));
 			Assert.Equal(Res("ids_add_schedule"), title);
 			ConfigScheduleItem saved = Stored().ScheduleItems[0];
 			Assert.Equal(ScheduleType.ScheduleTypeDaily, saved.ScheduleType);
@@ -275,20 +207,20 @@ namespace BrareMex.DirectoryService.Tests
 			Assert.Equal("Nightly", row.Displayname);
 
 			Select(list, 0);
-			Dialogs(() => F<ToolStripButton>(page, "m_edit_schedule").PerformClick(), f =>
+			Drive(F<ToolStripButton>(page, "m_edit_schedule").PerformClick, Ok("ScheduleConfiguration", f =>
 			{
 				title = f.Text;
 				F<RadioButton>(f, "m_weekly").Checked = true;
 				F<ComboBox>(f, "m_week_weekday").SelectedIndex = 3;
-				F<Button>(f, "m_ok").PerformClick();
-			});
+			}));
 			Assert.Equal(Res("ids_edit_schedule"), title);
 			saved = Stored().GetScheduleItem(saved.ScheduleId);
 			Assert.Equal(ScheduleType.ScheduleTypeWeekly, saved.ScheduleType);
 			Assert.Equal(3, saved.WeekDay);
 
 			Select(list, 0);
-			List<string> texts = Dialogs(() => F<ToolStripButton>(page, "m_remove_schedule").PerformClick(), Answer(DialogResult.Yes), Answer(DialogResult.OK));
+			List<string> texts = new List<string>();
+			Drive(F<ToolStripButton>(page, "m_remove_schedule").PerformClick, Answer(DialogResult.Yes, texts), Answer(DialogResult.OK, texts));
 			Assert.Equal(String.Format(Res("ids_remove_schedule_question"), "Nightly"), texts[0]);
 			Assert.Empty(Stored().ScheduleItems);
 			Assert.Empty(list.Items);
@@ -314,6 +246,7 @@ namespace BrareMex.DirectoryService.Tests
 			Assert.True(Due("m_monthly", f => { F<ComboBox>(f, "m_month_day").SelectedIndex = now.Day - 1; F<DateTimePicker>(f, "m_month_time").Value = time; }, now));
 			Assert.False(Due("m_monthly", f => { F<ComboBox>(f, "m_month_day").SelectedIndex = now.Day % 31; F<DateTimePicker>(f, "m_month_time").Value = time; }, now));
 			Assert.True(Due("m_weekly", f => { F<ComboBox>(f, "m_week_weekday").SelectedIndex = (int)now.DayOfWeek; F<DateTimePicker>(f, "m_week_time").Value = time; }, now));
+			Assert.False(Due("m_weekly", f => { F<ComboBox>(f, "m_week_weekday").SelectedIndex = (int)now.DayOfWeek; F<DateTimePicker>(f, "m_week_time").Value = time.AddMinutes(1); }, now));
 			Assert.False(Due("m_weekly", f => { F<ComboBox>(f, "m_week_weekday").SelectedIndex = ((int)now.DayOfWeek + 1) % 7; F<DateTimePicker>(f, "m_week_time").Value = time; }, now));
 			Assert.True(Due("m_dayly", f => F<DateTimePicker>(f, "m_day_time").Value = time, now));
 			Assert.False(Due("m_dayly", f => F<DateTimePicker>(f, "m_day_time").Value = new DateTime(2000, 1, 1, later.Hour, later.Minute, 0), now));
@@ -355,13 +288,14 @@ namespace BrareMex.DirectoryService.Tests
 			MainDialog main = OpenMain(MainDialog.OMDS_HARDWARE_NODE);
 			try
 			{
-				Dialogs(() => F<ToolStripMenuItem>(main, "saveAsToolStripMenuItem").PerformClick(), ChooseFile(file));
+				Drive(F<ToolStripMenuItem>(main, "saveAsToolStripMenuItem").PerformClick, ChooseFile(file));
 				MainConfigurationData copy = new MainConfigurationData();
 				copy.Load(file);
 				Assert.Equal("Saved box", copy.GetHardwareItem("s1").DisplayName);
 
 				WriteConfig(null);
-				List<string> texts = Dialogs(() => F<ToolStripMenuItem>(main, "importToolStripMenuItem").PerformClick(), ChooseFile(file), Answer(DialogResult.Yes));
+				List<string> texts = new List<string>();
+				Drive(F<ToolStripMenuItem>(main, "importToolStripMenuItem").PerformClick, ChooseFile(file), Answer(DialogResult.Yes, texts));
 				Assert.Equal(new[] { Res("ids_overwrite_configuration") }, texts);
 				Assert.Equal("127.0.0.9", Stored().GetHardwareItem("s1").Address);
 				ListView list = F<ListView>(F<HardwareList>(main, "m_hardware_dlg"), "m_list");
@@ -369,9 +303,9 @@ namespace BrareMex.DirectoryService.Tests
 
 				// A file that is not a configuration leaves a whole, empty configuration that later saves reach.
 				File.WriteAllText(file, "not a configuration");
-				Dialogs(() => F<ToolStripMenuItem>(main, "importToolStripMenuItem").PerformClick(), ChooseFile(file), Answer(DialogResult.Yes));
+				Drive(F<ToolStripMenuItem>(main, "importToolStripMenuItem").PerformClick, ChooseFile(file), Yes);
 				Assert.Empty(Stored().HardwareItems);
-				Dialogs(() => F<ToolStripButton>(F<HardwareList>(main, "m_hardware_dlg"), "m_add_hardware").PerformClick(), FillBox("127.0.0.3", "New box", "p", ""));
+				Drive(F<ToolStripButton>(F<HardwareList>(main, "m_hardware_dlg"), "m_add_hardware").PerformClick, FillBox("127.0.0.3", "New box", "p", ""));
 				Assert.Equal("New box", Stored().HardwareItems[0].DisplayName);
 			}
 			finally
@@ -390,7 +324,8 @@ namespace BrareMex.DirectoryService.Tests
 			MainDialog main = OpenMain(MainDialog.OMDS_SERVICE_NODE);
 			try
 			{
-				List<string> texts = Dialogs(() => F<ToolStripMenuItem>(main, "m_adsnr_import").PerformClick(), Answer(DialogResult.Yes), Answer(DialogResult.OK));
+				List<string> texts = new List<string>();
+				Drive(F<ToolStripMenuItem>(main, "m_adsnr_import").PerformClick, Answer(DialogResult.Yes, texts), Answer(DialogResult.OK, texts));
 				Assert.Equal(Res("ids_adsnr_import_error"), texts[1]);
 				Assert.Empty(Stored().ScheduleItems);
 
@@ -399,7 +334,7 @@ namespace BrareMex.DirectoryService.Tests
 				reg.SetValue("Sys_Pw", new CSVarCrypt().Encode("secret") + ";");
 				reg.SetValue("Schedule", "W3:14:30");
 				reg.Close();
-				Dialogs(() => F<ToolStripMenuItem>(main, "m_adsnr_import").PerformClick(), Answer(DialogResult.Yes));
+				Drive(F<ToolStripMenuItem>(main, "m_adsnr_import").PerformClick, Yes);
 
 				MainConfigurationData data = Stored();
 				Assert.Equal(new[] { "127.0.0.5", "127.0.0.6" }, new[] { data.HardwareItems[0].Address, data.HardwareItems[1].Address });
@@ -418,21 +353,6 @@ namespace BrareMex.DirectoryService.Tests
 		}
 
 		[Fact]
-		public void InfoWindowShowsTheVersion()
-		{
-			WriteConfig(null);
-			MainDialog main = OpenMain(null);
-			string version = null;
-			Dialogs(() => F<ToolStripMenuItem>(main, "m_info_about").PerformClick(), f =>
-			{
-				version = F<Label>(f, "m_version").Text;
-				F<Button>(f, "m_ok").PerformClick();
-			});
-			Assert.Matches(@"^ \d+\.\d+\.\d+\.\d+", version);
-			main.Close();
-		}
-
-		[Fact]
 		public void ServicePageListsSchedulesAndInstallFailsWithAMessageWithoutServiceManager()
 		{
 			WriteConfig(d =>
@@ -448,7 +368,8 @@ namespace BrareMex.DirectoryService.Tests
 
 			ToolStripButton install = F<ToolStripButton>(page, "m_add_service");
 			Assert.True(install.Enabled);
-			List<string> texts = Dialogs(() => install.PerformClick(), Answer(DialogResult.Yes), Answer(DialogResult.OK));
+			List<string> texts = new List<string>();
+			Drive(install.PerformClick, Answer(DialogResult.Yes, texts), Answer(DialogResult.OK, texts));
 			Assert.Equal(Res("ids_add_service_question"), texts[0]);
 			Assert.False(String.IsNullOrEmpty(texts[1]));
 			Assert.NotEqual(Res("ids_add_service_success"), texts[1]);

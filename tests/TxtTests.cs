@@ -77,28 +77,9 @@ namespace BrareMex.DirectoryService.Tests
 			// Built as PluginInformation.RetrievePlugins builds each source plugin of the startup folder.
 			OmServicePlugin plugin = new OmServicePlugin(typeof(SourceTXT).Assembly.Location);
 			Assert.Equal("TXT", plugin.PluginName);
-			Form host = new Form();
-			host.Controls.Add(plugin.SubDialog);
-			host.Show();
-			plugin.InitList(new TreeView(), new TreeNode());
-			plugin.UpdateList(new CfgTreeNode(plugin));
-			ListView list = C<ListView>(host, "m_txt_list");
-
-			Drive(() => Tool(host, "m_source_toolbar", "m_add_txt").PerformClick(),
-				Ok("TXTListConfiguration", f => C<TextBox>(f, "m_name").Text = "Numbers"));
-			Select(list, 0);
-			Drive(() => Tool(host, "m_source_toolbar", "m_prop_txt").PerformClick(),
-				Ok("TXTListConfiguration", f => C<TextBox>(f, "m_description").Text = "edited"));
-			Select(list, 0);
-			Tool(host, "m_source_toolbar", "m_clone_txt").PerformClick();
-			Assert.Equal(new[] { "Numbers", "Numbers (Copy)" }, Saved().Select(c => c.ConfigName));
-			Assert.Equal("edited", Saved()[1].Description);
-
-			Select(list, 0);
-			Drive(() => Tool(host, "m_source_toolbar", "m_remove_txt").PerformClick(), Yes);
-			Assert.Equal(new[] { "Numbers (Copy)" }, list.Items.Cast<ListViewItem>().Select(i => i.Text));
-			Assert.Equal(new[] { "Numbers (Copy)" }, Saved().Select(c => c.ConfigName));
-			host.Close();
+			Assert.Equal(new[] { "Name (Copy)" }, AddEditCloneRemove(plugin, "txt", "TXTListConfiguration"));
+			TXTListItemConfig copy = Saved().Single();
+			Assert.Equal(new[] { "Name (Copy)", "edited" }, new[] { copy.ConfigName, copy.Description });
 		}
 
 		[Fact]

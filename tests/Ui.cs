@@ -1,10 +1,12 @@
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
+using System.Linq;
 using System.Reflection;
 using System.Runtime.ExceptionServices;
 using System.Threading;
 using System.Windows.Forms;
+using BrareMex.DirectoryService.Configuration.Common;
 using Xunit;
 using Timer = System.Windows.Forms.Timer;
 
@@ -90,6 +92,44 @@ namespace BrareMex.DirectoryService.Tests
 			if (f.GetType().Name != "MessageBoxForm") return false;
 			f.DialogResult = DialogResult.Yes;
 			return true;
+		}
+
+		/// <summary>A step that notes a message box's text and answers it.</summary>
+		internal static Func<Form, bool> Answer(DialogResult result, List<string> texts)
+		{
+			return f => {
+				if (f.GetType().Name != "MessageBoxForm") return false;
+				texts.Add(F<string>(f, "msgbox_text"));
+				f.DialogResult = result;
+				return true;
+			};
+		}
+
+		/// <summary>
+		/// Shows a source plugin's page as the tool shows it for the plugin's node and drives its tool bar m_source_toolbar as a
+		/// user does: m_add_KIND through the list dialog of the named class (name "Name"), m_prop_KIND (description "edited"),
+		/// m_clone_KIND, then m_remove_KIND of the first row. Returns the rows the page lists then.
+		/// </summary>
+		internal static string[] AddEditCloneRemove(OmServicePlugin plugin, string kind, string dialog)
+		{
+			Form host = new Form();
+			host.Controls.Add(plugin.SubDialog);
+			host.Show();
+			plugin.InitList(new TreeView(), new TreeNode());
+			plugin.UpdateList(new CfgTreeNode(plugin));
+			ListView list = C<ListView>(host, "m_" + kind + "_list");
+			Func<string, ToolStripItem> button = name => Tool(host, "m_source_toolbar", "m_" + name + "_" + kind);
+
+			Drive(button("add").PerformClick, Ok(dialog, f => C<TextBox>(f, "m_name").Text = "Name"));
+			Select(list, 0);
+			Drive(button("prop").PerformClick, Ok(dialog, f => C<TextBox>(f, "m_description").Text = "edited"));
+			Select(list, 0);
+			button("clone").PerformClick();
+			Select(list, 0);
+			Drive(button("remove").PerformClick, Yes);
+			string[] rows = list.Items.Cast<ListViewItem>().Select(i => i.Text).ToArray();
+			host.Close();
+			return rows;
 		}
 
 		/// <summary>Shows the list's tab page, as a user does, and selects one row.</summary>
