@@ -625,11 +625,8 @@ namespace BrareMex.DirectoryService.Configuration.Common
 					writer.Flush();
 					writer.Close();
 				} catch (Exception) { 
-					// A failed attempt closes the writer and retries.
-					if(writer != null)
-					{
-						((IDisposable)writer).Dispose();
-					}
+					// A failed attempt closes the writer, when it was opened, and retries.
+					try { writer.Close(); } catch { }
 					continue;
 				}
 				break;
