@@ -1041,17 +1041,6 @@ namespace BrareMex.DirectoryService.Configuration
             }
         }
 
-        bool FtpFileAlreadyExists(string Name)
-        {
-            foreach (ListViewItem item in m_ftp_filelist.Items)
-            {
-                if (item.Text == Name)
-                {
-                    return true;
-                }
-            } return false;
-        }
-
         /// <summary>
         /// Uploads files dropped from the shell under the same rules as OnFtpPaste: skip missing
         /// paths, ask before overwriting a file of the box, and reload afterwards.
