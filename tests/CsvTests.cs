@@ -91,6 +91,9 @@ namespace BrareMex.DirectoryService.Tests
 		public void ListDialogSavesPathsOptionsSchedulesAndTheCriteriaChosenFromTheFileColumns()
 		{
 			WriteConfig();
+			// A closing row without the chosen columns gives the editors an empty test value.
+			File.AppendAllLines(P("people.csv"), new[] { "Total" });
+			Func<Form, string> stepToTheEnd = f => string.Join("|", Enumerable.Range(0, 5).Select(i => { C<Button>(f, "m_test_forward").PerformClick(); return C<Control>(f, "m_testtext").Text; }));
 			CSVListConfiguration dialog = new CSVListConfiguration(CSVListConfigurationType.CSVListConfigurationTypeAdd, "");
 			dialog.Show();
 			C<TextBox>(dialog, "m_source_dir").Text = P("people.csv");
@@ -116,8 +119,7 @@ namespace BrareMex.DirectoryService.Tests
 					return true;
 				},
 				Ok("RegularExpressionEditor", f => {
-					C<Button>(f, "m_test_forward").PerformClick();
-					testCells[0] = C<Control>(f, "m_testtext").Text;
+					testCells[0] = stepToTheEnd(f);
 					C<TextBox>(f, "m_search_pattern").Text = "^Sales";
 				}),
 				f => {
@@ -126,8 +128,7 @@ namespace BrareMex.DirectoryService.Tests
 					return true;
 				},
 				Ok("RegularExpressionEditor", f => {
-					C<Button>(f, "m_test_forward").PerformClick();
-					testCells[1] = C<Control>(f, "m_testtext").Text;
+					testCells[1] = stepToTheEnd(f);
 					C<TextBox>(f, "m_search_pattern").Text = @"^0(\d+)$";
 					C<TextBox>(f, "m_replacement_pattern").Text = @"+49\1";
 				}),
@@ -137,7 +138,7 @@ namespace BrareMex.DirectoryService.Tests
 
 			Assert.Equal(new[] { "Column 1", "Column 2", "Column 3" }, plainColumns);
 			Assert.Equal(new[] { "First Name", "Dept", "Phone" }, headColumns);
-			Assert.Equal(new[] { "Sales", "0301234" }, testCells);
+			Assert.Equal(new[] { "Sales|IT|Sales|Sales-East|", "0301234|0305678|0309999|0401111|" }, testCells);
 			CSVListItemConfig saved = Saved().Single();
 			Assert.Equal(new[] { P("people.csv"), P("out.txt"), P("backup.lst") }, new[] { saved.SourcePath, saved.DestinationPath, saved.LST_DestinationPath });
 			Assert.True(saved.BackupLST && saved.AddItemToExistingDestination && !saved.EnableLog && !saved.DeleteLSTAfterTransfer);

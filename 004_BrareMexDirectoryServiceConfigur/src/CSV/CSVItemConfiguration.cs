@@ -233,7 +233,7 @@ namespace BrareMex.DirectoryService.Configuration.CSV
 		/// <summary>
 		/// Preview rows for the expression editor are capped at 100. A file of 250 rows yields 100
 		/// strings, 40 rows yield 40, and an empty file yields an empty array. Cells come from the
-		/// column currently selected.
+		/// column currently selected; a row without that column gives an empty string.
 		/// </summary>
 		private string[] GetTestDataForSearch()
 		{
@@ -244,7 +244,7 @@ namespace BrareMex.DirectoryService.Configuration.CSV
 				output = new string[100];
 				for(int n=0;n<100;n++)
 				{
-					output[n] = m_parser.Content[n].Content[m_src_column.SelectedIndex];
+					output[n] = m_parser.Content[n].Content.Length > m_src_column.SelectedIndex ? m_parser.Content[n].Content[m_src_column.SelectedIndex] : "";
 				}
 			}
 			else
@@ -252,7 +252,7 @@ namespace BrareMex.DirectoryService.Configuration.CSV
 				output = new string[m_parser.RowCount];
 				for(int n=0;n<m_parser.RowCount;n++)
 				{
-					output[n] = m_parser.Content[n].Content[m_src_column.SelectedIndex];
+					output[n] = m_parser.Content[n].Content.Length > m_src_column.SelectedIndex ? m_parser.Content[n].Content[m_src_column.SelectedIndex] : "";
 				}
 			}
 
@@ -268,7 +268,7 @@ namespace BrareMex.DirectoryService.Configuration.CSV
 				output = new string[100];
 				for(int n=0;n<100;n++)
 				{
-					output[n] = m_parser.Content[n].Content[m_src_column_2.SelectedIndex];
+					output[n] = m_parser.Content[n].Content.Length > m_src_column_2.SelectedIndex ? m_parser.Content[n].Content[m_src_column_2.SelectedIndex] : "";
 				}
 			}
 			else
@@ -276,7 +276,7 @@ namespace BrareMex.DirectoryService.Configuration.CSV
 				output = new string[m_parser.RowCount];
 				for(int n=0;n<m_parser.RowCount;n++)
 				{
-					output[n] = m_parser.Content[n].Content[m_src_column_2.SelectedIndex];
+					output[n] = m_parser.Content[n].Content.Length > m_src_column_2.SelectedIndex ? m_parser.Content[n].Content[m_src_column_2.SelectedIndex] : "";
 				}
 			}
 
