@@ -76,6 +76,10 @@ namespace BrareMex.DirectoryService.Tests
 				Assert.Matches(@"^\[\d\d\.\d\d\.\d{4} \d\d:\d\d:\d\d\.\d{3}\] started$", lines[0]);
 				Assert.Matches(@"^\[\d\d\.\d\d\.\d{4} \d\d:\d\d:\d\d\.\d{3}\] 3 plugins$", lines[1]);
 
+				// A size limit on a file not written yet still lets the first line create it.
+				new CsLog(file + ".limited", 1000).LogString("limited");
+				Assert.Single(File.ReadAllLines(file + ".limited"));
+
 				string[] before = Directory.GetFiles(Environment.CurrentDirectory);
 				new CsLog("").LogString("nowhere");
 				Assert.Equal(before, Directory.GetFiles(Environment.CurrentDirectory));
@@ -83,6 +87,7 @@ namespace BrareMex.DirectoryService.Tests
 			finally
 			{
 				File.Delete(file);
+				File.Delete(file + ".limited");
 			}
 		}
 

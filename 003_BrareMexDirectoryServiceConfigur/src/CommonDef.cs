@@ -452,7 +452,8 @@ namespace BrareMex.DirectoryService.Configuration.Common
 
 			FileInfo	info = new System.IO.FileInfo(m_logfile);
 			
-			if (info.Length > m_max_size)
+			// A file not written yet has no length to check.
+			if (info.Exists && info.Length > m_max_size)
 			{
 				if (m_mode == LogfileOverflowMode.LogfileOverflowDestroy)
 				{
