@@ -19,10 +19,12 @@ namespace BrareMex.DirectoryService.Tests
 			schedule.HardwareLinks.Add("b1");
 			data.ScheduleItems.Add(schedule);
 			data.PluginItems.Add(new ConfigPluginItem { DisplayName = "CSV", XmlData = "<CSV><Item>1</Item></CSV>" });
-			data.Save();
+			Assert.True(data.Save());
 
 			string file = Path.Combine(Application.StartupPath, MainConfigurationData.CONFIGURATION_FILE);
 			Assert.True(File.Exists(file));
+			// A file that cannot be written, here in a folder that doesn't exist, is reported.
+			Assert.False(data.Save(Path.Combine(file + ".missing", MainConfigurationData.CONFIGURATION_FILE)));
 			Assert.DoesNotContain("sécret", File.ReadAllText(file));
 
 			MainConfigurationData loaded = new MainConfigurationData();

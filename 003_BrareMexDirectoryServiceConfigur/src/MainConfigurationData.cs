@@ -444,10 +444,10 @@ namespace BrareMex.DirectoryService.Configuration.Common
 			return result;
 		}
 
-		public void Save()
+		public bool Save()
 		{
 			// Written where Load() reads it: the application's startup folder.
-			Save(Application.StartupPath+@"\"+CONFIGURATION_FILE);
+			return Save(Application.StartupPath+@"\"+CONFIGURATION_FILE);
 		}
 
 		private string Encode(string StringToEncode)
@@ -471,10 +471,10 @@ namespace BrareMex.DirectoryService.Configuration.Common
 
 
 		/// <summary>
-		/// Retries up to 10 times with no delay and returns silently if every attempt fails.
+		/// Retries up to 10 times with no delay and returns false if every attempt fails.
 		/// Element names must match what Load expects.
 		/// </summary>
-		public void Save(string Filename)
+		public bool Save(string Filename)
 	    {
 			for(int i = 0;i<10;i++) 
 			{
@@ -629,8 +629,9 @@ namespace BrareMex.DirectoryService.Configuration.Common
 					try { writer.Close(); } catch { }
 					continue;
 				}
-				break;
+				return true;
 			}
+			return false;
 		}
 	}
 }
