@@ -112,8 +112,8 @@ namespace BrareMex.DirectoryService.Configuration.Common
 		}
 
 		/// <summary>
-		/// Same mapping as the three-argument constructor except that TXT sources get image 0 here
-		/// instead of 6. The caller supplies the modification time rather than the current time.
+		/// Same mapping as the three-argument constructor. The caller supplies the modification time
+		/// rather than the current time.
 		/// </summary>
 		public CfgTreeNode(CfgNodeType NodeType,string Displayname,string Description,DateTime LastModified)
 		{
@@ -139,7 +139,7 @@ namespace BrareMex.DirectoryService.Configuration.Common
 					ImageIndex = SelectedImageIndex = 4;
 					break;
 				case CfgNodeType.CfgNodeTypeSourceTXT:
-					ImageIndex = SelectedImageIndex = 0;
+					ImageIndex = SelectedImageIndex = 6;
 					break;
 				case CfgNodeType.CfgNodeTypeSourceAD:
 					ImageIndex = SelectedImageIndex = 0;
