@@ -136,6 +136,13 @@ namespace BrareMex.DirectoryService.Tests
 			main = OpenMain(null);
 			Assert.Equal(MainDialog.OMDS_SERVICE_NODE, F<TreeView>(main, "m_main_tree").SelectedNode.Name);
 			main.Close();
+
+			// A stored node that no longer exists leaves none selected; Refresh then does nothing.
+			WriteConfig(d => d.CreateUserInterfaceConfig().LastNode = "gone");
+			main = OpenMain(null);
+			Assert.Null(F<TreeView>(main, "m_main_tree").SelectedNode);
+			F<ToolStripButton>(main, "m_toolbar_refresh").PerformClick();
+			main.Close();
 		}
 
 		[Fact]

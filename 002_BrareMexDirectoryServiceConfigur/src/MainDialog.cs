@@ -147,9 +147,9 @@ namespace BrareMex.DirectoryService.Configuration
             foreach (CfgTreeNode node in sources_node.Nodes)
             {
                 m_main_splitter.Panel2.Controls.Add(node.PluginInterface.SubDialog);
-                // Every plugin page is initialised with the shared sources node as its parent, not
-                // with its own node.
-                node.PluginInterface.InitList(m_main_tree, sources_node);
+                // Every plugin page is initialised with its own node, as the hardware and service
+                // pages are.
+                node.PluginInterface.InitList(m_main_tree, node);
             }
 
             // This has to run after all plugin nodes exist, because the stored path may point at
@@ -236,11 +236,15 @@ namespace BrareMex.DirectoryService.Configuration
         /// <summary>
         /// The hardware and service types win over a plugin interface. Nodes with neither, such as
         /// the root and the sources node, get the default page. The event arguments are never read,
-        /// so OnRefresh can pass null.
+        /// so OnRefresh can pass null. Without a selected node there is nothing to refresh.
         /// </summary>
         private void OnSelectTreeNode(object sender, TreeViewEventArgs e)
         {
             CfgTreeNode node = (CfgTreeNode)m_main_tree.SelectedNode;
+            if (node == null)
+            {
+                return;
+            }
 
             if (node.NodeType == CfgNodeType.CfgNodeTypeHardware)
             {
