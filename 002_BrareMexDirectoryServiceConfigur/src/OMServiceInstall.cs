@@ -233,7 +233,10 @@ namespace BrareMex.DirectoryService.Configuration
 
                 }
                 else
+                {
+                    CloseServiceHandle(sc_hndl);
                     return false;
+                }
             }
             else
                 return false;

@@ -91,13 +91,14 @@ namespace BrareMex.DirectoryService.Configuration
             this.m_displayname.Text = sc.DisplayName;
             this.m_status.Text = GetStatusString(sc.Status);
 
+            RegistryKey key = Microsoft.Win32.Registry.LocalMachine.OpenSubKey("SYSTEM\\CurrentControlSet\\services\\" + this.m_service_reg_name);
             // Assigning the text fires TextChanged, which calls SetModified and enables Apply. The
             // later resets of m_apply undo this.
-            this.m_logfile.Text = (string)Microsoft.Win32.Registry.LocalMachine.OpenSubKey("SYSTEM\\CurrentControlSet\\services\\" + this.m_service_reg_name).GetValue("LogfilePath", "");
+            this.m_logfile.Text = (string)key.GetValue("LogfilePath", "");
             // The value is stored as the string "True" or "False", because OnApply writes a bool
             // and SetValue stores it as text. A missing value defaults to "False", so the box
             // starts unchecked.
-            this.m_enable_logging.Checked = ((string)Microsoft.Win32.Registry.LocalMachine.OpenSubKey("SYSTEM\\CurrentControlSet\\services\\" + this.m_service_reg_name).GetValue("EnableLogFile", "False") == "True");
+            this.m_enable_logging.Checked = ((string)key.GetValue("EnableLogFile", "False") == "True");
             sc.Close();
             // Syncs the path box and Browse button with the checkbox. It also marks the dialog
             // modified, so Apply is reset below.
@@ -111,7 +112,7 @@ namespace BrareMex.DirectoryService.Configuration
 
                 // A missing Description makes GetValue return null, so ToString throws and the
                 // catch shows an empty field.
-                this.m_description.Text = Microsoft.Win32.Registry.LocalMachine.OpenSubKey("SYSTEM\\CurrentControlSet\\services\\" + RegServicename).GetValue("Description").ToString();
+                this.m_description.Text = key.GetValue("Description").ToString();
             }
             catch
             {
@@ -123,12 +124,13 @@ namespace BrareMex.DirectoryService.Configuration
             //
             try
             {
-                this.m_executable.Text = Microsoft.Win32.Registry.LocalMachine.OpenSubKey("SYSTEM\\CurrentControlSet\\services\\" + RegServicename).GetValue("ImagePath").ToString();
+                this.m_executable.Text = key.GetValue("ImagePath").ToString();
             }
             catch
             {
                 this.m_executable.Text = "";
             }
+            key.Close();
 
 
             //
@@ -438,8 +440,10 @@ namespace BrareMex.DirectoryService.Configuration
             }
             
             this.m_start.Enabled = this.m_stop.Enabled = this.m_restart.Enabled = 
-            this.m_enable_logging.Enabled = this.m_logfile.Enabled = this.m_ok.Enabled =
-            this.m_cancel.Enabled = this.m_browse.Enabled = enable; 
+            this.m_enable_logging.Enabled = this.m_ok.Enabled =
+            this.m_cancel.Enabled = enable; 
+            // The path box and Browse also follow the checkbox, as in OnEnableLogfile.
+            this.m_logfile.Enabled = this.m_browse.Enabled = enable && this.m_enable_logging.Checked;
 
         }
 
@@ -529,7 +533,7 @@ namespace BrareMex.DirectoryService.Configuration
 
 
         /// <summary>
-        /// Apply errors are swallowed, so OK closes the dialog even if the registry write failed.
+        /// A failed registry write is shown by Apply, and OK closes the dialog after it.
         /// </summary>
         private void OnOK(object sender, System.EventArgs e)
         {
@@ -552,14 +556,20 @@ namespace BrareMex.DirectoryService.Configuration
             {
                 // The key is opened writable. Writing under HKEY_LOCAL_MACHINE needs administrator
                 // rights, and a failure leaves Apply enabled.
-                Microsoft.Win32.Registry.LocalMachine.OpenSubKey("SYSTEM\\CurrentControlSet\\services\\" + this.m_service_reg_name, true).SetValue("LogfilePath", this.m_logfile.Text);
-                // SetValue stores the bool as the string "True" or "False", which is the form the
-                // constructor compares against.
-                Microsoft.Win32.Registry.LocalMachine.OpenSubKey("SYSTEM\\CurrentControlSet\\services\\" + this.m_service_reg_name, true).SetValue("EnableLogFile", this.m_enable_logging.Checked);
+                using (RegistryKey key = Microsoft.Win32.Registry.LocalMachine.OpenSubKey("SYSTEM\\CurrentControlSet\\services\\" + this.m_service_reg_name, true))
+                {
+                    key.SetValue("LogfilePath", this.m_logfile.Text);
+                    // SetValue stores the bool as the string "True" or "False", which is the form the
+                    // constructor compares against.
+                    key.SetValue("EnableLogFile", this.m_enable_logging.Checked);
+                }
                 // Reached only when both writes succeed.
                 this.m_apply.Enabled = false;
             }
-            catch { }
+            catch (Exception ex)
+            {
+                MessageBox.Show(ex.Message, GetResourceString("ids_service_name"), MessageBoxButtons.OK, MessageBoxIcon.Error);
+            }
         }
 
 

@@ -39,15 +39,17 @@ namespace BrareMex.DirectoryService.Configuration
             m_displayname = SCtrl.DisplayName;
             m_status    = SCtrl.Status;
             m_pausable  = SCtrl.CanPauseAndContinue;
+            SCtrl.Close();
 
             // Read service description from registry
             try
             {
-                RegistryKey RK = Registry.LocalMachine.OpenSubKey("SYSTEM\\CurrentControlSet\\services\\"+ServiceRegistryName);
-
-                // A missing key gives a null RegistryKey, and a missing value gives null, so
-                // either one throws here and leaves the description empty.
-                m_description = RK.GetValue("Description").ToString();
+                using (RegistryKey RK = Registry.LocalMachine.OpenSubKey("SYSTEM\\CurrentControlSet\\services\\"+ServiceRegistryName))
+                {
+                    // A missing key gives a null RegistryKey, and a missing value gives null, so
+                    // either one throws here and leaves the description empty.
+                    m_description = RK.GetValue("Description").ToString();
+                }
             }
             catch(Exception)
             {
@@ -140,9 +142,10 @@ namespace BrareMex.DirectoryService.Configuration
             // Read service description from registry
             try
             {
-                RegistryKey RK = Registry.LocalMachine.OpenSubKey("SYSTEM\\CurrentControlSet\\services\\"+m_name);
-
-                m_description = RK.GetValue("Description").ToString();
+                using (RegistryKey RK = Registry.LocalMachine.OpenSubKey("SYSTEM\\CurrentControlSet\\services\\"+m_name))
+                {
+                    m_description = RK.GetValue("Description").ToString();
+                }
             }
             catch(Exception)
             {
@@ -169,9 +172,10 @@ namespace BrareMex.DirectoryService.Configuration
             // Read service description from registry
             try
             {
-                RegistryKey RK = Registry.LocalMachine.OpenSubKey("SYSTEM\\CurrentControlSet\\services\\"+m_name);
-
-                m_description = RK.GetValue("Description").ToString();
+                using (RegistryKey RK = Registry.LocalMachine.OpenSubKey("SYSTEM\\CurrentControlSet\\services\\"+m_name))
+                {
+                    m_description = RK.GetValue("Description").ToString();
+                }
             }
             catch(Exception)
             {
@@ -179,6 +183,7 @@ namespace BrareMex.DirectoryService.Configuration
             }
 
             m_pausable      = service.CanPauseAndContinue;
+            service.Close();
             Text            = m_displayname;
             SubItems[1].Text= m_description;
             SubItems[2].Text= GetStatusString();
