@@ -187,6 +187,16 @@ namespace BrareMex.DirectoryService.Tests
 			Assert.True(DLLInformation.CreateAsciiNumberListFile(config));
 			Assert.Equal(PeopleNumbers.Concat(PeopleNumbers), File.ReadAllLines(P("g1.txt")));
 			Assert.Equal(8, BitConverter.ToInt32(File.ReadAllBytes(P("g1.lst")), 0));
+
+			// A replacement that Match.Result rejects (a group number past Int32.MaxValue) fails the run, and the draft is closed.
+			config.SearchCriteria[2].Number_ExpressionItems[0].Replacement = "$99999999999";
+			Assert.False(DLLInformation.CreateAsciiNumberListFile(config));
+			Assert.Contains("Capture group numbers", File.ReadAllText(P("g1.log")));
+			File.WriteAllText(P("g1.txt.draft"), "");
+			// A source whose first line has no separator fails the run, and the source is closed again.
+			File.WriteAllLines(P("people.csv"), new[] { "Phone", "0301234" });
+			Assert.False(DLLInformation.CreateAsciiNumberListFile(config));
+			File.AppendAllLines(P("people.csv"), new[] { "0305678" });
 		}
 
 		[Fact]

@@ -78,7 +78,8 @@ namespace BrareMex.DirectoryService.Configuration
         /// Builds the ASCII number list from the CSV source using each search criterion, swaps it
         /// into DestinationPath, converts it to the binary .lst, and optionally copies that to
         /// LST_DestinationPath. Returns false on the first hard failure. Column errors and invalid
-        /// patterns are only logged.
+        /// expression patterns are only logged, while a replacement pattern that cannot be applied
+        /// fails the run.
         /// </summary>
         public static bool CreateAsciiNumberListFile(CSVListItemConfig configuration)
         {
@@ -161,66 +162,133 @@ namespace BrareMex.DirectoryService.Configuration
                 return false;
             }
 
-            foreach (CSVFilterCriterion criterion in configuration.SearchCriteria)
+            // An exception from a row, such as a replacement pattern that Match.Result rejects,
+            // ends the run as a failure with the draft writer closed.
+            try
             {
-                int SelectionColumn = criterion.Selection_SourceColumn;
-                int NumberColumn = criterion.Number_SourceColumn;
-
-                // Column indexes are checked against the parser's column count before any row is
-                // read. An out-of-range criterion is skipped while the remaining criteria still
-                // run.
-                if (SelectionColumn >= parser.ColumnCount)
+                foreach (CSVFilterCriterion criterion in configuration.SearchCriteria)
                 {
-                    LogEngine.LogFormat("Error: The configured selection column '{0}' is invalid.", SelectionColumn);
-                    LogEngine.LogFormat("Error: The source file has {0} valid columns.", parser.ColumnCount);
-                    continue;
-                }
+                    int SelectionColumn = criterion.Selection_SourceColumn;
+                    int NumberColumn = criterion.Number_SourceColumn;
 
-                if (NumberColumn >= parser.ColumnCount)
-                {
-                    LogEngine.LogFormat("Error: The configured number column '{0}' is invalid.", NumberColumn);
-                    LogEngine.LogFormat("Error: The source file has {0} valid columns.", parser.ColumnCount);
-                    continue;
-                }
-
-
-                if (criterion.Selection_RegularExpressionEnabled)
-                {
-                    // Rows are the outer loop and patterns the inner loop. A row matched by
-                    // several selection patterns is written once per matching pattern, so
-                    // duplicates can appear in the list.
-                    foreach (CSVLine line in parser.Content)
+                    // Column indexes are checked against the parser's column count before any row is
+                    // read. An out-of-range criterion is skipped while the remaining criteria still
+                    // run.
+                    if (SelectionColumn >= parser.ColumnCount)
                     {
-                        // A row with fewer cells than the chosen columns, such as a closing total
-                        // line, is passed over.
-                        if (line.Content.Length <= Math.Max(SelectionColumn, NumberColumn))
-                            continue;
-                        foreach (RegularExpressionItem item in criterion.Selection_ExpressionItems)
+                        LogEngine.LogFormat("Error: The configured selection column '{0}' is invalid.", SelectionColumn);
+                        LogEngine.LogFormat("Error: The source file has {0} valid columns.", parser.ColumnCount);
+                        continue;
+                    }
+
+                    if (NumberColumn >= parser.ColumnCount)
+                    {
+                        LogEngine.LogFormat("Error: The configured number column '{0}' is invalid.", NumberColumn);
+                        LogEngine.LogFormat("Error: The source file has {0} valid columns.", parser.ColumnCount);
+                        continue;
+                    }
+
+
+                    if (criterion.Selection_RegularExpressionEnabled)
+                    {
+                        // Rows are the outer loop and patterns the inner loop. A row matched by
+                        // several selection patterns is written once per matching pattern, so
+                        // duplicates can appear in the list.
+                        foreach (CSVLine line in parser.Content)
                         {
-                            string InputExpression;
-                            try
-                            {
-                                // Parsing the pattern against an empty string raises for an
-                                // invalid expression, so a bad pattern is logged and skipped on
-                                // its own without aborting the other patterns or rows.
-                                Regex.Match("", item.Expression);
-                            }
-                            catch (System.Exception ex)
-                            {
-                                LogEngine.LogFormat("Error: The search expression '{0}' is invalid.", item.Expression);
-                                LogEngine.LogFormat("Error: {0}", ex.Message);
+                            // A row with fewer cells than the chosen columns, such as a closing total
+                            // line, is passed over.
+                            if (line.Content.Length <= Math.Max(SelectionColumn, NumberColumn))
                                 continue;
+                            foreach (RegularExpressionItem item in criterion.Selection_ExpressionItems)
+                            {
+                                string InputExpression;
+                                try
+                                {
+                                    // Parsing the pattern against an empty string raises for an
+                                    // invalid expression, so a bad pattern is logged and skipped on
+                                    // its own without aborting the other patterns or rows.
+                                    Regex.Match("", item.Expression);
+                                }
+                                catch (System.Exception ex)
+                                {
+                                    LogEngine.LogFormat("Error: The search expression '{0}' is invalid.", item.Expression);
+                                    LogEngine.LogFormat("Error: {0}", ex.Message);
+                                    continue;
+                                }
+
+                                InputExpression = line.Content[SelectionColumn];
+
+                                Regex rx = new Regex(item.Expression, RegexOptions.Compiled);
+                                if (rx.Match(InputExpression).Success)
+                                {
+                                    if (criterion.Number_RegularExpressionEnabled)
+                                    {
+                                        // Every number pattern that matches writes its own result, so
+                                        // one selected row can produce several output lines.
+                                        foreach (RegularExpressionItem replacement in criterion.Number_ExpressionItems)
+                                        {
+                                            string InputNumber;
+                                            Match match;
+
+                                            try
+                                            {
+                                                Regex.Match("", replacement.Expression);
+                                            }
+                                            catch (System.Exception ex)
+                                            {
+                                                LogEngine.LogFormat("Error: The number expression pattern '{0}' is invalid.", replacement.Expression);
+                                                LogEngine.LogFormat("Error: {0}", ex.Message);
+                                                continue;
+                                            }
+
+                                            InputNumber = line.Content[NumberColumn];
+
+                                            Regex rxx = new Regex(replacement.Expression, RegexOptions.Compiled);
+                                            match = rxx.Match(InputNumber);
+                                            if (match.Success)
+                                            {
+                                                // A matching number pattern with an empty replacement
+                                                // writes nothing for that row. It is only logged.
+                                                if (replacement.Replacement != "")
+                                                {
+                                                    string Replacement = match.Result(RegularExpressionItem.MakePriroza(replacement.Replacement));
+
+                                                    LogEngine.LogFormat("Regex Replacement '{0}' ==> Writing '{1}'", InputNumber, Replacement);
+                                                    streamwriter.WriteLine(Replacement);
+                                                }
+                                                else
+                                                {
+                                                    LogEngine.LogFormat("Error: The number expression pattern '{0}' is valid but the replacement pattern is empty.", replacement.Expression);
+                                                }
+                                            }
+                                        }
+                                    }
+                                    else
+                                    {
+                                        string Number = line.Content[NumberColumn];
+                                        LogEngine.LogFormat("Regex Matched '{0}' ==> Writing '{1}'", InputExpression, Number);
+                                        streamwriter.WriteLine(Number);
+                                    }
+                                }
                             }
-
-                            InputExpression = line.Content[SelectionColumn];
-
-                            Regex rx = new Regex(item.Expression, RegexOptions.Compiled);
-                            if (rx.Match(InputExpression).Success)
+                        }
+                    }
+                    else
+                    {
+                        foreach (CSVLine line in parser.Content)
+                        {
+                            // A row with fewer cells than the chosen columns, such as a closing total
+                            // line, is passed over.
+                            if (line.Content.Length <= Math.Max(SelectionColumn, NumberColumn))
+                                continue;
+                            string InputExpression = line.Content[SelectionColumn];
+                            // Plain-text selection is an exact, case-sensitive comparison of the whole
+                            // cell.
+                            if (InputExpression == criterion.Selection_SimpleTextMatch)
                             {
                                 if (criterion.Number_RegularExpressionEnabled)
                                 {
-                                    // Every number pattern that matches writes its own result, so
-                                    // one selected row can produce several output lines.
                                     foreach (RegularExpressionItem replacement in criterion.Number_ExpressionItems)
                                     {
                                         string InputNumber;
@@ -236,15 +304,12 @@ namespace BrareMex.DirectoryService.Configuration
                                             LogEngine.LogFormat("Error: {0}", ex.Message);
                                             continue;
                                         }
-
                                         InputNumber = line.Content[NumberColumn];
 
-                                        Regex rxx = new Regex(replacement.Expression, RegexOptions.Compiled);
-                                        match = rxx.Match(InputNumber);
+                                        Regex rx = new Regex(replacement.Expression, RegexOptions.Compiled);
+                                        match = rx.Match(InputNumber);
                                         if (match.Success)
                                         {
-                                            // A matching number pattern with an empty replacement
-                                            // writes nothing for that row. It is only logged.
                                             if (replacement.Replacement != "")
                                             {
                                                 string Replacement = match.Result(RegularExpressionItem.MakePriroza(replacement.Replacement));
@@ -262,72 +327,20 @@ namespace BrareMex.DirectoryService.Configuration
                                 else
                                 {
                                     string Number = line.Content[NumberColumn];
-                                    LogEngine.LogFormat("Regex Matched '{0}' ==> Writing '{1}'", InputExpression, Number);
+                                    LogEngine.LogFormat("Matched '{0}' ==> Writing '{1}'", InputExpression, Number);
                                     streamwriter.WriteLine(Number);
                                 }
                             }
                         }
                     }
                 }
-                else
-                {
-                    foreach (CSVLine line in parser.Content)
-                    {
-                        // A row with fewer cells than the chosen columns, such as a closing total
-                        // line, is passed over.
-                        if (line.Content.Length <= Math.Max(SelectionColumn, NumberColumn))
-                            continue;
-                        string InputExpression = line.Content[SelectionColumn];
-                        // Plain-text selection is an exact, case-sensitive comparison of the whole
-                        // cell.
-                        if (InputExpression == criterion.Selection_SimpleTextMatch)
-                        {
-                            if (criterion.Number_RegularExpressionEnabled)
-                            {
-                                foreach (RegularExpressionItem replacement in criterion.Number_ExpressionItems)
-                                {
-                                    string InputNumber;
-                                    Match match;
-
-                                    try
-                                    {
-                                        Regex.Match("", replacement.Expression);
-                                    }
-                                    catch (System.Exception ex)
-                                    {
-                                        LogEngine.LogFormat("Error: The number expression pattern '{0}' is invalid.", replacement.Expression);
-                                        LogEngine.LogFormat("Error: {0}", ex.Message);
-                                        continue;
-                                    }
-                                    InputNumber = line.Content[NumberColumn];
-
-                                    Regex rx = new Regex(replacement.Expression, RegexOptions.Compiled);
-                                    match = rx.Match(InputNumber);
-                                    if (match.Success)
-                                    {
-                                        if (replacement.Replacement != "")
-                                        {
-                                            string Replacement = match.Result(RegularExpressionItem.MakePriroza(replacement.Replacement));
-
-                                            LogEngine.LogFormat("Regex Replacement '{0}' ==> Writing '{1}'", InputNumber, Replacement);
-                                            streamwriter.WriteLine(Replacement);
-                                        }
-                                        else
-                                        {
-                                            LogEngine.LogFormat("Error: The number expression pattern '{0}' is valid but the replacement pattern is empty.", replacement.Expression);
-                                        }
-                                    }
-                                }
-                            }
-                            else
-                            {
-                                string Number = line.Content[NumberColumn];
-                                LogEngine.LogFormat("Matched '{0}' ==> Writing '{1}'", InputExpression, Number);
-                                streamwriter.WriteLine(Number);
-                            }
-                        }
-                    }
-                }
+            }
+            catch (System.Exception ex)
+            {
+                LogEngine.LogFormat("Error: The number list cannot be created from '{0}'", configuration.SourcePath);
+                LogEngine.LogFormat("Error: {0}", ex.Message);
+                streamwriter.Close();
+                return false;
             }
 
             streamwriter.Flush();

@@ -20,9 +20,10 @@ namespace BrareMex.DirectoryService.Configuration.CSV
 		public CSVParser(string SourceFile)
 		{
 			m_source_file = SourceFile;
+			StreamReader oStreamReader = null;
 			try
 			{
-				StreamReader oStreamReader = new StreamReader(m_source_file);
+				oStreamReader = new StreamReader(m_source_file);
 
 				string sLine = "";
 				int iLine = 0;
@@ -66,6 +67,11 @@ namespace BrareMex.DirectoryService.Configuration.CSV
 				// Any read failure keeps whatever lines were added before it, but row and column
 				// counts stay zero.
 				m_last_error_code = 0x80004005u;
+			}
+			finally
+			{
+				// Also closes the file after a first line without a separator or a read failure.
+				if (oStreamReader != null) oStreamReader.Close();
 			}
 		}
 

@@ -39,7 +39,7 @@ namespace BrareMex.DirectoryService.Configuration.CSV
 
         private const int LVM_GETHEADER = 4127;
         private const int HDM_GETITEM = 4609 + 10;
-        private const int HDM_SETITEM = 4609 + 12;
+        private const int HDM_SETITEM = 4609 + 11;
 
         [DllImport("user32.dll", EntryPoint = "SendMessage")]
         static extern IntPtr SendMessage(
@@ -381,17 +381,21 @@ namespace BrareMex.DirectoryService.Configuration.CSV
                 System.Drawing.Rectangle bimage_rect;
                 System.Drawing.Imaging.ColorMatrix cmatrix;
 
+                // Each read of the image list makes a new copy of the icon, so one copy serves
+                // the whole cell and is disposed at its end.
+                image = (System.Drawing.Image)m_ilist.Images[e.Item.ImageIndex];
+
                 if (e.Item.Selected == true)
                 {
+                    brush.Dispose();
                     brush = f_brush;
                     // The highlight starts after the icon. The icon area stays unfilled, and the
                     // icon itself is tinted instead.
                     rect2 = e.Bounds;
-                    rect2.X += m_ilist.Images[e.Item.ImageIndex].Width;
-                    rect2.Width -= m_ilist.Images[e.Item.ImageIndex].Width;
+                    rect2.X += image.Width;
+                    rect2.Width -= image.Width;
                     e.Graphics.FillRectangle(System.Drawing.SystemBrushes.Highlight, rect2);
                     imageAttr = new System.Drawing.Imaging.ImageAttributes();
-                    image = (System.Drawing.Image)m_ilist.Images[e.Item.ImageIndex];
 
                     image_width = image.Width;
                     image_height = image.Height;
@@ -415,11 +419,12 @@ namespace BrareMex.DirectoryService.Configuration.CSV
                     imageAttr.SetColorMatrix(cmatrix, System.Drawing.Imaging.ColorMatrixFlag.Default, System.Drawing.Imaging.ColorAdjustType.Bitmap);
 
                     e.Graphics.DrawImage(image, bimage_rect, 0, 0, image_width, image_height, System.Drawing.GraphicsUnit.Pixel, imageAttr);
+                    imageAttr.Dispose();
 
                 }
                 else
                 {
-                    e.Graphics.DrawImage(m_ilist.Images[e.Item.ImageIndex], e.Bounds.Location);
+                    e.Graphics.DrawImage(image, e.Bounds.Location);
                 }
                 // Text starts 5 px right of the icon and 2 px below the top of the cell.
                 margin = 2;
@@ -430,14 +435,15 @@ namespace BrareMex.DirectoryService.Configuration.CSV
                 // width.
                 f.Trimming = System.Drawing.StringTrimming.EllipsisCharacter;
                 point = e.Bounds.Location;
-                point.X += m_ilist.Images[e.Item.ImageIndex].Width + 5;
+                point.X += image.Width + 5;
                 point.Y += margin;
                 rect = new System.Drawing.RectangleF((System.Drawing.PointF)point,
-                    new System.Drawing.SizeF(m_csv_list.Columns[e.ColumnIndex].Width - m_ilist.Images[e.Item.ImageIndex].Width - margin,
+                    new System.Drawing.SizeF(m_csv_list.Columns[e.ColumnIndex].Width - image.Width - margin,
                                              e.Bounds.Height));
 
                 e.Graphics.DrawString(e.SubItem.Text, m_csv_list.Font, brush, rect, f);
-
+                f.Dispose();
+                image.Dispose();
             }
             else
             {
@@ -447,6 +453,7 @@ namespace BrareMex.DirectoryService.Configuration.CSV
                 System.Drawing.RectangleF rect;
                 if (e.Item.Selected == true)
                 {
+                    brush.Dispose();
                     brush = f_brush;
                     e.Graphics.FillRectangle(System.Drawing.SystemBrushes.Highlight, e.Bounds);
                 }
@@ -464,8 +471,12 @@ namespace BrareMex.DirectoryService.Configuration.CSV
                     e.Bounds.Height));
 
                 e.Graphics.DrawString(e.SubItem.Text, m_csv_list.Font, brush, rect, f);
-
+                f.Dispose();
             }
+
+            // On a selected row brush is f_brush, and its second Dispose does nothing.
+            f_brush.Dispose();
+            brush.Dispose();
         }
 
         private void OnDrawHeader(object sender, DrawListViewColumnHeaderEventArgs e)
