@@ -294,6 +294,8 @@ namespace BrareMex.DirectoryService.Configuration.CSV
 				RegularExpressionListViewItem new_item = new RegularExpressionListViewItem(editor.Content);
 				m_src_list.Items.Add(new_item);
 			}
+			// A form shown with ShowDialog is not disposed when it closes.
+			editor.Dispose();
 
 			// Refreshes the button states, because an added row does not change the selection.
 			OnSelChangeSrcList_1(sender, e);
@@ -320,6 +322,7 @@ namespace BrareMex.DirectoryService.Configuration.CSV
 					tag.Content = editor.Content;
                     SetModified();
 				}
+				editor.Dispose();
 			}
 			catch{}
 		}
@@ -501,6 +504,7 @@ namespace BrareMex.DirectoryService.Configuration.CSV
 				RegularExpressionListViewItem new_item = new RegularExpressionListViewItem(editor.Content);
 				m_src_list_2.Items.Add(new_item);
 			}
+			editor.Dispose();
 
 			OnSelChangeSrcList_2(sender, e);
             SetModified();
@@ -523,6 +527,7 @@ namespace BrareMex.DirectoryService.Configuration.CSV
 					tag.Content = editor.Content;
                     SetModified();
                 }
+				editor.Dispose();
 			}
 			catch{}
 		}
@@ -792,6 +797,9 @@ namespace BrareMex.DirectoryService.Configuration.CSV
             {
                 components.Dispose();
             }
+            // The icon list is no designer component, so it is released here.
+            if (disposing)
+                m_regexp_ilist.Dispose();
             base.Dispose(disposing);
         }
 

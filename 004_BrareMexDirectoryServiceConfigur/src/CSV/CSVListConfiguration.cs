@@ -394,6 +394,8 @@ namespace BrareMex.DirectoryService.Configuration.CSV
                 OnSelectedFilterChange(sender, e);
                 SetModified();
             }
+            // ShowDialog leaves the closed dialog undisposed, and with it its icon list.
+            configs.Dispose();
         }
 
         private void OnCriterionDblClick(object sender, EventArgs e)
@@ -415,6 +417,7 @@ namespace BrareMex.DirectoryService.Configuration.CSV
                 selectedItem.Content = configs.Content;
                 SetModified();
             }
+            configs.Dispose();
         }
 
         private void OnDeleteFilterCriterion(object sender, EventArgs e)

@@ -535,8 +535,9 @@ namespace BrareMex.DirectoryService.Configuration.CSV
 
                 UpdateCSVList(sender, e);
             }
-            catch
+            catch (Exception ex)
             {
+                System.Windows.Forms.MessageBox.Show(ex.Message, GetResourceString("ids_error_caption"), MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
         }
 
@@ -597,8 +598,9 @@ namespace BrareMex.DirectoryService.Configuration.CSV
 
                 UpdateCSVList(sender, e);
             }
-            catch
+            catch (Exception ex)
             {
+                System.Windows.Forms.MessageBox.Show(ex.Message, GetResourceString("ids_error_caption"), MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
         }
 
