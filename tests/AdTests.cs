@@ -290,6 +290,19 @@ msRTCSIP-Line: tel:+49 30 1234-50
 			Assert.False(AdPlugin.CreateAsciiNumberListFile(wrongRoot));
 			Assert.False(File.Exists(wrongRoot.DestinationPath));
 			Assert.Contains("No Such Object", File.ReadAllText(wrongRoot.LogfilePath));
+
+			// Without a root path the domain is asked of the controller; a controller that can't be
+			// reached ends the search there instead of searching without a root.
+			TcpListener closed = new TcpListener(IPAddress.Loopback, 0);
+			closed.Start();
+			int port = ((IPEndPoint)closed.LocalEndpoint).Port;
+			closed.Stop();
+			MSADListItemConfig unreachable = StaffList("127.0.0.1:" + port, m_work, "unreachable", AdDirectory.Password);
+			unreachable.RootPath = "";
+			Assert.False(AdPlugin.CreateAsciiNumberListFile(unreachable));
+			string log = File.ReadAllText(unreachable.LogfilePath);
+			Assert.Contains("cannot create a connection to 127.0.0.1:" + port, log);
+			Assert.DoesNotContain("cannot collect the search values", log);
 		}
 
 		[Fact]

@@ -62,14 +62,11 @@ namespace BrareMex.DirectoryService.Configuration.MSAD
 
         public ADExporter() { }
 
-        /// <summary>
-        /// Attributes is not stored here, so an instance built this way fails the attribute check
-        /// until attributes are set some other way.
-        /// </summary>
         public ADExporter(string DC, string Filter, string Attributes)
         {
             m_dc = DC;
             m_filter = Filter;
+            m_attributes = Attributes;
         }
 
         public ADExporter(string DC, string Filter, string Attributes, string Username, string Password)
@@ -317,6 +314,8 @@ namespace BrareMex.DirectoryService.Configuration.MSAD
                 Log(" ");
 
                 m_paged_dom = GetDcDomain(m_dc, m_root_dn, m_username, m_password, m_gc, m_sealed, m_signing, m_ssl);
+                if (m_paged_dom == null)
+                    return ADExporterExecuteStatus.ADExecuteStatusError;
 
                 m_paged_search = new DirectorySearcher(m_paged_dom);
 
@@ -517,9 +516,11 @@ namespace BrareMex.DirectoryService.Configuration.MSAD
             Log("Response Groups  : {0}", ResponseGroups ? "Yes" : "No");
             Log(" ");
 
-            // If GetDcDomain fails it returns null. The searcher then has no search root and
-            // FindAll searches the default domain; the exception is not triggered at this point.
-            DirectorySearcher dirSearch = new DirectorySearcher(GetDcDomain(m_dc, m_root_dn, m_username, m_password, m_gc, m_sealed, m_signing, m_ssl));
+            // If GetDcDomain fails it returns null and has already logged and set the error.
+            DirectoryEntry dirDomain = GetDcDomain(m_dc, m_root_dn, m_username, m_password, m_gc, m_sealed, m_signing, m_ssl);
+            if (dirDomain == null)
+                return false;
+            DirectorySearcher dirSearch = new DirectorySearcher(dirDomain);
 
             dirSearch.PageSize = PAGE_SIZE;
             dirSearch.SearchScope = SearchScope.Subtree;
@@ -691,10 +692,14 @@ namespace BrareMex.DirectoryService.Configuration.MSAD
                         strPath = string.Format("{0}//{1}", GC ? "GC:" : "LDAP:", strDomain);
                     }
 
-                    // This domain entry is made without credentials, so the search binds as the
-                    // current process identity even when a username was given.
-                    DirectoryEntry dirDomain = new DirectoryEntry(strPath);
-                    dirDomain.AuthenticationType = atAuthType;
+                    DirectoryEntry dirDomain = null;
+                    if (m_username != "")
+                        dirDomain = new DirectoryEntry(strPath, m_username, m_password, atAuthType);
+                    else
+                    {
+                        dirDomain = new DirectoryEntry(strPath);
+                        dirDomain.AuthenticationType = atAuthType;
+                    }
 
                     return dirDomain;
                 }
@@ -714,8 +719,7 @@ namespace BrareMex.DirectoryService.Configuration.MSAD
 
         /// <summary>
         /// Same as the rootDSE branch of GetDcDomain, but for configurationNamingContext and always
-        /// over LDAP, because the configuration partition is not reached through the GC port. The
-        /// final entry again carries no credentials.
+        /// over LDAP, because the configuration partition is not reached through the GC port.
         /// </summary>
         private DirectoryEntry GetDcConfiguration(string DC, string Username, string Password, bool Sealed, bool Signed, bool SSL)
         {
@@ -764,8 +768,14 @@ namespace BrareMex.DirectoryService.Configuration.MSAD
                         strDomain);
                 }
 
-                DirectoryEntry dirDomain = new DirectoryEntry(strPath);
-                dirDomain.AuthenticationType = atAuthType;
+                DirectoryEntry dirDomain = null;
+                if (m_username != "")
+                    dirDomain = new DirectoryEntry(strPath, m_username, m_password, atAuthType);
+                else
+                {
+                    dirDomain = new DirectoryEntry(strPath);
+                    dirDomain.AuthenticationType = atAuthType;
+                }
 
                 return dirDomain;
 
