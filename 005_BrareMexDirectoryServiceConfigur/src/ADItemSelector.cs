@@ -133,13 +133,18 @@ namespace BrareMex.DirectoryService.Configuration.MSAD
 		private void DoWork(object sender, DoWorkEventArgs e)
 		{
 			BackgroundWorker worker = (BackgroundWorker)sender;
-			System.DirectoryServices.DirectoryEntry r = new System.DirectoryServices.DirectoryEntry("LDAP://rootdse");
+			// The given domain controller and credentials are used; without a user name the current
+			// identity binds, as before.
+			string server = (m_dc != "") ? m_dc + "/" : "";
+			string username = (m_username != "") ? m_username : null;
+			string password = (m_username != "") ? m_password : null;
+			System.DirectoryServices.DirectoryEntry r = new System.DirectoryServices.DirectoryEntry("LDAP://" + server + "rootdse", username, password);
 
 			if ((ADItemSelectionMode)e.Argument == ADItemSelectionMode.ADItemSelectionObjectClass)
 			{
 				// Directory class...
 				string scheme = (string)r.Properties["schemaNamingContext"].Value;
-				System.DirectoryServices.DirectorySearcher search = new System.DirectoryServices.DirectorySearcher(new System.DirectoryServices.DirectoryEntry("LDAP://" + scheme), "(objectClass=classSchema)");
+				System.DirectoryServices.DirectorySearcher search = new System.DirectoryServices.DirectorySearcher(new System.DirectoryServices.DirectoryEntry("LDAP://" + server + scheme, username, password), "(objectClass=classSchema)");
 				search.PropertiesToLoad.Add("lDAPDisplayName");
 				System.DirectoryServices.SearchResultCollection r2 = null;
 				ProgressParam p = new ProgressParam();
@@ -172,15 +177,16 @@ namespace BrareMex.DirectoryService.Configuration.MSAD
 							break;
 					}
 				}
-				catch
+				catch (Exception ex)
 				{
+					e.Result = ex;
 				}
 			}
 			else if ((ADItemSelectionMode)e.Argument == ADItemSelectionMode.ADItemSelectionAttribute)
 			{
 				string scheme = (string)r.Properties["schemaNamingContext"].Value;
 				// Only attributes with one of these six syntaxes are offered.
-				System.DirectoryServices.DirectorySearcher search = new System.DirectoryServices.DirectorySearcher(new System.DirectoryServices.DirectoryEntry("LDAP://" + scheme), "(&(objectClass=attributeSchema)(|(attributeSyntax=2.5.5.1)(attributeSyntax=2.5.5.3)(attributeSyntax=2.5.5.4)(attributeSyntax=2.5.5.5)(attributeSyntax=2.5.5.6)(attributeSyntax=2.5.5.12)))");
+				System.DirectoryServices.DirectorySearcher search = new System.DirectoryServices.DirectorySearcher(new System.DirectoryServices.DirectoryEntry("LDAP://" + server + scheme, username, password), "(&(objectClass=attributeSchema)(|(attributeSyntax=2.5.5.1)(attributeSyntax=2.5.5.3)(attributeSyntax=2.5.5.4)(attributeSyntax=2.5.5.5)(attributeSyntax=2.5.5.6)(attributeSyntax=2.5.5.12)))");
 				search.PropertiesToLoad.Add("lDAPDisplayName");
 				// Paging lets the search return more results than a single server page.
 				search.PageSize = 150;
@@ -209,8 +215,9 @@ namespace BrareMex.DirectoryService.Configuration.MSAD
 							break;
 					}
 				}
-				catch
+				catch (Exception ex)
 				{
+					e.Result = ex;
 				}
 			}
 		}
@@ -280,6 +287,11 @@ namespace BrareMex.DirectoryService.Configuration.MSAD
 
 		private void OnRunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
 		{
+			// A failed directory read is shown; the list keeps what was loaded.
+			Exception error = (e.Error != null) ? e.Error : e.Result as Exception;
+			if (error != null)
+				MessageBox.Show(this, error.Message);
+
 			// Earlier choices are applied only after loading, so names from the full list can be
 			// pre-checked as well.
 			if (m_objectlist != "")
