@@ -105,9 +105,8 @@ namespace BrareMex.DirectoryService.Configuration.MSAD
         // Use C# destructor syntax for finalization code.
         ~ADExportItem()
         {
-            // Simply call Dispose(true) from the Finalizer so the Dispose pattern
-            // gets fully implemented
-            Dispose(true);
+            // The entry may already be finalized, so the finalizer leaves managed members alone.
+            Dispose(false);
         }
 
         #endregion Деструкторы

@@ -212,12 +212,14 @@ namespace BrareMex.DirectoryService.Configuration.MSAD
 
         private void AddSelectionCriteriaExpression(object sender, EventArgs e)
         {
-            RegularExpressionEditor editor = new RegularExpressionEditor(this.GetTestDataForSearch());
-            editor.EnableReplacement(true);
-            if (editor.ShowDialog() == DialogResult.OK)
+            using (RegularExpressionEditor editor = new RegularExpressionEditor(this.GetTestDataForSearch()))
             {
-                RegularExpressionListViewItem item = new RegularExpressionListViewItem(editor.Content);
-                this.m_src_list.Items.Add(item);
+                editor.EnableReplacement(true);
+                if (editor.ShowDialog() == DialogResult.OK)
+                {
+                    RegularExpressionListViewItem item = new RegularExpressionListViewItem(editor.Content);
+                    this.m_src_list.Items.Add(item);
+                }
             }
             // Button states and the modified marker are refreshed even when the editor was
             // cancelled.
@@ -238,13 +240,15 @@ namespace BrareMex.DirectoryService.Configuration.MSAD
             {
                 // MultiSelect is false, so index 0 is the only selection.
                 RegularExpressionListViewItem item = (RegularExpressionListViewItem)this.m_src_list.SelectedItems[0];
-                RegularExpressionEditor editor = new RegularExpressionEditor(this.GetTestDataForSearch());
-                editor.EnableReplacement(true);
-                editor.Content = item.Content;
-                if (editor.ShowDialog() == DialogResult.OK)
+                using (RegularExpressionEditor editor = new RegularExpressionEditor(this.GetTestDataForSearch()))
                 {
-                    item.Content = editor.Content;
-                    this.SetModified();
+                    editor.EnableReplacement(true);
+                    editor.Content = item.Content;
+                    if (editor.ShowDialog() == DialogResult.OK)
+                    {
+                        item.Content = editor.Content;
+                        this.SetModified();
+                    }
                 }
             }
             catch
@@ -433,18 +437,22 @@ namespace BrareMex.DirectoryService.Configuration.MSAD
         {
             if (sender == this.m_browse_objectclass)
             {
-                ADItemSelector selector = new ADItemSelector(ADItemSelectionMode.ADItemSelectionObjectClass, this.m_objectclass.Text, this.m_DC, this.m_Username, this.m_Password);
-                if (selector.ShowDialog(this) == DialogResult.OK)
+                using (ADItemSelector selector = new ADItemSelector(ADItemSelectionMode.ADItemSelectionObjectClass, this.m_objectclass.Text, this.m_DC, this.m_Username, this.m_Password))
                 {
-                    this.m_objectclass.Text = selector.Objects;
+                    if (selector.ShowDialog(this) == DialogResult.OK)
+                    {
+                        this.m_objectclass.Text = selector.Objects;
+                    }
                 }
             }
             else if (sender == this.m_browse_attributes)
             {
-                ADItemSelector selector = new ADItemSelector(ADItemSelectionMode.ADItemSelectionAttribute, this.m_attributes.Text, this.m_DC, this.m_Username, this.m_Password);
-                if (selector.ShowDialog(this) == DialogResult.OK)
+                using (ADItemSelector selector = new ADItemSelector(ADItemSelectionMode.ADItemSelectionAttribute, this.m_attributes.Text, this.m_DC, this.m_Username, this.m_Password))
                 {
-                    this.m_attributes.Text = selector.Objects;
+                    if (selector.ShowDialog(this) == DialogResult.OK)
+                    {
+                        this.m_attributes.Text = selector.Objects;
+                    }
                 }
             }
         }

@@ -28,7 +28,7 @@ namespace BrareMex.DirectoryService.Configuration.MSAD
 
         /// <summary>
         /// Drops only the text after the last dot, rejoining earlier parts with ".";
-        /// "C:\x\list.v2.xml" gives "C:\x\list.v2". Empty parts are skipped, so "a..b" gives "a".
+        /// "C:\x\list.v2.xml" gives "C:\x\list.v2", ".\list.xml" gives ".\list" and "a..b" gives "a.".
         /// </summary>
         public static string GetFullPathWithoutExtension(string Filename)
         {
@@ -40,7 +40,7 @@ namespace BrareMex.DirectoryService.Configuration.MSAD
                 string[] arrParts = sName.Split(new string[] { "." }, StringSplitOptions.None);
                 for (int i = 0; i < arrParts.Length - 1; i++)
                 {
-                    if (sRetVal != "")
+                    if (i > 0)
                     {
                         sRetVal += ".";
                     }

@@ -329,6 +329,7 @@ namespace BrareMex.DirectoryService.Configuration.MSAD
         {
             Brush brush = new SolidBrush(Color.White);
             Brush brush2 = new SolidBrush(m_ads_list.ForeColor);
+            Brush foreBrush = brush2;
             if (e.ColumnIndex == 0)
             {
                 if (e.Item.Selected)
@@ -357,6 +358,7 @@ namespace BrareMex.DirectoryService.Configuration.MSAD
                     });
                     imageAttrs.SetColorMatrix(newColorMatrix, ColorMatrixFlag.Default, ColorAdjustType.Bitmap);
                     e.Graphics.DrawImage(im, bounds2, 0f, 0f, width, height, GraphicsUnit.Pixel, imageAttrs);
+                    imageAttrs.Dispose();
                 }
                 else
                 {
@@ -377,6 +379,7 @@ namespace BrareMex.DirectoryService.Configuration.MSAD
                 float width2 = (float)m_ads_list.Columns[e.ColumnIndex].Width - (float)m_ilist.Images[e.Item.ImageIndex].Width - (float)num;
                 RectangleF layoutRectangle2 = new RectangleF(layoutRectangle, new SizeF(width2, e.Bounds.Height));
                 e.Graphics.DrawString(e.SubItem.Text, m_ads_list.Font, brush2, layoutRectangle2, format);
+                format.Dispose();
             }
             else
             {
@@ -395,7 +398,10 @@ namespace BrareMex.DirectoryService.Configuration.MSAD
                 float width3 = (float)m_ads_list.Columns[e.ColumnIndex].Width - (float)num2;
                 RectangleF layoutRectangle4 = new RectangleF(layoutRectangle3, new SizeF(width3, e.Bounds.Height));
                 e.Graphics.DrawString(e.SubItem.Text, m_ads_list.Font, brush2, layoutRectangle4, format2);
+                format2.Dispose();
             }
+            brush.Dispose();
+            foreBrush.Dispose();
         }
 
         private void OnDrawHeader(object sender, DrawListViewColumnHeaderEventArgs e)
@@ -435,8 +441,9 @@ namespace BrareMex.DirectoryService.Configuration.MSAD
                 SaveMSADList();
                 UpdateMSADList(sender, e);
             }
-            catch
+            catch (Exception ex)
             {
+                MessageBox.Show(ex.Message);
             }
         }
 
@@ -478,8 +485,9 @@ namespace BrareMex.DirectoryService.Configuration.MSAD
                 mainConfigurationData.Save();
                 UpdateMSADList(sender, e);
             }
-            catch
+            catch (Exception ex)
             {
+                MessageBox.Show(ex.Message);
             }
         }
 
