@@ -254,8 +254,18 @@ namespace OmDirectoryService
                     }
 
                     // Every run receives the service start time, not the start of the current
-                    // cycle.
-                    JobExecutionInfo ji = plugin.Execute(m_start_time, log);
+                    // cycle. A plugin that throws is reported as one that returns an error, and
+                    // the cycle goes on with the next plugin.
+                    JobExecutionInfo ji = new JobExecutionInfo();
+                    try
+                    {
+                        ji = plugin.Execute(m_start_time, log);
+                    }
+                    catch (Exception ex)
+                    {
+                        ji.ErrorCode = JobExecutionInfo.E_FAIL;
+                        ji.ErrorTextFormat("The plugin '{0}' failed. {1}", plugin.PluginName, ex.GetBaseException().Message);
+                    }
                     if (ji.ErrorCode != 0)
                     {
                         // This needs WorkerReportsProgress, which the constructor sets. Without
