@@ -137,10 +137,13 @@ namespace OmDirectoryService
 
                 // OpenSubKey yields null for a missing key, and a non-string value fails the cast.
                 // Either exception lands in the catch below and leaves the file log disabled.
-                m_logfile = (String)Registry.LocalMachine.OpenSubKey(@"SYSTEM\CurrentControlSet\services\" + service_name).GetValue("LogfilePath", "");
-                // Only the exact text "True" enables the file log. "true" or a DWORD value does
-                // not.
-                m_enable_log = (String)Registry.LocalMachine.OpenSubKey(@"SYSTEM\CurrentControlSet\services\" + service_name).GetValue("EnableLogFile", "False") == "True";
+                using (RegistryKey key = Registry.LocalMachine.OpenSubKey(@"SYSTEM\CurrentControlSet\services\" + service_name))
+                {
+                    m_logfile = (String)key.GetValue("LogfilePath", "");
+                    // Only the exact text "True" enables the file log. "true" or a DWORD value
+                    // does not.
+                    m_enable_log = (String)key.GetValue("EnableLogFile", "False") == "True";
+                }
 
                 if (m_enable_log)
                 {
