@@ -59,23 +59,25 @@ namespace BrareMex.DirectoryService.Configuration.TXT
             SubItems[2].Text = "";
             // Expressions and replacements are joined with ";" in the same order, so the nth entry
             // of each column belongs to the same item.
+            bool first = true;
             foreach (RegularExpressionItem item in m_content.Selection_ExpressionItems)
             {
-                // A separator is added only when the column already holds text, so an empty
-                // expression leaves no leading ";" but the next one does not get one either.
-                if (SubItems[1].Text == "") { SubItems[1].Text = item.Expression; }
+                // Every item but the first is preceded by a separator, even when an entry is
+                // empty, so both columns keep the same count of entries.
+                if (first) { SubItems[1].Text = item.Expression; }
                 else 
                 {
                     SubItems[1].Text += ";";
                     SubItems[1].Text += item.Expression;
                 }
                 
-                if (SubItems[2].Text == "") { SubItems[2].Text = item.Replacement; }
+                if (first) { SubItems[2].Text = item.Replacement; }
                 else 
                 {
                     SubItems[2].Text += ";";
                     SubItems[2].Text += item.Replacement;
                 }
+                first = false;
             }
         }
 
