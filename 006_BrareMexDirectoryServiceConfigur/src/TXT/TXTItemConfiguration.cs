@@ -56,9 +56,9 @@ namespace BrareMex.DirectoryService.Configuration.TXT
 
 			try
 			{
-				// The satellite table is tried first. An exception falls back to the core
-				// resources, and if both fail the result is "<?>".
-				return src.GetString(str);
+				// The satellite table is tried first. A key it lacks or an exception falls back
+				// to the core resources, and if both fail the result is "<?>".
+				return src.GetString(str) ?? core.GetString(str);
 			}
 			catch
 			{
@@ -217,12 +217,13 @@ namespace BrareMex.DirectoryService.Configuration.TXT
 				RegularExpressionListViewItem item = new RegularExpressionListViewItem(m_editor.Content);
 
 				m_src_list.Items.Add(item);
+				SetModified();
 			}
+			m_editor.Dispose();
 
 			// This runs whether or not the editor was confirmed, so the buttons are refreshed
 			// either way.
 			OnSelChangeSrcList_1(sender, e);
-			SetModified();
 		}
 
 		/// <summary>
@@ -257,6 +258,7 @@ namespace BrareMex.DirectoryService.Configuration.TXT
 
 					SetModified();
 				}
+				m_editor.Dispose();
 			}
 			catch
 			{
