@@ -647,6 +647,7 @@ namespace BrareMex.DirectoryService.Configuration.TXT
                 // buttons and marks the dialog modified.
                 tbox.Text = dialog.FileName;
             }
+            dialog.Dispose();
         }
 
         /// <summary> Examine the configured path</summary>
@@ -731,6 +732,7 @@ namespace BrareMex.DirectoryService.Configuration.TXT
                 m_filter_list.Items.Add(item);
                 SetModified();
             }
+            configs.Dispose();
         }
 
         /// <summary> Eventhandler while double clicking a filter criterion</summary>
@@ -761,6 +763,7 @@ namespace BrareMex.DirectoryService.Configuration.TXT
                     selectedItem.Content = configs.Content;
                     SetModified();
                 }
+                configs.Dispose();
             }
             catch
             {
