@@ -267,18 +267,21 @@ namespace BrareMex.DirectoryService.Configuration.TXT
 			Brush br_normal = new SolidBrush(Color.White);
 			Brush br_text = new SolidBrush(m_txt_list.ForeColor);
 			if (e.ColumnIndex == 0) {
+				// Each read of the image list makes a new copy of the icon, so one copy serves
+				// the whole cell and is disposed at its end.
+				Image im = m_ilist.Images[e.Item.ImageIndex];
 				if (e.Item.Selected) {
+					br_text.Dispose();
 					br_text = br_normal;
 					Rectangle r = e.Bounds;
 					// The highlight skips the icon area so the icon stays visible on a selected
 					// row.
-					r.X += m_ilist.Images[e.Item.ImageIndex].Width;
-					r.Width -= m_ilist.Images[e.Item.ImageIndex].Width;
+					r.X += im.Width;
+					r.Width -= im.Width;
 					e.Graphics.FillRectangle(SystemBrushes.Highlight, r);
 
 					//暗く暈し表示
 					System.Drawing.Imaging.ImageAttributes ia = new System.Drawing.Imaging.ImageAttributes();
-					Image im = m_ilist.Images[e.Item.ImageIndex];
 					int width = im.Width;
 					int height = im.Height;
 					Rectangle rec = e.Bounds;
@@ -293,20 +296,24 @@ namespace BrareMex.DirectoryService.Configuration.TXT
 																																			new float[] {0.2f, 0.2f, 0.2f, 0, 1}});
 					ia.SetColorMatrix(cmNegative, System.Drawing.Imaging.ColorMatrixFlag.Default, System.Drawing.Imaging.ColorAdjustType.Bitmap);
 					e.Graphics.DrawImage(im, rec, 0, 0, width, height, GraphicsUnit.Pixel, ia);
+					ia.Dispose();
 				} else {
-					e.Graphics.DrawImage(m_ilist.Images[e.Item.ImageIndex], e.Bounds.Location);
+					e.Graphics.DrawImage(im, e.Bounds.Location);
 				}
         		int hoseiy = 2;
 				StringFormat format = new StringFormat(StringFormatFlags.LineLimit);
 				format.Trimming = StringTrimming.EllipsisCharacter;
 				Point p = e.Bounds.Location;
-				p.X += m_ilist.Images[e.Item.ImageIndex].Width + 5;
+				p.X += im.Width + 5;
 				p.Y += hoseiy;
         		RectangleF rf = new RectangleF((PointF)p,
-        			new SizeF(m_txt_list.Columns[e.ColumnIndex].Width - m_ilist.Images[e.Item.ImageIndex].Width - hoseiy, e.Bounds.Height));
+        			new SizeF(m_txt_list.Columns[e.ColumnIndex].Width - im.Width - hoseiy, e.Bounds.Height));
         		e.Graphics.DrawString(e.SubItem.Text, m_txt_list.Font, br_text, rf, format);
+				format.Dispose();
+				im.Dispose();
 			} else {
 				if (e.Item.Selected) {
+					br_text.Dispose();
 					br_text = br_normal;
 					e.Graphics.FillRectangle(SystemBrushes.Highlight, e.Bounds);
 				}
@@ -319,7 +326,11 @@ namespace BrareMex.DirectoryService.Configuration.TXT
 				RectangleF rf = new RectangleF((PointF)p,
 					new SizeF(m_txt_list.Columns[e.ColumnIndex].Width - hoseiy, e.Bounds.Height));
 				e.Graphics.DrawString(e.SubItem.Text, m_txt_list.Font, br_text, rf, format);
+				format.Dispose();
 			}
+			// On a selected row br_text is br_normal, and its second Dispose does nothing.
+			br_normal.Dispose();
+			br_text.Dispose();
 		}
 
 		/// <summary>
