@@ -137,10 +137,13 @@ namespace OmDirectoryService
 
                 // OpenSubKey yields null for a missing key, and a non-string value fails the cast.
                 // Either exception lands in the catch below and leaves the file log disabled.
-                m_logfile = (String)Registry.LocalMachine.OpenSubKey(@"SYSTEM\CurrentControlSet\services\" + service_name).GetValue("LogfilePath", "");
-                // Only the exact text "True" enables the file log. "true" or a DWORD value does
-                // not.
-                m_enable_log = (String)Registry.LocalMachine.OpenSubKey(@"SYSTEM\CurrentControlSet\services\" + service_name).GetValue("EnableLogFile", "False") == "True";
+                using (RegistryKey key = Registry.LocalMachine.OpenSubKey(@"SYSTEM\CurrentControlSet\services\" + service_name))
+                {
+                    m_logfile = (String)key.GetValue("LogfilePath", "");
+                    // Only the exact text "True" enables the file log. "true" or a DWORD value
+                    // does not.
+                    m_enable_log = (String)key.GetValue("EnableLogFile", "False") == "True";
+                }
 
                 if (m_enable_log)
                 {
@@ -254,8 +257,18 @@ namespace OmDirectoryService
                     }
 
                     // Every run receives the service start time, not the start of the current
-                    // cycle.
-                    JobExecutionInfo ji = plugin.Execute(m_start_time, log);
+                    // cycle. A plugin that throws is reported as one that returns an error, and
+                    // the cycle goes on with the next plugin.
+                    JobExecutionInfo ji = new JobExecutionInfo();
+                    try
+                    {
+                        ji = plugin.Execute(m_start_time, log);
+                    }
+                    catch (Exception ex)
+                    {
+                        ji.ErrorCode = JobExecutionInfo.E_FAIL;
+                        ji.ErrorTextFormat("The plugin '{0}' failed. {1}", plugin.PluginName, ex.GetBaseException().Message);
+                    }
                     if (ji.ErrorCode != 0)
                     {
                         // This needs WorkerReportsProgress, which the constructor sets. Without
