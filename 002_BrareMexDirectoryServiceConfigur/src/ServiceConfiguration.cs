@@ -533,11 +533,14 @@ namespace BrareMex.DirectoryService.Configuration
 
 
         /// <summary>
-        /// A failed registry write is shown by Apply, and OK closes the dialog after it.
+        /// A failed registry write is shown by Apply and leaves Apply enabled, so OK then keeps the
+        /// dialog open with the settings.
         /// </summary>
         private void OnOK(object sender, System.EventArgs e)
         {
             OnApply(sender, e);
+            if (this.m_apply.Enabled)
+                return;
             this.DialogResult = DialogResult.OK;
             this.Close();
         }

@@ -245,10 +245,11 @@ namespace BrareMex.DirectoryService.Configuration
                     }
                 }
             }
-            config.Save();
+            // A configuration file that cannot be written keeps the schedules, and the list shows them again.
+            bool saved = config.Save();
 
             UpdateScheduleItems();
-            MessageBox.Show(GetResourceString("ids_remove_schedule_success"), GetResourceString("ids_remove_schedule"), MessageBoxButtons.OK, MessageBoxIcon.Information);
+            MessageBox.Show(GetResourceString(saved ? "ids_remove_schedule_success" : "ids_remove_schedule_error"), GetResourceString("ids_remove_schedule"), MessageBoxButtons.OK, saved ? MessageBoxIcon.Information : MessageBoxIcon.Error);
         }
         #endregion
 
