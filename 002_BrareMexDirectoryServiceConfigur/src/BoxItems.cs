@@ -27,9 +27,7 @@ namespace BrareMex.DirectoryService.Configuration
 
         /// <summary>
         /// Skips the 18-character header, as GetValue does, then looks for "Attribute=" at the start
-        /// of each line.
-        /// Any exception returns the default, including from a line shorter than the attribute
-        /// name.
+        /// of each line. Any exception returns the default.
         /// </summary>
         private string GetSubValue(string ChannelInfo, string Attribute, string DefaultValue)
         {
@@ -39,7 +37,7 @@ namespace BrareMex.DirectoryService.Configuration
 
                 foreach (string ss in items)
                 {
-                    if (ss.Substring(0, Attribute.Length + 1) == Attribute + "=")
+                    if (ss.StartsWith(Attribute + "=", StringComparison.Ordinal))
                     {
                         return ss.Substring(Attribute.Length + 1);
                     }

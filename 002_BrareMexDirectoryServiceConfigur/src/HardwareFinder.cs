@@ -170,6 +170,9 @@ namespace BrareMex.DirectoryService.Configuration
 			m_status.Visible = true;
 			m_progress.Visible = false;
 			m_status.Text = String.Format ("Found {0} hardware devices.", m_finder.Items.Count);
+			// A search that F5 started while another ran finishes after it: its rows replace the
+			// earlier ones.
+			m_list.Items.Clear ();
 			// add items
 			foreach (BoxItem item in m_finder.Items)
 			{
@@ -462,6 +465,7 @@ namespace BrareMex.DirectoryService.Configuration
 				{
 					components.Dispose();
 				}
+				m_imagelist.Dispose();
 			}
 			base.Dispose( disposing );
 		}

@@ -108,6 +108,8 @@ namespace BrareMex.DirectoryService.Configuration
         /// </summary>
         private void m_main_thread_DoWork(object sender, DoWorkEventArgs e)
         {
+            // A search queries only the boxes that answer its own find request.
+            m_boxlist_response.Clear();
             StartListen();
 
             m_percentage = 0;
@@ -122,7 +124,12 @@ namespace BrareMex.DirectoryService.Configuration
                 Application.DoEvents();
             }
 
-            string[] tcopy = m_boxlist_response.ToArray();
+            string[] tcopy;
+            // The listener thread may be adding a late find reply meanwhile.
+            lock (m_boxlist_response)
+            {
+                tcopy = m_boxlist_response.ToArray();
+            }
             // Five commands per box, so the maximum expected is five replies each. With 3 boxes it
             // is 15.
             m_max_percentage = (tcopy.Length * 5);
@@ -230,9 +237,12 @@ namespace BrareMex.DirectoryService.Configuration
             // per distinct text and is not counted as progress.
             if (nfo.ResponseText.Contains("OMCA ") && nfo.ResponseText.Contains("markF000") && nfo.ResponseText.Contains("markF00000000") == false)
             {
-                if (m_boxlist_response.Contains(nfo.ResponseText) == false)
+                lock (m_boxlist_response)
                 {
-                    m_boxlist_response.Add(nfo.ResponseText);
+                    if (m_boxlist_response.Contains(nfo.ResponseText) == false)
+                    {
+                        m_boxlist_response.Add(nfo.ResponseText);
+                    }
                 }
 
                 return;
@@ -426,19 +436,21 @@ namespace BrareMex.DirectoryService.Configuration
                     IPEndPoint remoteEP = new IPEndPoint(IPAddress.Parse(Properties.Settings.Default.BroadcastAddress), PRIROZA_FOAM_PORT);
                     IPEndPoint localEP = new IPEndPoint(source, PRIROZA_FOAM_PORT);
 
-                    UdpClient b = new UdpClient();
-                    b.EnableBroadcast = true;
-                    b.ExclusiveAddressUse = false;
-
-                    b.Client.SetSocketOption(SocketOptionLevel.Socket, SocketOptionName.ReuseAddress, true);
-                    b.ExclusiveAddressUse = false;
-                    b.Client.Bind(localEP);
-
-                    b.Connect(remoteEP);
-                    foreach (string Command in Commands)
+                    using (UdpClient b = new UdpClient())
                     {
-                        byte[] CommandBytes = String2Byte(Command);
-                        b.Send(CommandBytes, CommandBytes.Length);
+                        b.EnableBroadcast = true;
+                        b.ExclusiveAddressUse = false;
+
+                        b.Client.SetSocketOption(SocketOptionLevel.Socket, SocketOptionName.ReuseAddress, true);
+                        b.ExclusiveAddressUse = false;
+                        b.Client.Bind(localEP);
+
+                        b.Connect(remoteEP);
+                        foreach (string Command in Commands)
+                        {
+                            byte[] CommandBytes = String2Byte(Command);
+                            b.Send(CommandBytes, CommandBytes.Length);
+                        }
                     }
                 }
                 catch
