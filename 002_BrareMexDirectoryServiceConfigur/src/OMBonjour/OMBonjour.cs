@@ -238,7 +238,7 @@ namespace OMBonjour {
 				else  {
 					GetBigEndianDWord(m_data, pos);				
 					pos+=4;
-					questionLength = m_data[pos];	pos++;
+					questionLength = GetBigEndianWord(m_data, pos);	pos+=2;
 					if (m_Record_Type != dnsRecordType.dnsRecordType_unknown) m_Value = u.GetString(m_data, pos, questionLength);
 					pos+=questionLength;
 					m_Length = pos - m_pos;
@@ -589,6 +589,7 @@ namespace OMBonjour {
 				if (adapter.SupportsMulticast) {
 
 					System.Net.NetworkInformation.IPInterfaceProperties adapterProperties = adapter.GetIPProperties();
+					UdpClient m_mcast = null;
 					
 					try {
 						IPAddress localIp = null;
@@ -615,7 +616,7 @@ namespace OMBonjour {
 						//	Bonjour		IP			= 224.0.0.251
 						//  -------------------------------------------------------------
 
-						UdpClient m_mcast = new UdpClient();
+						m_mcast = new UdpClient();
 						m_mcast.ExclusiveAddressUse = false;
 						IPEndPoint CastEP = new IPEndPoint(IPAddress.Parse(IP_CAST_ADDR), BONJOUR_PORT);
 						IPEndPoint LocIPEP = new IPEndPoint(localIp, LOCAL_PORT);
@@ -628,8 +629,8 @@ namespace OMBonjour {
 						_dnsDomainNameQuery q = new _dnsDomainNameQuery(Query);
 						byte[] data = q.GetData();
 
-						//  Wait until the listener is ready
-						while (!MulticastListenerReady) {
+						//  Wait until the listener is ready, or has ended without getting ready
+						while (!MulticastListenerReady && m_listen_thread.IsBusy) {
 							System.Threading.Thread.Sleep(REC_MAX_ITERATOR);
 							Application.DoEvents();
 						} 
@@ -643,6 +644,8 @@ namespace OMBonjour {
 						StopMulticastListen();
 					}
 					catch (SocketException se) {
+						if (m_mcast != null) m_mcast.Close();
+						StopMulticastListen();
 						MessageBox.Show(se.Message, "Error");
 					}
 
@@ -665,7 +668,8 @@ namespace OMBonjour {
 			// Listener beenden
 			System.Threading.Thread.Sleep(500);
 			m_listen_thread.CancelAsync();
-			while (m_listen_thread.IsBusy) System.Threading.Thread.Sleep(100);
+			// Pumps messages, so a listener started from a thread with a window message loop can report its end.
+			while (m_listen_thread.IsBusy) { System.Threading.Thread.Sleep(100); Application.DoEvents(); }
 			m_listen_ready = false;
 
 		}
@@ -677,8 +681,9 @@ namespace OMBonjour {
 			string query = ((ReceiveState)e.Argument).Query;
 
 			
+			UdpClient _mcast_receiver = null;
 			try {
-				UdpClient _mcast_receiver = new UdpClient();
+				_mcast_receiver = new UdpClient();
 				_mcast_receiver.ExclusiveAddressUse = false;
 				IPEndPoint CastEP = new IPEndPoint(IPAddress.Any, BONJOUR_PORT);
 				IPEndPoint LocIPEP = new IPEndPoint(IPAddress.Any, LOCAL_PORT);
@@ -706,7 +711,7 @@ namespace OMBonjour {
 
 					try {
 
-						if ((e.Cancel) || (exc_count >3)) break;
+						if ((worker.CancellationPending) || (exc_count >3)) break;
 
 						byte[] Receive_Data = new byte[1024];
 						Receive_Data = _mcast_receiver.Receive(ref CastEP);
@@ -724,6 +729,7 @@ namespace OMBonjour {
 
 			}
 			catch (Exception E) {
+				if (_mcast_receiver != null) _mcast_receiver.Close();
 				BrareMex.DirectoryService.Configuration.Common.CsLog.Log("Listen Thread: Closed after exception.");
 				BrareMex.DirectoryService.Configuration.Common.CsLog.Log(E.Message);
 			}
@@ -741,7 +747,7 @@ namespace OMBonjour {
 
 			if (data != null) {
 				_dNSService s = new _dNSService(data);
-				BonjourEntry b = new BonjourEntry(s.Records, PRIROZA_CAST);
+				BonjourEntry b = new BonjourEntry(s.Records, m_query);
 				
 				
 				if (b.IsValid) 
