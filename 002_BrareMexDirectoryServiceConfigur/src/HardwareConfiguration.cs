@@ -283,8 +283,7 @@ namespace BrareMex.DirectoryService.Configuration
 
         /// <summary>
         /// Looks the key up in the satellite resources first and falls back to the default ones
-        /// only when that lookup throws. ResourceManager.GetString returns null, not an exception,
-        /// for a key missing from a set it can load, so null can reach the caller.
+        /// when that lookup throws or, for a key missing from a set it can load, returns null.
         /// </summary>
         private string GetResourceString(string str)
         {
@@ -292,7 +291,7 @@ namespace BrareMex.DirectoryService.Configuration
             ResourceManager rmDefault = BrareMex.DirectoryService.Configuration.Properties.Resources.ResourceManager;
             try
             {
-                return rm.GetString(str);
+                return rm.GetString(str) ?? rmDefault.GetString(str);
             }
             catch
             {
@@ -428,6 +427,10 @@ namespace BrareMex.DirectoryService.Configuration
             }
             catch (Exception)
             {
+            }
+            finally
+            {
+                client.Dispose();
             }
             Cursor.Current = Cursors.Default;
         }
@@ -839,10 +842,11 @@ namespace BrareMex.DirectoryService.Configuration
                     {
                         var file = item.Text;
                         string filename = GetTemporaryFile(file);
-                        FileStream stream = System.IO.File.Create(filename);
-                        client.DownloadFile(BOX_DATA_DIR + @"/" + file, stream, null);
-                        stream.Flush(true);
-                        stream.Close();
+                        using (FileStream stream = System.IO.File.Create(filename))
+                        {
+                            client.DownloadFile(BOX_DATA_DIR + @"/" + file, stream, null);
+                            stream.Flush(true);
+                        }
 
                         // Recorded so OnFormClosing can delete the copy. The drop target or the
                         // clipboard may refer to it until then.
@@ -931,10 +935,11 @@ namespace BrareMex.DirectoryService.Configuration
                     {
                         var file = item.Text;
                         string filename = GetTemporaryFile(file);
-                        FileStream stream = System.IO.File.Create(filename);
-                        client.DownloadFile(BOX_DATA_DIR + @"/" + file, stream, null);
-                        stream.Flush(true);
-                        stream.Close();
+                        using (FileStream stream = System.IO.File.Create(filename))
+                        {
+                            client.DownloadFile(BOX_DATA_DIR + @"/" + file, stream, null);
+                            stream.Flush(true);
+                        }
 
                         m_temp_files.Add(filename);
                         copyFiles.Add(filename);
@@ -999,7 +1004,7 @@ namespace BrareMex.DirectoryService.Configuration
                             {
                                 // Cancel stops at once. Files uploaded before this point stay on
                                 // the device.
-                                return;
+                                break;
                             }
                             if (answer == DialogResult.No)
                             {
@@ -1073,7 +1078,7 @@ namespace BrareMex.DirectoryService.Configuration
                             DialogResult answer = MessageBox.Show(this, string.Format(this.GetResourceString("ids_ftp_overwrite_question"), Filename), GetResourceString("ids_ftp_overwrite"), MessageBoxButtons.YesNoCancel, MessageBoxIcon.Warning);
                             if (answer == DialogResult.Cancel)
                             {
-                                return;
+                                break;
                             }
                             if (answer == DialogResult.No)
                             {

@@ -175,7 +175,8 @@ namespace BrareMex.DirectoryService.Configuration
         /// </summary>
         protected override void Dispose( bool disposing )
         {
-            // Only components created through the designer container are disposed here.
+            // Only components in the container (the designer's, the tooltip and the image list) are
+            // disposed here.
             if (disposing && (components != null))
             {
                 components.Dispose();
@@ -422,10 +423,10 @@ namespace BrareMex.DirectoryService.Configuration
             m_parent_treenode = Parent;
 
             /// Create tooltip
-            m_tooltip = new ToolTip();
+            m_tooltip = new ToolTip(components);
 
             // Create the image list with the "box" image.
-            m_ilist = new ImageList();
+            m_ilist = new ImageList(components);
             // This is the only image in the list, so index 0 is the only valid ImageIndex.
             m_ilist.Images.Add(BrareMex.DirectoryService.Configuration.Properties.Resources.box);
 
@@ -524,7 +525,7 @@ namespace BrareMex.DirectoryService.Configuration
             string outstr;
             try 
             {
-                outstr = rm.GetString(str);
+                outstr = rm.GetString(str) ?? int_rm.GetString(str);
             }
             catch 
             {

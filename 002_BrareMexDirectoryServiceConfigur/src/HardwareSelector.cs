@@ -119,9 +119,9 @@ namespace BrareMex.DirectoryService.Configuration
 			try
 			{
 				// For a missing key, GetString returns null rather than throwing, so that case
-				// never reaches the fallback. Only a thrown exception, such as a missing resource
-				// set, does.
-				return satelliteResource.GetString(str);
+				// takes the main resources here; a thrown exception, such as a missing resource
+				// set, reaches the fallback below.
+				return satelliteResource.GetString(str) ?? resource.GetString(str);
 			}
 			catch
 			{
@@ -403,6 +403,8 @@ namespace BrareMex.DirectoryService.Configuration
 				{
 					components.Dispose();
 				}
+				m_tooltip.Dispose();
+				m_ilist.Dispose();
 			}
 			base.Dispose( disposing );
 		}
