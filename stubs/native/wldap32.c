@@ -1,7 +1,7 @@
 /*
  * Stand-in for the Windows LDAP client library Wldap32.dll: the four entry points that the AD
- * source plugin (005, ADItemConfiguration.CheckFilterSyntax) calls, handed on to Linux's libldap.
- * Built by 005's project file into libwldap32.so; 005's .dll.config maps Wldap32.dll onto it.
+ * source plugin (ADItemConfiguration.CheckFilterSyntax) calls, handed on to Linux's libldap.
+ * Built by the AD plugin's project file into libwldap32.so; its .dll.config maps Wldap32.dll onto it.
  * Results use Wldap32's numbering (libldap's negative client codes -1..-17 are 0x51..0x61 there).
  */
 #include <stdio.h>

@@ -1,7 +1,7 @@
-// Stand-ins for the Windows directory pickers that the AD list dialog (005 ADListConfiguration)
+// Stand-ins for the Windows directory pickers that the AD list dialog (ADListConfiguration)
 // opens: the directory object picker (DirectoryObjectPickerDialog) and the container browser
 // (DsBrowseForContainer). Neither exists outside Windows; here each shows a plain input box and
-// returns what the user enters. Only the members that 005 calls are here. Compiled into 005.
+// returns what the user enters. Only the members that the AD plugin calls are here. Compiled into it.
 using System;
 using System.Drawing;
 using System.Windows.Forms;
