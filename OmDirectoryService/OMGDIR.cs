@@ -47,22 +47,20 @@ namespace OmDirectoryService
         /// </summary>
         private string GetResourceString(string str)
         {
+            try
             {
+                System.Resources.ResourceManager rm = new System.Resources.ResourceManager("OmCsvReplicationService.Satellite_Resources.Resource", this.GetType().Assembly);
+                return rm.GetString(str);
+            }
+            catch
+            {
+                System.Resources.ResourceManager rm = OmDirectoryService.Properties.Resources.ResourceManager;
                 try
                 {
-                    System.Resources.ResourceManager rm = new System.Resources.ResourceManager("OmCsvReplicationService.Satellite_Resources.Resource", this.GetType().Assembly);
                     return rm.GetString(str);
                 }
-                catch
-                {
-                    System.Resources.ResourceManager rm = OmDirectoryService.Properties.Resources.ResourceManager;
-                    try
-                    {
-                        return rm.GetString(str);
-                    }
-                    catch { }
-                    return "<?>";
-                }
+                catch { }
+                return "<?>";
             }
         }
 
@@ -226,7 +224,7 @@ namespace OmDirectoryService
         void m_worker_DoWork(object sender, DoWorkEventArgs e)
         {
             bool MemoryDump = false;
-            BackgroundWorker worker = ((BackgroundWorker)sender);
+            BackgroundWorker worker = (BackgroundWorker)sender;
             CsLog log = (CsLog)e.Argument;
 
             Log(" ");
@@ -357,8 +355,7 @@ namespace OmDirectoryService
             string msg = string.Format(Format, args);
             if (m_enable_log)
             {
-                CsLog x = new CsLog(m_logfile);
-                x.LogString(msg);
+                new CsLog(m_logfile).LogString(msg);
             }
         }
 
