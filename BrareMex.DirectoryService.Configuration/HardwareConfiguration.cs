@@ -113,9 +113,9 @@ namespace BrareMex.DirectoryService.Configuration
             // When this process runs elevated, Windows blocks these messages from less privileged
             // windows such as Explorer. The flag 1 (MSGFLT_ADD) lets them through so drops still
             // arrive.
-            ChangeWindowMessageFilter(WM_DROPFILES, 1);
-            ChangeWindowMessageFilter(WM_COPYDATA, 1);
-            ChangeWindowMessageFilter(0x0049, 1);
+            ChangeWindowMessageFilter(WM_DROPFILES, MSGFLT_ADD);
+            ChangeWindowMessageFilter(WM_COPYDATA, MSGFLT_ADD);
+            ChangeWindowMessageFilter(0x0049, MSGFLT_ADD);
 
             // Insert icons for filetypes
             m_ilist.Images.Add(BrareMex.DirectoryService.Configuration.Properties.Resources.file);

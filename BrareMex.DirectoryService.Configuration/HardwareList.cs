@@ -34,7 +34,7 @@ namespace BrareMex.DirectoryService.Configuration
         protected override void WndProc(ref System.Windows.Forms.Message m)
         {
             //Forward WM_DROPFILES to the parent form.
-            if (m.Msg==0x233)
+            if (m.Msg==HardwareConfiguration.WM_DROPFILES)
             {
                 // SendMessage blocks until the form has handled the drop, so the drop handle in
                 // WParam stays usable for the form.
