@@ -666,7 +666,7 @@ namespace BrareMex.DirectoryService.Configuration
                 Point startPoint = e.Bounds.Location;
                 startPoint.X += m_ilist.Images[e.Item.ImageIndex].Width;
                 startPoint.Y += changeX;
-                PointF subItemBounds = (PointF)startPoint;
+                PointF subItemBounds = startPoint;
                 float listViewColumnWithWidth =
                     m_ftp_filelist.Columns[e.ColumnIndex].Width
                     - m_ilist.Images[e.Item.ImageIndex].Width
@@ -691,7 +691,7 @@ namespace BrareMex.DirectoryService.Configuration
                 Point startPoint = e.Bounds.Location;
                 startPoint.Y += x1;
                 startPoint.X += x1;
-                PointF subItemBounds = (PointF)startPoint;
+                PointF subItemBounds = startPoint;
                 float listViewColumnWithWidth =
                     m_ftp_filelist.Columns[e.ColumnIndex].Width
                     - x1;

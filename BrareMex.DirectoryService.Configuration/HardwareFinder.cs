@@ -116,8 +116,8 @@ namespace BrareMex.DirectoryService.Configuration
 			// Images are added in this order, so the box image is index 0 and the hardware image
 			// is index 1. List items pick index 0.
 			m_imagelist = new ImageList ();
-			m_imagelist.Images.Add ((Image)BrareMex.DirectoryService.Configuration.Properties.Resources.box);
-			m_imagelist.Images.Add ((Image)BrareMex.DirectoryService.Configuration.Properties.Resources.hardware);
+			m_imagelist.Images.Add (BrareMex.DirectoryService.Configuration.Properties.Resources.box);
+			m_imagelist.Images.Add (BrareMex.DirectoryService.Configuration.Properties.Resources.hardware);
 			
 			// init
 			m_finder = new UdpBoxFinder();

@@ -95,7 +95,7 @@ namespace BrareMex.DirectoryService.Configuration
 
 			// Only one image is added, so index 0 is the only valid image index.
 			m_ilist = new ImageList ();
-			m_ilist.Images.Add ((Image)BrareMex.DirectoryService.Configuration.Properties.Resources.box);
+			m_ilist.Images.Add (BrareMex.DirectoryService.Configuration.Properties.Resources.box);
 			m_list.SmallImageList = m_ilist;
 			m_list.ListViewItemSorter = m_lvwColumnSorter;
 			
