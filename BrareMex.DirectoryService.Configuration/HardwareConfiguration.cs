@@ -636,8 +636,8 @@ namespace BrareMex.DirectoryService.Configuration
                     int w = i.Width;
                     int h = i.Height;
 
-                    Rectangle ll = e.Bounds;
-                    ll.Width = i.Width;
+                    Rectangle iconBounds = e.Bounds;
+                    iconBounds.Width = i.Width;
                     // Tints the icon of a selected row. Red and green are scaled by 0.8, blue by
                     // 2.0, and 0.2 is added to each. A mid grey of 0.5 becomes 0.6, 0.6 and 1.2,
                     // which clamps to 1.0, so the icon turns bluish to match the highlight.
@@ -650,7 +650,7 @@ namespace BrareMex.DirectoryService.Configuration
                           new float[]{0.2f, 0.2f,  0.2f,  0, 1}
                        });
                     ia.SetColorMatrix(cm, ColorMatrixFlag.Default, ColorAdjustType.Bitmap);
-                    e.Graphics.DrawImage(i, ll, 0, 0, w, h, GraphicsUnit.Pixel, ia);
+                    e.Graphics.DrawImage(i, iconBounds, 0, 0, w, h, GraphicsUnit.Pixel, ia);
                 }
                 else
                 {
@@ -658,19 +658,19 @@ namespace BrareMex.DirectoryService.Configuration
                 }
 
                 // Moves the text 2 pixels down so it lines up with the icon.
-                int changeX = 2;
+                int offset = 2;
                 StringFormat subItemStringFormat = new StringFormat(StringFormatFlags.LineLimit);
                 subItemStringFormat.Trimming = StringTrimming.EllipsisCharacter;
                 subItemStringFormat.Alignment = hAlign;
 
                 Point startPoint = e.Bounds.Location;
                 startPoint.X += m_ilist.Images[e.Item.ImageIndex].Width;
-                startPoint.Y += changeX;
+                startPoint.Y += offset;
                 PointF subItemBounds = startPoint;
                 float listViewColumnWithWidth =
                     m_ftp_filelist.Columns[e.ColumnIndex].Width
                     - m_ilist.Images[e.Item.ImageIndex].Width
-                    - changeX;
+                    - offset;
                 RectangleF pr = new RectangleF(subItemBounds,
                     new SizeF(listViewColumnWithWidth, e.Bounds.Height));
                 e.Graphics.DrawString(e.SubItem.Text, m_ftp_filelist.Font, rightBrush, pr, subItemStringFormat);
@@ -684,17 +684,17 @@ namespace BrareMex.DirectoryService.Configuration
                     e.Graphics.FillRectangle(SystemBrushes.Highlight, e.Bounds);
                 }
 
-                int x1 = 2;
+                int offset = 2;
                 StringFormat subItemStringFormat = new StringFormat(StringFormatFlags.LineLimit);
                 subItemStringFormat.Trimming = StringTrimming.EllipsisCharacter;
 
                 Point startPoint = e.Bounds.Location;
-                startPoint.Y += x1;
-                startPoint.X += x1;
+                startPoint.Y += offset;
+                startPoint.X += offset;
                 PointF subItemBounds = startPoint;
                 float listViewColumnWithWidth =
                     m_ftp_filelist.Columns[e.ColumnIndex].Width
-                    - x1;
+                    - offset;
                 RectangleF cr = new RectangleF(subItemBounds,
                     new SizeF(listViewColumnWithWidth, e.Bounds.Height));
 
