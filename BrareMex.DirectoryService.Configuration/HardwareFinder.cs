@@ -252,10 +252,10 @@ namespace BrareMex.DirectoryService.Configuration
 			IntPtr hWndHeader = SendMessage (this.m_list.Handle, LVM_GETHEADER, IntPtr.Zero, IntPtr.Zero);
 
 			// that's the what will store our column
-			IntPtr wParam = new System.IntPtr(this.m_col);
+			IntPtr hColumnNew = new System.IntPtr(this.m_col);
       
 			// index of the previously sorted column
-			IntPtr lParam = new System.IntPtr(oldcolumn);
+			IntPtr hColumnOld = new System.IntPtr(oldcolumn);
 			// Clicking the sorted column again flips the order. Clicking a different column always
 			// starts ascending.
 			if (e.Column == m_lvwColumnSorter.SortColumn)
@@ -289,10 +289,10 @@ namespace BrareMex.DirectoryService.Configuration
 					hdi.mask = HDI_FORMAT;
 					// The header item index goes in wParam; here it is the previously marked
 					// column.
-					SendMessageITEM (hWndHeader, HDM_GETITEM, lParam, ref hdi);
+					SendMessageITEM (hWndHeader, HDM_GETITEM, hColumnOld, ref hdi);
 					// Removes both arrows from the old column and keeps its other format bits.
 					hdi.fmt &= ~(HDF_SORTDOWN | HDF_SORTUP);
-					SendMessageITEM (hWndHeader, HDM_SETITEM, lParam, ref hdi);
+					SendMessageITEM (hWndHeader, HDM_SETITEM, hColumnOld, ref hdi);
 				}
 	
 				// -> now we want to put the marker into our selected column
@@ -302,7 +302,7 @@ namespace BrareMex.DirectoryService.Configuration
 				hditem.mask = HDI_FORMAT;
 				// The current format is read first so that alignment and string bits survive the
 				// update.
-				SendMessageITEM (hWndHeader, HDM_GETITEM, wParam, ref hditem);
+				SendMessageITEM (hWndHeader, HDM_GETITEM, hColumnNew, ref hditem);
 	  
 				// (again) -> we check which sorting method has been chosen
 				if (m_lvwColumnSorter.Order == SortOrder.Ascending)
@@ -319,7 +319,7 @@ namespace BrareMex.DirectoryService.Configuration
 				}
 	  
 				// and finally - send the resulting struct to the WINAPI function
-				SendMessageITEM (hWndHeader, HDM_SETITEM, wParam, ref hditem);
+				SendMessageITEM (hWndHeader, HDM_SETITEM, hColumnNew, ref hditem);
 			}
 			
 			// set column

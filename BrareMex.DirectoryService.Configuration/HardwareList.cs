@@ -702,7 +702,7 @@ namespace BrareMex.DirectoryService.Configuration
             int col2erase = m_col;
             m_col = e.Column;
 
-            IntPtr LVHandle = SendMessage(m_list.Handle, LVM_GETHEADER, System.IntPtr.Zero, System.IntPtr.Zero);
+            IntPtr headerHandle = SendMessage(m_list.Handle, LVM_GETHEADER, System.IntPtr.Zero, System.IntPtr.Zero);
             IntPtr ptr_new = new IntPtr(m_col);
             IntPtr ptr_old = new IntPtr(col2erase);
 
@@ -732,11 +732,11 @@ namespace BrareMex.DirectoryService.Configuration
             {
                 HDITEM hd_old = new HDITEM();
                 hd_old.mask = HDI_FORMAT;
-                SendMessageITEM(LVHandle, HDM_GETITEM, ptr_old, ref hd_old);
+                SendMessageITEM(headerHandle, HDM_GETITEM, ptr_old, ref hd_old);
                 // Only the two sort bits are cleared; alignment and the other format bits read
                 // from the header are kept.
                 hd_old.fmt = (hd_old.fmt & ~(HDF_SORTUP | HDF_SORTDOWN));
-                SendMessageITEM(LVHandle, HDM_SETITEM, ptr_old, ref hd_old);
+                SendMessageITEM(headerHandle, HDM_SETITEM, ptr_old, ref hd_old);
                 
             }
 
@@ -744,7 +744,7 @@ namespace BrareMex.DirectoryService.Configuration
             hdItem.mask = HDI_FORMAT;
             // The current format is read first so that setting a sort bit does not reset the rest
             // of the header's format.
-            SendMessageITEM(LVHandle, HDM_GETITEM, ptr_new, ref hdItem);
+            SendMessageITEM(headerHandle, HDM_GETITEM, ptr_new, ref hdItem);
 
             if (m_lvwColumnSorter.Order == SortOrder.Ascending)
             {
@@ -758,7 +758,7 @@ namespace BrareMex.DirectoryService.Configuration
             }
 
 
-            SendMessageITEM(LVHandle, HDM_SETITEM, ptr_new, ref hdItem);
+            SendMessageITEM(headerHandle, HDM_SETITEM, ptr_new, ref hdItem);
 
             m_col = e.Column;
 

@@ -316,10 +316,10 @@ namespace BrareMex.DirectoryService.Configuration
 			IntPtr hWndHeader = SendMessage (this.m_list.Handle, LVM_GETHEADER, IntPtr.Zero, IntPtr.Zero);
 
 			// that's the what will store our column
-			IntPtr wParam = new System.IntPtr(this.m_col);
+			IntPtr hColumnNew = new System.IntPtr(this.m_col);
       
 			// index of the previously sorted column
-			IntPtr lParam = new System.IntPtr(oldcolumn);
+			IntPtr hColumnOld = new System.IntPtr(oldcolumn);
 			// Clicking the sorted column again flips the order. Clicking a different column always
 			// starts ascending.
 			if (e.Column == m_lvwColumnSorter.SortColumn)
@@ -350,11 +350,11 @@ namespace BrareMex.DirectoryService.Configuration
 				// The mask requests only the format field, so the header's text and width stay
 				// untouched.
 				hdi.mask = HDI_FORMAT;
-				SendMessageITEM (hWndHeader, HDM_GETITEM, lParam, ref hdi);
+				SendMessageITEM (hWndHeader, HDM_GETITEM, hColumnOld, ref hdi);
 				// Removes both arrows from the previously marked column and keeps its other format
 				// bits.
 				hdi.fmt &= ~(HDF_SORTDOWN | HDF_SORTUP);
-				SendMessageITEM (hWndHeader, HDM_SETITEM, lParam, ref hdi);
+				SendMessageITEM (hWndHeader, HDM_SETITEM, hColumnOld, ref hdi);
 			}
 	
 			// -> now we want to put the marker into our selected column
@@ -363,7 +363,7 @@ namespace BrareMex.DirectoryService.Configuration
 			HDITEM hditem = new HDITEM();
 			hditem.mask = HDI_FORMAT;
 			// Reads the current format first so that alignment and string bits survive the update.
-			SendMessageITEM (hWndHeader, HDM_GETITEM, wParam, ref hditem);
+			SendMessageITEM (hWndHeader, HDM_GETITEM, hColumnNew, ref hditem);
 	  
 			// (again) -> we check which sorting method has been chosen
 			if (m_lvwColumnSorter.Order == SortOrder.Ascending)
@@ -380,7 +380,7 @@ namespace BrareMex.DirectoryService.Configuration
 			}
 	  
 			// and finally - send the resulting struct to the WINAPI function
-			SendMessageITEM (hWndHeader, HDM_SETITEM, wParam, ref hditem);
+			SendMessageITEM (hWndHeader, HDM_SETITEM, hColumnNew, ref hditem);
 		
 			// set column
 			m_col = e.Column;
