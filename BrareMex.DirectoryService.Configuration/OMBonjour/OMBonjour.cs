@@ -153,7 +153,7 @@ namespace OMBonjour {
 					case 255: m_Record_Type = dnsRecordType.dnsRecordType_ANY;  break;
 				}
 				
-				ushort _erchentyp = GetBigEndianWord(m_data, pos);
+				ushort recordClass = GetBigEndianWord(m_data, pos);
 				
 				pos+=2;
 
