@@ -13,7 +13,7 @@ using static BrareMex.DirectoryService.Tests.Ui;
 namespace BrareMex.DirectoryService.Tests
 {
 	/// <summary>
-	/// The configuration tool (002) driven through its main window; modal dialogs are answered from a
+	/// The configuration tool driven through its main window; modal dialogs are answered from a
 	/// timer in the order they appear.
 	/// </summary>
 	public class ToolTests
