@@ -101,7 +101,6 @@ namespace BrareMex.DirectoryService.Configuration
             //Init tree look
             CfgTreeNode root_node   = new CfgTreeNode(Str("ids_root_node"), Str("ids_root_node_description"));
             root_node.Name = OMDS_ROOT_NODE;
-            root_node.Name = OMDS_ROOT_NODE;
             CfgTreeNode hardware_node = new CfgTreeNode(CfgNodeType.CfgNodeTypeHardware, Str("ids_hardware_node"), Str("ids_hardware_node_description"));
             hardware_node.Name = OMDS_HARDWARE_NODE;
             CfgTreeNode sources_node = new CfgTreeNode(CfgNodeType.CfgNodeTypeSources, Str("ids_sources_node"), Str("ids_sources_node_description"));
@@ -375,8 +374,7 @@ namespace BrareMex.DirectoryService.Configuration
 
             if (dialog.ShowDialog(this) == DialogResult.OK)
             {
-                string filename = dialog.FileName;
-                data.Save(filename);
+                data.Save(dialog.FileName);
             }
         }
 
