@@ -360,15 +360,15 @@ namespace BrareMex.DirectoryService.Configuration
             data.Load();
 
             string headline             = "";
-            string filterstringString   = "";
+            string filter               = "";
             
             SaveFileDialog dialog = new SaveFileDialog();
             headline        = GetResourceString("ids_config_headline");
-            filterstringString   = GetResourceString("ids_config_filter");
+            filter          = GetResourceString("ids_config_filter");
 
             // Allows a new file name to be entered.
             dialog.CheckFileExists = false;
-            dialog.Filter = filterstringString;
+            dialog.Filter = filter;
             dialog.Title = headline;
             dialog.FileName = "BrareMexDirectoryService.config";
 
@@ -382,14 +382,14 @@ namespace BrareMex.DirectoryService.Configuration
         {
 
             string headline = "";
-            string filterstringString = "";
+            string filter = "";
             
             OpenFileDialog dialog			= new OpenFileDialog();
             headline        = GetResourceString("ids_config_import_headline");
-            filterstringString   = GetResourceString("ids_config_filter");
+            filter          = GetResourceString("ids_config_filter");
 
             dialog.CheckFileExists  = true;
-            dialog.Filter           = filterstringString;
+            dialog.Filter           = filter;
             dialog.Title            = headline;
             dialog.Multiselect      = false;
 
@@ -505,7 +505,7 @@ namespace BrareMex.DirectoryService.Configuration
                     return;
                 }
                 
-                string values = SysKey.GetValue("Sys_Ip", "").ToString();
+                string ipvalue = SysKey.GetValue("Sys_Ip", "").ToString();
                 string pwvalue = SysKey.GetValue("Sys_Pw", "").ToString();
                 // Without a Schedule value, the default gives a daily run at 0:00.
                 string sched_str = SysKey.GetValue("Schedule", "D0:00:00").ToString();
@@ -515,18 +515,18 @@ namespace BrareMex.DirectoryService.Configuration
 
                 //
                 //Hardware
-                if (values != "")
+                if (ipvalue != "")
                 {
                     // Addresses and passwords are ';' lists matched by position. With "a;b" and
                     // "x;y", box a gets x decoded. A missing or undecodable password entry leaves
                     // that box's password empty.
-                    string[] array = values.Split(';');
+                    string[] iparray = ipvalue.Split(';');
                     string[] pwarray = pwvalue.Split(';');
 
-                    for (int i = 0; i < array.Length; i++)
+                    for (int i = 0; i < iparray.Length; i++)
                     {
                         CSVarCrypt decryptor = new CSVarCrypt();
-                        string ipaddress = array[i];
+                        string ipaddress = iparray[i];
                         string passwd = "";
                         try
                         {
@@ -563,11 +563,11 @@ namespace BrareMex.DirectoryService.Configuration
                     // The format is a type letter followed by a number, then the hour and the
                     // minute. "W3:14:30" gives Weekly, WeekDay 3, 14:30. For "M" the number is
                     // reduced by one, so "M5:..." gives 4. An unknown letter keeps Daily.
-                    string[] array = sched_str.Split(new string[] { ":"}, StringSplitOptions.RemoveEmptyEntries);
-                    string tType = array[0].Substring(0, 1);
-                    string w = array[0].Substring(1);
-                    string h = array[1];
-                    string m = array[2];
+                    string[] parts = sched_str.Split(new string[] { ":"}, StringSplitOptions.RemoveEmptyEntries);
+                    string tType = parts[0].Substring(0, 1);
+                    string w = parts[0].Substring(1);
+                    string h = parts[1];
+                    string m = parts[2];
 
                     switch (tType)
                     {
