@@ -22,7 +22,7 @@ namespace BrareMex.DirectoryService.Configuration
 
 
         [DllImport("advapi32.dll", CharSet = CharSet.Auto, SetLastError = true)]
-        public static extern IntPtr OpenSCManager(string lpMachineName, string lpSCDB, int scParameter);
+        public static extern IntPtr OpenSCManager(string lpMachineName, string lpSCDB, int dwDesiredAccess);
 
         [DllImport("advapi32.dll", CharSet = CharSet.Auto, SetLastError = true)]
         public static extern bool ChangeServiceConfig2(IntPtr SC_HANDLE, int Infolevel, IntPtr lpInfo);
@@ -39,7 +39,7 @@ namespace BrareMex.DirectoryService.Configuration
         public static extern int StartService(IntPtr SVHANDLE, int dwNumServiceArgs, string lpServiceArgVectors);
 
         [DllImport("advapi32.dll", CharSet = CharSet.Auto, SetLastError = true)]
-        public static extern IntPtr OpenService(IntPtr SCHANDLE, string lpSvcName, int dwNumServiceArgs);
+        public static extern IntPtr OpenService(IntPtr SCHANDLE, string lpSvcName, int dwDesiredAccess);
 
         [DllImport("advapi32.dll", CharSet = CharSet.Auto, SetLastError = true)]
         public static extern int DeleteService(IntPtr SVHANDLE);
@@ -169,13 +169,13 @@ namespace BrareMex.DirectoryService.Configuration
                             // reads, so they are freed only after ChangeServiceConfig2 returns.
                             descriptionInfo.desc = Marshal.StringToHGlobalAuto(Description);
 
-                            IntPtr descriptionArrayPtr = Marshal.AllocHGlobal(Marshal.SizeOf(descriptionInfo));
-                            Marshal.StructureToPtr(descriptionInfo, descriptionArrayPtr, false);
+                            IntPtr descriptionPtr = Marshal.AllocHGlobal(Marshal.SizeOf(descriptionInfo));
+                            Marshal.StructureToPtr(descriptionInfo, descriptionPtr, false);
 
-                            ChangeServiceConfig2(sv_handle, SERVICE_CONFIG_DESCRIPTION, descriptionArrayPtr);
+                            ChangeServiceConfig2(sv_handle, SERVICE_CONFIG_DESCRIPTION, descriptionPtr);
 
                             Marshal.FreeHGlobal(descriptionInfo.desc);
-                            Marshal.FreeHGlobal(descriptionArrayPtr);
+                            Marshal.FreeHGlobal(descriptionPtr);
                         }
                         catch
                         {
