@@ -142,9 +142,9 @@ namespace BrareMex.DirectoryService.Configuration
             // bar at X 200 gives a new X of 103 and 97 more pixels of width.
             p.X = p.X + 3;
             p.Y = p.Y - 5;
-            Point o = this.m_progress.Location;
+            Point old = this.m_progress.Location;
             this.m_progress.Location = p;
-            this.m_progress.Width = this.m_progress.Width + o.X - p.X;
+            this.m_progress.Width = this.m_progress.Width + old.X - p.X;
             this.m_progress.Visible = false;
             this.m_status.Visible = true;
 
@@ -504,7 +504,7 @@ namespace BrareMex.DirectoryService.Configuration
             SetModified();
         }
 
-        private void OnChangeLogiletext(object sender, System.EventArgs e)
+        private void OnChangeLogfileText(object sender, System.EventArgs e)
         {
             SetModified();
         }
@@ -699,7 +699,7 @@ namespace BrareMex.DirectoryService.Configuration
             // 
             resources.ApplyResources(this.m_logfile, "m_logfile");
             this.m_logfile.Name = "m_logfile";
-            this.m_logfile.TextChanged += new System.EventHandler(this.OnChangeLogiletext);
+            this.m_logfile.TextChanged += new System.EventHandler(this.OnChangeLogfileText);
             // 
             // m_label_logging
             // 
