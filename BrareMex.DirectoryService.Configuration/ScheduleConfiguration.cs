@@ -72,7 +72,7 @@ namespace BrareMex.DirectoryService.Configuration
             {
                 // A new plan gets a fresh id to save under, while SetScheduler and FillList below
                 // still receive the passed Guid.
-                m_guid = CreateUniqueBoxId();
+                m_guid = CreateUniqueScheduleId();
                 Text = GetResourceString("ids_add_schedule");
             }
 
@@ -110,7 +110,7 @@ namespace BrareMex.DirectoryService.Configuration
             m_apply.Enabled = true;
         }
 
-        private string CreateUniqueBoxId()
+        private string CreateUniqueScheduleId()
         {
             return Guid.NewGuid().ToString();
         }
@@ -125,8 +125,7 @@ namespace BrareMex.DirectoryService.Configuration
             m_month_day.Items.Clear();
             for (int i = 1; i < 32; i++)
             {
-                string mday = String.Format(month_day, i);
-                m_month_day.Items.Add(mday);
+                m_month_day.Items.Add(String.Format(month_day, i));
             }
 
             m_week_weekday.Items.Clear();
@@ -478,8 +477,8 @@ namespace BrareMex.DirectoryService.Configuration
             {
                 if (h.BoxID == id)
                 {
-                    HardwareListViewItem i = new HardwareListViewItem(h.DisplayName, h.Address, h.Description, h.Password, h.BoxID);
-                    m_hardware_list.Items.Add(i);
+                    HardwareListViewItem item = new HardwareListViewItem(h.DisplayName, h.Address, h.Description, h.Password, h.BoxID);
+                    m_hardware_list.Items.Add(item);
                 }
             }
         }
@@ -500,9 +499,9 @@ namespace BrareMex.DirectoryService.Configuration
         private void OnMouseHover(object sender, EventArgs e)
         {
             // Hides the tooltip when the pointer rests on empty list space.
-            HardwareListViewItem i1 = (HardwareListViewItem)m_hardware_list.HitTest(m_hardware_list.PointToClient(Control.MousePosition)).Item;
+            HardwareListViewItem item = (HardwareListViewItem)m_hardware_list.HitTest(m_hardware_list.PointToClient(Control.MousePosition)).Item;
 
-            if (i1 == null)
+            if (item == null)
             {
                 m_tooltip.Hide(m_hardware_list);
             }
@@ -510,9 +509,9 @@ namespace BrareMex.DirectoryService.Configuration
 
         private void OnListItemMouseHover(object sender, ListViewItemMouseHoverEventArgs e)
         {
-            HardwareListViewItem i1 = (HardwareListViewItem)m_hardware_list.HitTest(m_hardware_list.PointToClient(Control.MousePosition)).Item;
+            HardwareListViewItem item = (HardwareListViewItem)m_hardware_list.HitTest(m_hardware_list.PointToClient(Control.MousePosition)).Item;
 
-            if (i1 != null)
+            if (item != null)
             {
                 m_tooltip.ToolTipIcon = ToolTipIcon.Info;
                 m_tooltip.ToolTipTitle = GetResourceString("ids_hardware_item");
@@ -527,7 +526,7 @@ namespace BrareMex.DirectoryService.Configuration
 
                 // Clearing the bound text leaves only the explicit Show below visible.
                 m_tooltip.SetToolTip(m_hardware_list, "");
-                m_tooltip.Show(i1.BoxName + "\r\n" + i1.BoxAddress + "\r\n" + i1.BoxDescription, m_hardware_list, m_hardware_list.PointToClient(p), 5000);
+                m_tooltip.Show(item.BoxName + "\r\n" + item.BoxAddress + "\r\n" + item.BoxDescription, m_hardware_list, m_hardware_list.PointToClient(p), 5000);
             }
             else
             {
@@ -714,9 +713,9 @@ namespace BrareMex.DirectoryService.Configuration
 
                 // The saved links follow the list's current order. The list holds no duplicate
                 // ids, see OnAddHardware.
-                foreach (HardwareListViewItem i1 in m_hardware_list.Items)
+                foreach (HardwareListViewItem item in m_hardware_list.Items)
                 {
-                    cfg.HardwareLinks.Add(i1.BoxID);
+                    cfg.HardwareLinks.Add(item.BoxID);
                 }
             }
             else
@@ -767,9 +766,9 @@ namespace BrareMex.DirectoryService.Configuration
                 // need to clear list first -> no doublettes possible
                 cfg1.HardwareLinks.Clear();
 
-                foreach (HardwareListViewItem i1 in m_hardware_list.Items)
+                foreach (HardwareListViewItem item in m_hardware_list.Items)
                 {
-                    cfg1.HardwareLinks.Add(i1.BoxID);
+                    cfg1.HardwareLinks.Add(item.BoxID);
                 }
 
                 c.ScheduleItems.Add(cfg1);
@@ -781,7 +780,7 @@ namespace BrareMex.DirectoryService.Configuration
 
         private void OnColumnClick(object sender, ColumnClickEventArgs e)
         {
-            IntPtr ColumnHeader;
+            IntPtr header;
             HDITEM hdi;
 
             int col_idx_old = m_col;
@@ -789,10 +788,10 @@ namespace BrareMex.DirectoryService.Configuration
 
             // The header control owns the column arrows, so its handle is fetched from the list
             // first.
-            ColumnHeader = SendMessage(m_hardware_list.Handle, LVM_GETHEADER, IntPtr.Zero, IntPtr.Zero);
+            header = SendMessage(m_hardware_list.Handle, LVM_GETHEADER, IntPtr.Zero, IntPtr.Zero);
 
-            IntPtr ptr1 = new IntPtr(m_col);
-            IntPtr ptr2 = new IntPtr(col_idx_old);
+            IntPtr col_ptr = new IntPtr(m_col);
+            IntPtr col_ptr_old = new IntPtr(col_idx_old);
 
             // Evtl. neue Sortierreihenfolge bestimmen
             if (e.Column == m_lvwColumnSorter.SortColumn)
@@ -820,16 +819,16 @@ namespace BrareMex.DirectoryService.Configuration
                 // HDI_FORMAT limits the get and set to the fmt field, so width and text stay
                 // untouched.
                 hdi.mask = HDI_FORMAT;
-                SendMessageITEM(ColumnHeader, HDM_GETITEM, ptr2, ref hdi);
+                SendMessageITEM(header, HDM_GETITEM, col_ptr_old, ref hdi);
                 // Only the column sorted before loses its arrow. Clearing just the two flags
                 // leaves the other format bits intact.
                 hdi.fmt &= ~(HDF_SORTUP | HDF_SORTDOWN);
-                SendMessageITEM(ColumnHeader, HDM_SETITEM, ptr2, ref hdi);
+                SendMessageITEM(header, HDM_SETITEM, col_ptr_old, ref hdi);
             }
 
             hdi = new HDITEM();
             hdi.mask = HDI_FORMAT;
-            SendMessageITEM(ColumnHeader, HDM_GETITEM, ptr1, ref hdi);
+            SendMessageITEM(header, HDM_GETITEM, col_ptr, ref hdi);
             if (m_lvwColumnSorter.Order == SortOrder.Ascending)
             {
                 // Exactly one arrow flag ends up set: HDF_SORTUP is 0x0400 and HDF_SORTDOWN is
@@ -842,7 +841,7 @@ namespace BrareMex.DirectoryService.Configuration
                 hdi.fmt &= ~(HDF_SORTUP);
                 hdi.fmt |= HDF_SORTDOWN;
             }
-            SendMessageITEM(ColumnHeader, HDM_SETITEM, ptr1, ref hdi);
+            SendMessageITEM(header, HDM_SETITEM, col_ptr, ref hdi);
 
             m_col = e.Column;
 
