@@ -128,13 +128,13 @@ namespace BrareMex.DirectoryService.Configuration.Common
 				else
 				{
 					info.ErrorTextFormat("The dll '{0}' cannot be executed correctly. The execution method was not found.",m_path);
-					info.ErrorCode = 0x80004005;
+					info.ErrorCode = JobExecutionInfo.E_FAIL;
 				}
 			}
 			else
 			{
 				info.ErrorTextFormat("The dll '{0}' cannot be executed correctly.",m_path);
-				info.ErrorCode = 0x80004005;
+				info.ErrorCode = JobExecutionInfo.E_FAIL;
 			}
 
 			return info;

@@ -33,10 +33,10 @@ namespace BrareMex.DirectoryService.Configuration.Common
             m_test_backward.Enabled = false;
             // Type 0 falls to the default branch and shows the empty small picture. Apply stays
             // disabled until the first accepted edit.
-            setSearchPic(0);
-            setReplacementPic(0);
+            setSearchPic(TYPE_NONE);
+            setReplacementPic(TYPE_NONE);
             // Clears the status picture that the designer preset to the error image.
-            setGeneralInfo(0, "");
+            setGeneralInfo(TYPE_NONE, "");
             m_apply.Enabled = false;
         }
 
@@ -44,9 +44,9 @@ namespace BrareMex.DirectoryService.Configuration.Common
         {
             InitializeComponent();     
             m_test_data = OptionalTestData;
-            setSearchPic(0);
-            setReplacementPic(0);
-            setGeneralInfo(0, "");
+            setSearchPic(TYPE_NONE);
+            setReplacementPic(TYPE_NONE);
+            setGeneralInfo(TYPE_NONE, "");
             m_apply.Enabled = false;
         }
 
@@ -54,9 +54,9 @@ namespace BrareMex.DirectoryService.Configuration.Common
         {
             InitializeComponent();
             m_adv_test_data = OptionalTestData;
-            setSearchPic(0);
-            setReplacementPic(0);
-            setGeneralInfo(0, "");
+            setSearchPic(TYPE_NONE);
+            setReplacementPic(TYPE_NONE);
+            setGeneralInfo(TYPE_NONE, "");
             m_apply.Enabled = false;
         }
 
