@@ -25,10 +25,10 @@ namespace BrareMex.DirectoryService.Configuration.Common
 
 			// LoadFile needs an absolute path. A missing type leaves m_dlltype null, and the
 			// GetMethod call right after then throws.
-			Assembly  Ass = System.Reflection.Assembly.LoadFile(Path);
+			Assembly  PluginAssembly = System.Reflection.Assembly.LoadFile(Path);
 
 			// Get the dll type information
-			m_dlltype = Ass.GetType("BrareMex.DirectoryService.Configuration.DLLInformation");
+			m_dlltype = PluginAssembly.GetType("BrareMex.DirectoryService.Configuration.DLLInformation");
 			
 			MethodInfo MethodNamespace = m_dlltype.GetMethod("GetNamespace");		
 			MethodInfo MethodImage     = m_dlltype.GetMethod("GetNodeImage");		
@@ -76,10 +76,10 @@ namespace BrareMex.DirectoryService.Configuration.Common
 		{
 			if(m_dlltype != null)
 			{
-				MethodInfo MethodInit      = m_dlltype.GetMethod("UpdateList");
-				if(MethodInit != null)
+				MethodInfo MethodUpdate    = m_dlltype.GetMethod("UpdateList");
+				if(MethodUpdate != null)
 				{
-					MethodInit.Invoke(null,new object[]{m_control,parent_node});
+					MethodUpdate.Invoke(null,new object[]{m_control,parent_node});
 				}
 			}
 		}
@@ -100,10 +100,10 @@ namespace BrareMex.DirectoryService.Configuration.Common
 		{
 			if(m_dlltype != null)
 			{
-				MethodInfo MethodReload = m_dlltype.GetMethod("LoadPredecessorItems");
-				if(MethodReload != null)
+				MethodInfo MethodLoad = m_dlltype.GetMethod("LoadPredecessorItems");
+				if(MethodLoad != null)
 				{
-					MethodReload.Invoke(null,new object[]{ScheduleId});
+					MethodLoad.Invoke(null,new object[]{ScheduleId});
 				}
 			}
 		}
