@@ -27,8 +27,6 @@ namespace BrareMex.DirectoryService.Configuration.Common
 			m_NodeType   = CfgNodeType.CfgNodeTypeDefault;
 			ImageIndex = 0;
 			SelectedImageIndex = 0;
-			ImageIndex = 0;
-			SelectedImageIndex = 0;
 			m_plugin_interface = null;
 		}
 

@@ -571,8 +571,7 @@ namespace BrareMex.DirectoryService.Configuration.Common
 			// On a format error ErrorText keeps its previous value.
 			try
 			{
-				string ErrorText = String.Format(Format, args);
-				this.ErrorText = ErrorText;
+				this.ErrorText = String.Format(Format, args);
 			}
 			catch
 			{

@@ -139,7 +139,6 @@ namespace BrareMex.DirectoryService.Configuration.Common
 				case ScheduleType.ScheduleTypeMinute:
 				{
 					int startMinute = StartReference.Minute;
-					int currentMinute = CurrentTime.Minute;
 					int interval = item.MinuteInterval;
 					if(LogEngine != null)
 					{
@@ -413,8 +412,6 @@ namespace BrareMex.DirectoryService.Configuration.Common
 
 		public bool ExistConfigScheduleItem(string UniqueId)
 		{
-			ConfigScheduleItem result = new ConfigScheduleItem();
-
 			foreach(ConfigScheduleItem item in ScheduleItems)
 			{
 				if(item.ScheduleId == UniqueId)
