@@ -40,10 +40,8 @@ namespace BrareMex.DirectoryService.Configuration
 
         public static string GetLocalizedDisplayname()
         {
-            string LocKey = "ids_displayname";
-
             AssemblyInfo asmi = new AssemblyInfo();
-            return asmi.GetResourceString(LocKey);
+            return asmi.GetResourceString("ids_displayname");
         }
 
         public static Object BuildPluginDialog()
@@ -61,7 +59,7 @@ namespace BrareMex.DirectoryService.Configuration
         {
             SourceCSV sourcecsv = (SourceCSV)PluginDialog;
             if (sourcecsv != null)
-                sourcecsv.UpdateList((CfgTreeNode)(object)parent_node);
+                sourcecsv.UpdateList((CfgTreeNode)parent_node);
         }
         public static void Reload(Object PluginDialog)
         {

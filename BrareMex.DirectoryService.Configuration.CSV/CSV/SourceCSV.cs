@@ -100,7 +100,7 @@ namespace BrareMex.DirectoryService.Configuration.CSV
 
             // The same sorter instance is kept here, so OnColumnClick can change its column and
             // order in place.
-            m_csv_list.SmallImageList = ((ImageList)m_ilist);
+            m_csv_list.SmallImageList = m_ilist;
             m_csv_list.ListViewItemSorter = m_lvwColumnSorter;
             // Nothing is selected yet, so only adding is possible. UpdateCSVToolbar applies the
             // same rule later.
@@ -383,7 +383,7 @@ namespace BrareMex.DirectoryService.Configuration.CSV
 
                 // Each read of the image list makes a new copy of the icon, so one copy serves
                 // the whole cell and is disposed at its end.
-                image = (System.Drawing.Image)m_ilist.Images[e.Item.ImageIndex];
+                image = m_ilist.Images[e.Item.ImageIndex];
 
                 if (e.Item.Selected == true)
                 {
@@ -437,7 +437,7 @@ namespace BrareMex.DirectoryService.Configuration.CSV
                 point = e.Bounds.Location;
                 point.X += image.Width + 5;
                 point.Y += margin;
-                rect = new System.Drawing.RectangleF((System.Drawing.PointF)point,
+                rect = new System.Drawing.RectangleF(point,
                     new System.Drawing.SizeF(m_csv_list.Columns[e.ColumnIndex].Width - image.Width - margin,
                                              e.Bounds.Height));
 
@@ -466,7 +466,7 @@ namespace BrareMex.DirectoryService.Configuration.CSV
                 point = e.Bounds.Location;
                 point.Y += margin;
                 point.X += margin;
-                rect = new System.Drawing.RectangleF((System.Drawing.PointF)point,
+                rect = new System.Drawing.RectangleF(point,
                     new System.Drawing.SizeF(m_csv_list.Columns[e.ColumnIndex].Width - margin,
                     e.Bounds.Height));
 
@@ -573,8 +573,6 @@ namespace BrareMex.DirectoryService.Configuration.CSV
                 MainConfigurationData xmldata = new MainConfigurationData();
 
                 xmldata.Load();
-
-                CSVListItemConfig nullconfig = new CSVListItemConfig("");
 
                 ConfigPluginItem item = xmldata.CreatePluginItem(PLUGIN_NAME_CSV);
                 CSVListItemConfigCollection col = new CSVListItemConfigCollection(item.XmlData);
