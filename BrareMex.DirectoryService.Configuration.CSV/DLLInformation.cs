@@ -224,40 +224,40 @@ namespace BrareMex.DirectoryService.Configuration
                                     {
                                         // Every number pattern that matches writes its own result, so
                                         // one selected row can produce several output lines.
-                                        foreach (RegularExpressionItem replacement in criterion.Number_ExpressionItems)
+                                        foreach (RegularExpressionItem expression in criterion.Number_ExpressionItems)
                                         {
                                             string InputNumber;
                                             Match match;
 
                                             try
                                             {
-                                                Regex.Match("", replacement.Expression);
+                                                Regex.Match("", expression.Expression);
                                             }
                                             catch (System.Exception ex)
                                             {
-                                                LogEngine.LogFormat("Error: The number expression pattern '{0}' is invalid.", replacement.Expression);
+                                                LogEngine.LogFormat("Error: The number expression pattern '{0}' is invalid.", expression.Expression);
                                                 LogEngine.LogFormat("Error: {0}", ex.Message);
                                                 continue;
                                             }
 
                                             InputNumber = line.Content[NumberColumn];
 
-                                            Regex rxx = new Regex(replacement.Expression, RegexOptions.Compiled);
+                                            Regex rxx = new Regex(expression.Expression, RegexOptions.Compiled);
                                             match = rxx.Match(InputNumber);
                                             if (match.Success)
                                             {
                                                 // A matching number pattern with an empty replacement
                                                 // writes nothing for that row. It is only logged.
-                                                if (replacement.Replacement != "")
+                                                if (expression.Replacement != "")
                                                 {
-                                                    string Replacement = match.Result(RegularExpressionItem.MakePriroza(replacement.Replacement));
+                                                    string Replacement = match.Result(RegularExpressionItem.MakePriroza(expression.Replacement));
 
                                                     LogEngine.LogFormat("Regex Replacement '{0}' ==> Writing '{1}'", InputNumber, Replacement);
                                                     streamwriter.WriteLine(Replacement);
                                                 }
                                                 else
                                                 {
-                                                    LogEngine.LogFormat("Error: The number expression pattern '{0}' is valid but the replacement pattern is empty.", replacement.Expression);
+                                                    LogEngine.LogFormat("Error: The number expression pattern '{0}' is valid but the replacement pattern is empty.", expression.Expression);
                                                 }
                                             }
                                         }
@@ -287,37 +287,37 @@ namespace BrareMex.DirectoryService.Configuration
                             {
                                 if (criterion.Number_RegularExpressionEnabled)
                                 {
-                                    foreach (RegularExpressionItem replacement in criterion.Number_ExpressionItems)
+                                    foreach (RegularExpressionItem expression in criterion.Number_ExpressionItems)
                                     {
                                         string InputNumber;
                                         Match match;
 
                                         try
                                         {
-                                            Regex.Match("", replacement.Expression);
+                                            Regex.Match("", expression.Expression);
                                         }
                                         catch (System.Exception ex)
                                         {
-                                            LogEngine.LogFormat("Error: The number expression pattern '{0}' is invalid.", replacement.Expression);
+                                            LogEngine.LogFormat("Error: The number expression pattern '{0}' is invalid.", expression.Expression);
                                             LogEngine.LogFormat("Error: {0}", ex.Message);
                                             continue;
                                         }
                                         InputNumber = line.Content[NumberColumn];
 
-                                        Regex rx = new Regex(replacement.Expression, RegexOptions.Compiled);
+                                        Regex rx = new Regex(expression.Expression, RegexOptions.Compiled);
                                         match = rx.Match(InputNumber);
                                         if (match.Success)
                                         {
-                                            if (replacement.Replacement != "")
+                                            if (expression.Replacement != "")
                                             {
-                                                string Replacement = match.Result(RegularExpressionItem.MakePriroza(replacement.Replacement));
+                                                string Replacement = match.Result(RegularExpressionItem.MakePriroza(expression.Replacement));
 
                                                 LogEngine.LogFormat("Regex Replacement '{0}' ==> Writing '{1}'", InputNumber, Replacement);
                                                 streamwriter.WriteLine(Replacement);
                                             }
                                             else
                                             {
-                                                LogEngine.LogFormat("Error: The number expression pattern '{0}' is valid but the replacement pattern is empty.", replacement.Expression);
+                                                LogEngine.LogFormat("Error: The number expression pattern '{0}' is valid but the replacement pattern is empty.", expression.Expression);
                                             }
                                         }
                                     }
@@ -677,11 +677,11 @@ namespace BrareMex.DirectoryService.Configuration
                 return Result;
             }
 
-            CSVListItemConfigCollection ayncc = new CSVListItemConfigCollection(plugin.XmlData);
+            CSVListItemConfigCollection configurations = new CSVListItemConfigCollection(plugin.XmlData);
 
             CSVExecutionJobList queue = new CSVExecutionJobList();
 
-            foreach (CSVListItemConfig cc in ayncc)
+            foreach (CSVListItemConfig cc in configurations)
             {
                 CSVExecutionJob newjob = new CSVExecutionJob();
                 newjob.CSVConfiguration = cc;

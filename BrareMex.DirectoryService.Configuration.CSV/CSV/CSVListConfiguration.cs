@@ -386,16 +386,16 @@ namespace BrareMex.DirectoryService.Configuration.CSV
         /// </summary>
         private void OnAddFilterCriterion(object sender, EventArgs e)
         {
-            CSVItemConfiguration configs = new CSVItemConfiguration(CSVListConfigurationType.CSVListConfigurationTypeCreate, m_source_dir.Text);
+            CSVItemConfiguration dialog = new CSVItemConfiguration(CSVListConfigurationType.CSVListConfigurationTypeCreate, m_source_dir.Text);
 
-            if (configs.ShowDialog() == DialogResult.OK)
+            if (dialog.ShowDialog() == DialogResult.OK)
             {
-                m_filter_list.Items.Add(new CSVFilterCriterionListViewItem(configs.Content));
+                m_filter_list.Items.Add(new CSVFilterCriterionListViewItem(dialog.Content));
                 OnSelectedFilterChange(sender, e);
                 SetModified();
             }
             // ShowDialog leaves the closed dialog undisposed, and with it its icon list.
-            configs.Dispose();
+            dialog.Dispose();
         }
 
         private void OnCriterionDblClick(object sender, EventArgs e)
@@ -409,15 +409,15 @@ namespace BrareMex.DirectoryService.Configuration.CSV
                 return;
 
             CSVFilterCriterionListViewItem selectedItem = (CSVFilterCriterionListViewItem)m_filter_list.SelectedItems[0];
-            CSVItemConfiguration configs = new CSVItemConfiguration(CSVListConfigurationType.CSVListConfigurationTypeEdit, m_source_dir.Text);
-            configs.Content = selectedItem.Content;
+            CSVItemConfiguration dialog = new CSVItemConfiguration(CSVListConfigurationType.CSVListConfigurationTypeEdit, m_source_dir.Text);
+            dialog.Content = selectedItem.Content;
 
-            if (configs.ShowDialog() == DialogResult.OK)
+            if (dialog.ShowDialog() == DialogResult.OK)
             {
-                selectedItem.Content = configs.Content;
+                selectedItem.Content = dialog.Content;
                 SetModified();
             }
-            configs.Dispose();
+            dialog.Dispose();
         }
 
         private void OnDeleteFilterCriterion(object sender, EventArgs e)
