@@ -117,13 +117,12 @@ namespace BrareMex.DirectoryService.Configuration.MSAD
         {
             IntPtr ld = IntPtr.Zero;
             bool flag = false;
-            // 0x185 is 389, the standard LDAP port. 0x486 is LDAP_AUTH_NEGOTIATE, and with a null
-            // DN and credentials it binds as the current Windows user, not with
-            // m_Username/m_Password.
-            ld = ldap_open(Server, 0x185);
+            // LDAP_PORT is 389, the standard LDAP port. LDAP_AUTH_NEGOTIATE with a null DN and
+            // credentials binds as the current Windows user, not with m_Username/m_Password.
+            ld = ldap_open(Server, LDAP_PORT);
             // The filter is checked only if the bind returned 0 (LDAP_SUCCESS). An unreachable
             // server or a failed bind therefore reports false, the same as bad filter syntax.
-            if ((ldap_bind_s(ld, null, null, 0x486) == 0) && (ldap_check_filter(ld, Filter) == 0))
+            if ((ldap_bind_s(ld, null, null, (uint)MsadLdapMethod.LDAP_AUTH_NEGOTIATE) == 0) && (ldap_check_filter(ld, Filter) == 0))
             {
                 flag = true;
             }
@@ -354,13 +353,13 @@ namespace BrareMex.DirectoryService.Configuration.MSAD
             this.SetModified();
             if (sender == this.m_objectclass_default)
             {
-                this.m_objectclass.Text = "contact, user";
+                this.m_objectclass.Text = MSADFilterCriterion.DEFAULT_CLASSES;
             }
             else if (sender == this.m_attributes_default)
             {
                 // This default list has no proxyAddresses, so OnAttributesChanged disables the
                 // proxy boxes. The values set here are still stored by Content.
-                this.m_attributes.Text = "msRTCSIP-Line, msRTCSIP-PrivateLine";
+                this.m_attributes.Text = MSADFilterCriterion.DEFAULT_ATTRIBUTES;
                 this.m_proxy_fax.Checked = false;
                 this.m_proxy_sms.Checked = false;
                 this.m_proxy_vox.Checked = false;

@@ -77,8 +77,7 @@ namespace BrareMex.DirectoryService.Configuration.MSAD
         private int m_col;
 
         /// <summary>
-        /// Win32 header-control values. The handlers also pass the literal numbers 4, 4127, 4619,
-        /// 4620, 1024 and 512, so editing these constants alone changes nothing.
+        /// Win32 header-control values.
         /// </summary>
         private const int HDI_FORMAT = 4;
 
@@ -265,7 +264,7 @@ namespace BrareMex.DirectoryService.Configuration.MSAD
             m_col = e.Column;
             // LVM_GETHEADER returns the handle of the list's header control, the target of the
             // HDM_* calls below.
-            IntPtr m_colIntPtr = SendMessage(m_ads_list.Handle, 4127u, IntPtr.Zero, IntPtr.Zero);
+            IntPtr m_colIntPtr = SendMessage(m_ads_list.Handle, LVM_GETHEADER, IntPtr.Zero, IntPtr.Zero);
             IntPtr intPtr = new IntPtr(m_col);
             IntPtr intPtr2 = new IntPtr(col);
             // Clicking the sorted column toggles the order. Clicking a new column starts
@@ -291,29 +290,29 @@ namespace BrareMex.DirectoryService.Configuration.MSAD
                 // Mask 4 (HDI_FORMAT) limits get and set to fmt. The arrow bits are cleared from
                 // the previously marked column while its other format bits are kept.
                 HDITEM hDITEM = default(HDITEM);
-                hDITEM.mask = 4;
-                SendMessageITEM(m_colIntPtr, 4619, intPtr2, ref hDITEM);
+                hDITEM.mask = HDI_FORMAT;
+                SendMessageITEM(m_colIntPtr, HDM_GETITEM, intPtr2, ref hDITEM);
                 hDITEM.fmt &= ~(HDF_SORTUP | HDF_SORTDOWN);
-                SendMessageITEM(m_colIntPtr, 4620, intPtr2, ref hDITEM);
+                SendMessageITEM(m_colIntPtr, HDM_SETITEM, intPtr2, ref hDITEM);
             }
             // Reads the current format before editing so that only the sort-arrow bits change on
             // the clicked column.
             HDITEM hDITEM2 = default(HDITEM);
-            hDITEM2.mask = 4;
-            SendMessageITEM(m_colIntPtr, 4619, intPtr, ref hDITEM2);
+            hDITEM2.mask = HDI_FORMAT;
+            SendMessageITEM(m_colIntPtr, HDM_GETITEM, intPtr, ref hDITEM2);
             if (m_lvwColumnSorter.Order == SortOrder.Ascending)
             {
                 hDITEM2.fmt &= ~HDF_SORTDOWN;
                 // 1024 is HDF_SORTUP and 512 is HDF_SORTDOWN. The opposite bit is cleared first so
                 // only one arrow shows.
-                hDITEM2.fmt |= 1024;
+                hDITEM2.fmt |= HDF_SORTUP;
             }
             else
             {
                 hDITEM2.fmt &= ~HDF_SORTUP;
-                hDITEM2.fmt |= 512;
+                hDITEM2.fmt |= HDF_SORTDOWN;
             }
-            SendMessageITEM(m_colIntPtr, 4620, intPtr, ref hDITEM2);
+            SendMessageITEM(m_colIntPtr, HDM_SETITEM, intPtr, ref hDITEM2);
             m_col = e.Column;
             // Reassigned before Sort so the list uses the updated column and order.
             m_ads_list.ListViewItemSorter = m_lvwColumnSorter;

@@ -495,7 +495,7 @@ namespace BrareMex.DirectoryService.Configuration
             ConfigPluginItem plugin = ConfigurationMain.GetPluginItem(SourceMSAD.PLUGIN_NAME_MSAD);
             if (plugin == null)
             {
-                Result.ErrorCode = 0x80004005u;
+                Result.ErrorCode = JobExecutionInfo.E_FAIL;
                 Result.ErrorTextFormat("There is no configuration for plugin type {0} available.", SourceMSAD.PLUGIN_NAME_MSAD);
                 return Result;
             }
@@ -542,13 +542,13 @@ namespace BrareMex.DirectoryService.Configuration
                     else
                     {
                         JobLogEngine.LogFormat("Error: LST transfer for '{0}' reported errors.", ej.MSADConfiguration.ConfigName);
-                        Result.ErrorCode = 0x80004005u;
+                        Result.ErrorCode = JobExecutionInfo.E_FAIL;
                         Result.ErrorTextFormat("Error: LST transfer for '{0}' reported errors.", ej.MSADConfiguration.ConfigName);
                     }
                 }
                 else
                 {
-                    Result.ErrorCode = 0x80004005u;
+                    Result.ErrorCode = JobExecutionInfo.E_FAIL;
                     Result.ErrorTextFormat("Error: List creation for '{0}' reported errors.", ej.MSADConfiguration.ConfigName);
                 }
             }
