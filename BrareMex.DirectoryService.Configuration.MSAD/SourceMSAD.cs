@@ -167,8 +167,7 @@ namespace BrareMex.DirectoryService.Configuration.MSAD
             }
             foreach (MSADListItemConfig current in new MSADListItemConfigCollection(pluginItem.XmlData))
             {
-                MSADListItem value = new MSADListItem(current);
-                m_ads_list.Items.Add(value);
+                m_ads_list.Items.Add(new MSADListItem(current));
             }
         }
 
@@ -183,12 +182,12 @@ namespace BrareMex.DirectoryService.Configuration.MSAD
             ConfigPluginItem pluginItem = mainConfigurationData.GetPluginItem(PLUGIN_NAME_MSAD);
             if (pluginItem != null)
             {
-                MSADListItemConfigCollection mSADListItemConfigCollection = new MSADListItemConfigCollection();
+                MSADListItemConfigCollection collection = new MSADListItemConfigCollection();
                 foreach (MSADListItem item in m_ads_list.Items)
                 {
-                    mSADListItemConfigCollection.Add(item.Content);
+                    collection.Add(item.Content);
                 }
-                pluginItem.XmlData = mSADListItemConfigCollection.GetXmlData();
+                pluginItem.XmlData = collection.GetXmlData();
                 mainConfigurationData.Save();
             }
         }
@@ -220,7 +219,6 @@ namespace BrareMex.DirectoryService.Configuration.MSAD
 
         private void OnMouseClick(object sender, MouseEventArgs e)
         {
-            MouseButtons button = e.Button;
         }
 
         private void UpdateMSADList(object sender, EventArgs e)
@@ -229,10 +227,10 @@ namespace BrareMex.DirectoryService.Configuration.MSAD
             {
                 // -1 means no selection. SelectedIndices[0] throws on an empty selection, which
                 // the catch turns into a log line.
-                int num = -1;
+                int selectedIndex = -1;
                 try
                 {
-                    num = m_ads_list.SelectedIndices[0];
+                    selectedIndex = m_ads_list.SelectedIndices[0];
                 }
                 catch
                 {
@@ -243,13 +241,13 @@ namespace BrareMex.DirectoryService.Configuration.MSAD
                 // Only when the old index is now past the end, for example after removing the last
                 // row, is the previous row selected. With 5 rows and index 4 removed, the count
                 // becomes 4 and row 3 is selected.
-                if (num >= m_ads_list.Items.Count)
+                if (selectedIndex >= m_ads_list.Items.Count)
                 {
-                    num--;
-                    if (num >= 0)
+                    selectedIndex--;
+                    if (selectedIndex >= 0)
                     {
-                        m_ads_list.Items[num].Selected = true;
-                        m_ads_list.Items[num].Focused = true;
+                        m_ads_list.Items[selectedIndex].Selected = true;
+                        m_ads_list.Items[selectedIndex].Focused = true;
                     }
                 }
             }
@@ -260,13 +258,13 @@ namespace BrareMex.DirectoryService.Configuration.MSAD
 
         private void OnColumnClick(object sender, ColumnClickEventArgs e)
         {
-            int col = m_col;
+            int oldcol = m_col;
             m_col = e.Column;
             // LVM_GETHEADER returns the handle of the list's header control, the target of the
             // HDM_* calls below.
-            IntPtr m_colIntPtr = SendMessage(m_ads_list.Handle, LVM_GETHEADER, IntPtr.Zero, IntPtr.Zero);
-            IntPtr intPtr = new IntPtr(m_col);
-            IntPtr intPtr2 = new IntPtr(col);
+            IntPtr header = SendMessage(m_ads_list.Handle, LVM_GETHEADER, IntPtr.Zero, IntPtr.Zero);
+            IntPtr column = new IntPtr(m_col);
+            IntPtr oldColumn = new IntPtr(oldcol);
             // Clicking the sorted column toggles the order. Clicking a new column starts
             // ascending.
             if (e.Column == m_lvwColumnSorter.SortColumn)
@@ -285,34 +283,34 @@ namespace BrareMex.DirectoryService.Configuration.MSAD
                 m_lvwColumnSorter.SortColumn = e.Column;
                 m_lvwColumnSorter.Order = SortOrder.Ascending;
             }
-            if (m_col != col)
+            if (m_col != oldcol)
             {
                 // Mask 4 (HDI_FORMAT) limits get and set to fmt. The arrow bits are cleared from
                 // the previously marked column while its other format bits are kept.
-                HDITEM hDITEM = default(HDITEM);
-                hDITEM.mask = HDI_FORMAT;
-                SendMessageITEM(m_colIntPtr, HDM_GETITEM, intPtr2, ref hDITEM);
-                hDITEM.fmt &= ~(HDF_SORTUP | HDF_SORTDOWN);
-                SendMessageITEM(m_colIntPtr, HDM_SETITEM, intPtr2, ref hDITEM);
+                HDITEM oldHeaderItem = default(HDITEM);
+                oldHeaderItem.mask = HDI_FORMAT;
+                SendMessageITEM(header, HDM_GETITEM, oldColumn, ref oldHeaderItem);
+                oldHeaderItem.fmt &= ~(HDF_SORTUP | HDF_SORTDOWN);
+                SendMessageITEM(header, HDM_SETITEM, oldColumn, ref oldHeaderItem);
             }
             // Reads the current format before editing so that only the sort-arrow bits change on
             // the clicked column.
-            HDITEM hDITEM2 = default(HDITEM);
-            hDITEM2.mask = HDI_FORMAT;
-            SendMessageITEM(m_colIntPtr, HDM_GETITEM, intPtr, ref hDITEM2);
+            HDITEM headerItem = default(HDITEM);
+            headerItem.mask = HDI_FORMAT;
+            SendMessageITEM(header, HDM_GETITEM, column, ref headerItem);
             if (m_lvwColumnSorter.Order == SortOrder.Ascending)
             {
-                hDITEM2.fmt &= ~HDF_SORTDOWN;
+                headerItem.fmt &= ~HDF_SORTDOWN;
                 // 1024 is HDF_SORTUP and 512 is HDF_SORTDOWN. The opposite bit is cleared first so
                 // only one arrow shows.
-                hDITEM2.fmt |= HDF_SORTUP;
+                headerItem.fmt |= HDF_SORTUP;
             }
             else
             {
-                hDITEM2.fmt &= ~HDF_SORTUP;
-                hDITEM2.fmt |= HDF_SORTDOWN;
+                headerItem.fmt &= ~HDF_SORTUP;
+                headerItem.fmt |= HDF_SORTDOWN;
             }
-            SendMessageITEM(m_colIntPtr, HDM_SETITEM, intPtr, ref hDITEM2);
+            SendMessageITEM(header, HDM_SETITEM, column, ref headerItem);
             m_col = e.Column;
             // Reassigned before Sort so the list uses the updated column and order.
             m_ads_list.ListViewItemSorter = m_lvwColumnSorter;
@@ -326,14 +324,14 @@ namespace BrareMex.DirectoryService.Configuration.MSAD
         /// </summary>
         private void OnDrawSubItem(object sender, DrawListViewSubItemEventArgs e)
         {
-            Brush brush = new SolidBrush(Color.White);
-            Brush brush2 = new SolidBrush(m_ads_list.ForeColor);
-            Brush foreBrush = brush2;
+            Brush whiteBrush = new SolidBrush(Color.White);
+            Brush textBrush = new SolidBrush(m_ads_list.ForeColor);
+            Brush foreBrush = textBrush;
             if (e.ColumnIndex == 0)
             {
                 if (e.Item.Selected)
                 {
-                    brush2 = brush;
+                    textBrush = whiteBrush;
                     Rectangle bounds = e.Bounds;
                     // The highlight starts after the icon, leaving the icon area unfilled.
                     bounds.X += m_ilist.Images[e.Item.ImageIndex].Width;
@@ -343,8 +341,8 @@ namespace BrareMex.DirectoryService.Configuration.MSAD
                     Image im = m_ilist.Images[e.Item.ImageIndex];
                     int width = im.Width;
                     int height = im.Height;
-                    Rectangle bounds2 = e.Bounds;
-                    bounds2.Width = im.Width;
+                    Rectangle iconBounds = e.Bounds;
+                    iconBounds.Width = im.Width;
                     // Tints the selected icon. Each of R, G, B gains 0.2 after scaling R and G by
                     // 0.8 and B by 2, so a grey of 100 becomes about (131, 131, 251).
                     ColorMatrix newColorMatrix = new ColorMatrix(new float[5][]
@@ -356,7 +354,7 @@ namespace BrareMex.DirectoryService.Configuration.MSAD
                     new float[5] { 0.2f, 0.2f, 0.2f, 0f, 1f }
                     });
                     imageAttrs.SetColorMatrix(newColorMatrix, ColorMatrixFlag.Default, ColorAdjustType.Bitmap);
-                    e.Graphics.DrawImage(im, bounds2, 0f, 0f, width, height, GraphicsUnit.Pixel, imageAttrs);
+                    e.Graphics.DrawImage(im, iconBounds, 0f, 0f, width, height, GraphicsUnit.Pixel, imageAttrs);
                     imageAttrs.Dispose();
                 }
                 else
@@ -366,40 +364,38 @@ namespace BrareMex.DirectoryService.Configuration.MSAD
                 // Text sits 2 px down. In column 0 it starts icon width + 5 px in, and its box is
                 // the column width minus the icon width minus 2. A 200 px column with a 16 px icon
                 // gives 182.
-                int num = 2;
+                int padding = 2;
                 StringFormat format = new StringFormat(StringFormatFlags.LineLimit);
                 format.Trimming = StringTrimming.EllipsisCharacter;
                 Point location = e.Bounds.Location;
                 location.X += m_ilist.Images[e.Item.ImageIndex].Width + 5;
-                location.Y += num;
-                PointF layoutRectangle = location;
+                location.Y += padding;
                 // Width comes from the column header, not e.Bounds, so the ellipsis trimming
                 // follows the current column width.
-                float width2 = (float)m_ads_list.Columns[e.ColumnIndex].Width - (float)m_ilist.Images[e.Item.ImageIndex].Width - (float)num;
-                RectangleF layoutRectangle2 = new RectangleF(layoutRectangle, new SizeF(width2, e.Bounds.Height));
-                e.Graphics.DrawString(e.SubItem.Text, m_ads_list.Font, brush2, layoutRectangle2, format);
+                float textWidth = m_ads_list.Columns[e.ColumnIndex].Width - m_ilist.Images[e.Item.ImageIndex].Width - padding;
+                RectangleF textBounds = new RectangleF(location, new SizeF(textWidth, e.Bounds.Height));
+                e.Graphics.DrawString(e.SubItem.Text, m_ads_list.Font, textBrush, textBounds, format);
                 format.Dispose();
             }
             else
             {
                 if (e.Item.Selected)
                 {
-                    brush2 = brush;
+                    textBrush = whiteBrush;
                     e.Graphics.FillRectangle(SystemBrushes.Highlight, e.Bounds);
                 }
-                int num2 = 2;
-                StringFormat format2 = new StringFormat(StringFormatFlags.LineLimit);
-                format2.Trimming = StringTrimming.EllipsisCharacter;
-                Point location2 = e.Bounds.Location;
-                location2.Y += num2;
-                location2.X += num2;
-                PointF layoutRectangle3 = location2;
-                float width3 = (float)m_ads_list.Columns[e.ColumnIndex].Width - (float)num2;
-                RectangleF layoutRectangle4 = new RectangleF(layoutRectangle3, new SizeF(width3, e.Bounds.Height));
-                e.Graphics.DrawString(e.SubItem.Text, m_ads_list.Font, brush2, layoutRectangle4, format2);
-                format2.Dispose();
+                int padding = 2;
+                StringFormat format = new StringFormat(StringFormatFlags.LineLimit);
+                format.Trimming = StringTrimming.EllipsisCharacter;
+                Point location = e.Bounds.Location;
+                location.Y += padding;
+                location.X += padding;
+                float textWidth = m_ads_list.Columns[e.ColumnIndex].Width - padding;
+                RectangleF textBounds = new RectangleF(location, new SizeF(textWidth, e.Bounds.Height));
+                e.Graphics.DrawString(e.SubItem.Text, m_ads_list.Font, textBrush, textBounds, format);
+                format.Dispose();
             }
-            brush.Dispose();
+            whiteBrush.Dispose();
             foreBrush.Dispose();
         }
 
@@ -452,8 +448,8 @@ namespace BrareMex.DirectoryService.Configuration.MSAD
             {
                 // Throws when nothing is selected, and the catch then ignores the action. Only the
                 // first selected row is edited, looked up by Guid.
-                MSADListItem mSADListItem = (MSADListItem)m_ads_list.SelectedItems[0];
-                new ADListConfiguration(MSADListConfigurationType.MSADListConfigurationTypeEdit, mSADListItem.Content.Guid).ShowDialog();
+                MSADListItem item = (MSADListItem)m_ads_list.SelectedItems[0];
+                new ADListConfiguration(MSADListConfigurationType.MSADListConfigurationTypeEdit, item.Content.Guid).ShowDialog();
                 UpdateMSADList(sender, e);
             }
             catch
@@ -470,17 +466,16 @@ namespace BrareMex.DirectoryService.Configuration.MSAD
                 MSADListItemConfig content = ((MSADListItem)m_ads_list.SelectedItems[0]).Content;
                 MainConfigurationData mainConfigurationData = new MainConfigurationData();
                 mainConfigurationData.Load();
-                new MSADListItemConfig("");
                 // Unlike fill and save, this creates the plugin entry when it is absent.
                 ConfigPluginItem configPluginItem = mainConfigurationData.CreatePluginItem(PLUGIN_NAME_MSAD);
-                MSADListItemConfigCollection mSADListItemConfigCollection = new MSADListItemConfigCollection(configPluginItem.XmlData);
-                MSADListItemConfig mSADListItemConfig = content.Clone();
+                MSADListItemConfigCollection collection = new MSADListItemConfigCollection(configPluginItem.XmlData);
+                MSADListItemConfig copy = content.Clone();
                 // Suffixes the name with the localized "copy" text in parentheses, for example
                 // "Name (Copy)".
-                mSADListItemConfig.ConfigName = content.ConfigName + string.Format(" ({0})", GetResourceString("ids_copy"));
-                mSADListItemConfigCollection.Add(mSADListItemConfig);
-                mSADListItemConfig.EncodeXml();
-                configPluginItem.XmlData = mSADListItemConfigCollection.GetXmlData();
+                copy.ConfigName = content.ConfigName + string.Format(" ({0})", GetResourceString("ids_copy"));
+                collection.Add(copy);
+                copy.EncodeXml();
+                configPluginItem.XmlData = collection.GetXmlData();
                 mainConfigurationData.Save();
                 UpdateMSADList(sender, e);
             }
