@@ -116,7 +116,7 @@ namespace BrareMex.DirectoryService.Configuration.MSAD
         private bool CheckFilterSyntax(string Server, string Filter)
         {
             IntPtr ld = IntPtr.Zero;
-            bool flag = false;
+            bool valid = false;
             // LDAP_PORT is 389, the standard LDAP port. LDAP_AUTH_NEGOTIATE with a null DN and
             // credentials binds as the current Windows user, not with m_Username/m_Password.
             ld = ldap_open(Server, LDAP_PORT);
@@ -124,10 +124,10 @@ namespace BrareMex.DirectoryService.Configuration.MSAD
             // server or a failed bind therefore reports false, the same as bad filter syntax.
             if ((ldap_bind_s(ld, null, null, (uint)MsadLdapMethod.LDAP_AUTH_NEGOTIATE) == 0) && (ldap_check_filter(ld, Filter) == 0))
             {
-                flag = true;
+                valid = true;
             }
             ldap_unbind_s(ld);
-            return flag;
+            return valid;
         }
 
         protected override void Dispose(bool disposing)
@@ -199,10 +199,10 @@ namespace BrareMex.DirectoryService.Configuration.MSAD
                 {
                     if (item.NormalizedContent.Count > 0)
                     {
-                        RegularExpressionEditorTestDataItem item2 = new RegularExpressionEditorTestDataItem();
-                        item2.OptionalDisplayname = item.ObjectName;
-                        item2.Value = item.NormalizedContent[0];
-                        data.Add(item2);
+                        RegularExpressionEditorTestDataItem testItem = new RegularExpressionEditorTestDataItem();
+                        testItem.OptionalDisplayname = item.ObjectName;
+                        testItem.Value = item.NormalizedContent[0];
+                        data.Add(testItem);
                     }
                 }
             }
@@ -782,8 +782,7 @@ namespace BrareMex.DirectoryService.Configuration.MSAD
                 // duplicates them.
                 foreach (RegularExpressionItem item in content.Selection_ExpressionItems)
                 {
-                    RegularExpressionListViewItem item2 = new RegularExpressionListViewItem(item);
-                    this.m_src_list.Items.Add(item2);
+                    this.m_src_list.Items.Add(new RegularExpressionListViewItem(item));
                 }
                 // CheckBox.Click is not raised when Checked is set in code, so the regex table's
                 // enabled state has to be synced by hand here.

@@ -138,35 +138,35 @@ namespace BrareMex.DirectoryService.Configuration.MSAD
 			string server = (m_dc != "") ? m_dc + "/" : "";
 			string username = (m_username != "") ? m_username : null;
 			string password = (m_username != "") ? m_password : null;
-			System.DirectoryServices.DirectoryEntry r = new System.DirectoryServices.DirectoryEntry("LDAP://" + server + "rootdse", username, password);
+			System.DirectoryServices.DirectoryEntry rootDse = new System.DirectoryServices.DirectoryEntry("LDAP://" + server + "rootdse", username, password);
 
 			if ((ADItemSelectionMode)e.Argument == ADItemSelectionMode.ADItemSelectionObjectClass)
 			{
 				// Directory class...
-				string scheme = (string)r.Properties["schemaNamingContext"].Value;
-				System.DirectoryServices.DirectorySearcher search = new System.DirectoryServices.DirectorySearcher(new System.DirectoryServices.DirectoryEntry("LDAP://" + server + scheme, username, password), "(objectClass=classSchema)");
+				string schema = (string)rootDse.Properties["schemaNamingContext"].Value;
+				System.DirectoryServices.DirectorySearcher search = new System.DirectoryServices.DirectorySearcher(new System.DirectoryServices.DirectoryEntry("LDAP://" + server + schema, username, password), "(objectClass=classSchema)");
 				search.PropertiesToLoad.Add("lDAPDisplayName");
-				System.DirectoryServices.SearchResultCollection r2 = null;
+				System.DirectoryServices.SearchResultCollection results = null;
 				ProgressParam p = new ProgressParam();
 
 				try
 				{
-					r2 = search.FindAll();
+					results = search.FindAll();
 
-					p.Max = r2.Count;
+					p.Max = results.Count;
 					p.Min = 0;
 					p.Name = "";
 					// The percentage is used as a message code: 0 sets up the progress bar with
 					// the total count, 1 adds one name.
 					worker.ReportProgress(0, p);
 
-					foreach (System.DirectoryServices.SearchResult r3 in r2)
+					foreach (System.DirectoryServices.SearchResult result in results)
 					{
-						string dispname = (string)r3.GetDirectoryEntry().Properties["lDAPDisplayName"].Value;
+						string dispname = (string)result.GetDirectoryEntry().Properties["lDAPDisplayName"].Value;
 						// A fresh object per report is needed because the UI thread reads it
 						// later; reusing one would let the worker overwrite Name first.
 						p = new ProgressParam();
-						p.Max = r2.Count;
+						p.Max = results.Count;
 						p.Min = 0;
 						p.Name = dispname;
 						worker.ReportProgress(1, p);
@@ -184,29 +184,29 @@ namespace BrareMex.DirectoryService.Configuration.MSAD
 			}
 			else if ((ADItemSelectionMode)e.Argument == ADItemSelectionMode.ADItemSelectionAttribute)
 			{
-				string scheme = (string)r.Properties["schemaNamingContext"].Value;
+				string schema = (string)rootDse.Properties["schemaNamingContext"].Value;
 				// Only attributes with one of these six syntaxes are offered.
-				System.DirectoryServices.DirectorySearcher search = new System.DirectoryServices.DirectorySearcher(new System.DirectoryServices.DirectoryEntry("LDAP://" + server + scheme, username, password), "(&(objectClass=attributeSchema)(|(attributeSyntax=2.5.5.1)(attributeSyntax=2.5.5.3)(attributeSyntax=2.5.5.4)(attributeSyntax=2.5.5.5)(attributeSyntax=2.5.5.6)(attributeSyntax=2.5.5.12)))");
+				System.DirectoryServices.DirectorySearcher search = new System.DirectoryServices.DirectorySearcher(new System.DirectoryServices.DirectoryEntry("LDAP://" + server + schema, username, password), "(&(objectClass=attributeSchema)(|(attributeSyntax=2.5.5.1)(attributeSyntax=2.5.5.3)(attributeSyntax=2.5.5.4)(attributeSyntax=2.5.5.5)(attributeSyntax=2.5.5.6)(attributeSyntax=2.5.5.12)))");
 				search.PropertiesToLoad.Add("lDAPDisplayName");
 				// Paging lets the search return more results than a single server page.
 				search.PageSize = 150;
-				System.DirectoryServices.SearchResultCollection r2 = null;
+				System.DirectoryServices.SearchResultCollection results = null;
 				ProgressParam p = new ProgressParam();
 
 				try
 				{
-					r2 = search.FindAll();
+					results = search.FindAll();
 
-					p.Max = r2.Count;
+					p.Max = results.Count;
 					p.Min = 0;
 					p.Name = "";
 					worker.ReportProgress(0, p);
 
-					foreach (System.DirectoryServices.SearchResult r3 in r2)
+					foreach (System.DirectoryServices.SearchResult result in results)
 					{
-						string dispname = (string)r3.GetDirectoryEntry().Properties["lDAPDisplayName"].Value;
+						string dispname = (string)result.GetDirectoryEntry().Properties["lDAPDisplayName"].Value;
 						p = new ProgressParam();
-						p.Max = r2.Count;
+						p.Max = results.Count;
 						p.Min = 0;
 						p.Name = dispname;
 						worker.ReportProgress(1, p);
