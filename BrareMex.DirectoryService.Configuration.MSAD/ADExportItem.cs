@@ -415,7 +415,7 @@ namespace BrareMex.DirectoryService.Configuration.MSAD
         public ADExportItem this[int index]
         {
             get { return (ADExportItem)this.List[index]; }
-            set { List[index] = (ADExportItem)value; }
+            set { List[index] = value; }
         }
 
         public int Add(ADExportItem item) => List.Add(item);

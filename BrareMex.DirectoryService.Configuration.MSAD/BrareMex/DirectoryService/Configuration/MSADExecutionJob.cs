@@ -32,7 +32,7 @@ namespace BrareMex.DirectoryService.Configuration
         public MSADExecutionJob this[int index]
         {
             get { return (MSADExecutionJob)this.List[index]; }
-            set { List[index] = (MSADExecutionJob)value; }
+            set { List[index] = value; }
         }
 
         public int Add(MSADExecutionJob item) => List.Add(item);
