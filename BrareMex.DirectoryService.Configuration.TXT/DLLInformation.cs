@@ -581,7 +581,7 @@ namespace BrareMex.DirectoryService.Configuration {
             // Without a plugin entry nothing runs, and the error code and text are returned at
             // once.
             if (PlginCfg == null) {
-                overallResults.ErrorCode = 0x80004005u;
+                overallResults.ErrorCode = JobExecutionInfo.E_FAIL;
                 overallResults.ErrorTextFormat("There is no configuration for plugin type {0} available.", Configuration.TXT.SourceTXT.PLUGIN_NAME_TXT);
                 return overallResults;
             }
@@ -646,12 +646,12 @@ namespace BrareMex.DirectoryService.Configuration {
                         log.LogFormat("LST Transfer for configuration: '{0}' successfully processed.", tJob.TXTConfiguration.ConfigName);
                     } else {
                         log.LogFormat("Error: LST transfer for '{0}' reported errors.", tJob.TXTConfiguration.ConfigName);
-                        overallResults.ErrorCode = 0x80004005u;
+                        overallResults.ErrorCode = JobExecutionInfo.E_FAIL;
                         overallResults.ErrorTextFormat("Error: LST transfer for '{0}' reported errors.", tJob.TXTConfiguration.ConfigName);
                     }
 
                 } else {
-                    overallResults.ErrorCode = 0x80004005u;
+                    overallResults.ErrorCode = JobExecutionInfo.E_FAIL;
                     overallResults.ErrorTextFormat("Error: List creation for '{0}' reported errors.", SourceTXT.PLUGIN_NAME_TXT);
                 }
 
