@@ -12,7 +12,7 @@ namespace BrareMex.DirectoryService.Configuration.TXT
 		/// <summary>
 		/// Read/Write indexed accesss to this collection
 		/// </summary>
-		public new TXTFilterCriterion this[int index]
+		public TXTFilterCriterion this[int index]
 		{
 			// The cast throws InvalidCastException if the list holds anything other than a
 			// TXTFilterCriterion.

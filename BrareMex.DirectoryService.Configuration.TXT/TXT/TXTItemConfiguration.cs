@@ -93,7 +93,7 @@ namespace BrareMex.DirectoryService.Configuration.TXT
 			}
 			set
 			{
-				TXTFilterCriterion _input		= (TXTFilterCriterion)value;
+				TXTFilterCriterion _input		= value;
 
 				m_src_regexp_1.Checked				= _input.Selection_RegularExpressionEnabled;
 				m_textmatch.Text					= _input.Selection_SimpleTextMatch;

@@ -122,9 +122,9 @@ namespace BrareMex.DirectoryService.Configuration.TXT
             {
                 AddSchedulePlan(id);
             }
-            foreach (object searchcriterion in ItemReference.SearchCriteria)
+            foreach (TXTFilterCriterion searchcriterion in ItemReference.SearchCriteria)
             {
-                CSVFilterCriterionListViewItem item = new CSVFilterCriterionListViewItem((TXTFilterCriterion)searchcriterion);
+                CSVFilterCriterionListViewItem item = new CSVFilterCriterionListViewItem(searchcriterion);
                 m_filter_list.Items.Add(item);
             }
         }

@@ -48,12 +48,12 @@ namespace BrareMex.DirectoryService.Configuration.TXT
 				return ((TXTListItemConfig)(base.List[index]));
 			}
 			set {
-				base.List[index] = (TXTListItemConfig)value;
+				base.List[index] = value;
 			}
 		}
 
 		public int Add(TXTListItemConfig item) {
-			return base.List.Add((object)item);
+			return base.List.Add(item);
 		}
 
 		public int IndexOf(TXTListItemConfig item) {
@@ -61,7 +61,7 @@ namespace BrareMex.DirectoryService.Configuration.TXT
 		}
 
 		public void Insert(int index, TXTListItemConfig item) {
-			base.List.Insert(index, (object)item);
+			base.List.Insert(index, item);
 		}
 
 		public void Remove(TXTListItemConfig item) {
