@@ -356,12 +356,11 @@ namespace BrareMex.DirectoryService.Configuration.TXT
         /// <param name="e">eventargs</param>
         private void OnChangeOption(object sender, EventArgs e)
         {
-            bool state;
             // Every control in the chain takes the checkbox value, so the open button is enabled
             // whenever backup is on. CheckDirButtons then narrows that by whether the path is
             // empty, so it must run after these lines.
-            m_lst_dir.Enabled = m_open_backup_dir.Enabled = m_browse_backup.Enabled = state = m_backup_lst.Checked;
-            m_logfile_dir.Enabled = m_open_log_dir.Enabled = m_browse_log.Enabled = state = m_enable_log.Checked;
+            m_lst_dir.Enabled = m_open_backup_dir.Enabled = m_browse_backup.Enabled = m_backup_lst.Checked;
+            m_logfile_dir.Enabled = m_open_log_dir.Enabled = m_browse_log.Enabled = m_enable_log.Checked;
 
             CheckDirButtons();
             SetModified();
@@ -447,8 +446,6 @@ namespace BrareMex.DirectoryService.Configuration.TXT
 
             MainConfigurationData mcdata = new MainConfigurationData();
             mcdata.Load();
-
-            TXTListItemConfig config = new TXTListItemConfig("");
 
             ConfigPluginItem pluginitem = mcdata.CreatePluginItem(SourceTXT.PLUGIN_NAME_TXT);
 

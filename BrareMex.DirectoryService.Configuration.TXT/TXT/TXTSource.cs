@@ -409,8 +409,6 @@ namespace BrareMex.DirectoryService.Configuration.TXT
 				MainConfigurationData cfg_local = new MainConfigurationData();
 				cfg_local.Load();
 
-				TXTListItemConfig tmpcfg = new TXTListItemConfig("");
-
 				ConfigPluginItem citem = cfg_local.CreatePluginItem(PLUGIN_NAME_TXT);
 
 				TXTListItemConfigCollection cfg = new TXTListItemConfigCollection(citem.XmlData);
