@@ -80,16 +80,16 @@ namespace BrareMex.DirectoryService.Configuration.TXT
 		{
 			get
 			{
-				TXTFilterCriterion m_return = new TXTFilterCriterion();
+				TXTFilterCriterion criterion = new TXTFilterCriterion();
 				
-				m_return.Selection_RegularExpressionEnabled = m_src_regexp_1.Checked;
-				m_return.Selection_SimpleTextMatch = m_textmatch.Text;
+				criterion.Selection_RegularExpressionEnabled = m_src_regexp_1.Checked;
+				criterion.Selection_SimpleTextMatch = m_textmatch.Text;
 				// Rows are read top to bottom, so the order shown in the list is the order of the
 				// expression list that is stored.
 				foreach (RegularExpressionListViewItem item in m_src_list.Items)
-					m_return.Selection_ExpressionItems.Add(item.Content);
+					criterion.Selection_ExpressionItems.Add(item.Content);
 
-				return m_return;
+				return criterion;
 			}
 			set
 			{
@@ -209,17 +209,17 @@ namespace BrareMex.DirectoryService.Configuration.TXT
 		{
 			// The editor receives up to 100 sample rows for testing, and EnableReplacement(true)
 			// lets it return a replacement with each expression.
-			RegularExpressionEditor m_editor = new RegularExpressionEditor(GetTestDataForSearch());
-            m_editor.EnableReplacement(true);
+			RegularExpressionEditor editor = new RegularExpressionEditor(GetTestDataForSearch());
+            editor.EnableReplacement(true);
 
-            if (m_editor.ShowDialog() == DialogResult.OK)
+            if (editor.ShowDialog() == DialogResult.OK)
 			{
-				RegularExpressionListViewItem item = new RegularExpressionListViewItem(m_editor.Content);
+				RegularExpressionListViewItem item = new RegularExpressionListViewItem(editor.Content);
 
 				m_src_list.Items.Add(item);
 				SetModified();
 			}
-			m_editor.Dispose();
+			editor.Dispose();
 
 			// This runs whether or not the editor was confirmed, so the buttons are refreshed
 			// either way.
@@ -248,17 +248,17 @@ namespace BrareMex.DirectoryService.Configuration.TXT
 				// SelectedItems[0] throws when nothing is selected, and the empty catch makes the
 				// call a no-op.
 				RegularExpressionListViewItem item = (RegularExpressionListViewItem)m_src_list.SelectedItems[0];
-				RegularExpressionEditor m_editor = new RegularExpressionEditor(GetTestDataForSearch());
-                m_editor.EnableReplacement(true);
+				RegularExpressionEditor editor = new RegularExpressionEditor(GetTestDataForSearch());
+                editor.EnableReplacement(true);
 
-                m_editor.Content = item.Content;
-				if (m_editor.ShowDialog() == DialogResult.OK)
+                editor.Content = item.Content;
+				if (editor.ShowDialog() == DialogResult.OK)
 				{
-					item.Content = m_editor.Content;
+					item.Content = editor.Content;
 
 					SetModified();
 				}
-				m_editor.Dispose();
+				editor.Dispose();
 			}
 			catch
 			{

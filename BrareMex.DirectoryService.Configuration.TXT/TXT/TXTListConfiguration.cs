@@ -537,7 +537,7 @@ namespace BrareMex.DirectoryService.Configuration.TXT
             m_col = e.Column;
             // This gets the handle of the list view's header control. The header items carry the
             // sort arrows drawn on each column.
-            IntPtr iptr = SendMessage(m_schedule_list.Handle, LVM_GETHEADER, IntPtr.Zero, IntPtr.Zero);
+            IntPtr header = SendMessage(m_schedule_list.Handle, LVM_GETHEADER, IntPtr.Zero, IntPtr.Zero);
             IntPtr colptr = new IntPtr(m_col);
             IntPtr oldptr = new IntPtr(oldcol);
             if (e.Column == m_lvwColumnSorter.SortColumn)
@@ -565,13 +565,13 @@ namespace BrareMex.DirectoryService.Configuration.TXT
                 // With only HDI_FORMAT in the mask, the get and set round trip reads and writes
                 // fmt alone. Any other format bits are kept.
                 colo.mask = HDI_FORMAT;
-                SendMessageITEM(iptr, HDM_GETITEM, oldptr, ref colo);
+                SendMessageITEM(header, HDM_GETITEM, oldptr, ref colo);
                 colo.fmt &= ~(HDF_SORTUP | HDF_SORTDOWN);
-                SendMessageITEM(iptr, HDM_SETITEM, oldptr, ref colo);
+                SendMessageITEM(header, HDM_SETITEM, oldptr, ref colo);
             }
             HDITEM hdi = new HDITEM();
             hdi.mask = HDI_FORMAT;
-            SendMessageITEM(iptr, HDM_GETITEM, colptr, ref hdi);
+            SendMessageITEM(header, HDM_GETITEM, colptr, ref hdi);
             if (m_lvwColumnSorter.Order == SortOrder.Ascending)
             {
                 // The opposite flag is cleared first so that only one arrow shows.
@@ -583,7 +583,7 @@ namespace BrareMex.DirectoryService.Configuration.TXT
                 hdi.fmt &= ~HDF_SORTUP;
                 hdi.fmt |= HDF_SORTDOWN;
             }
-            SendMessageITEM(iptr, HDM_SETITEM, colptr, ref hdi);
+            SendMessageITEM(header, HDM_SETITEM, colptr, ref hdi);
             m_col = e.Column;
 
             // The sorter is assigned again before Sort so the new column and order take effect.
@@ -721,15 +721,15 @@ namespace BrareMex.DirectoryService.Configuration.TXT
         {
             // The source path is handed to the criterion dialog; an empty string is passed if none
             // is set.
-            TXTItemConfiguration configs = new TXTItemConfiguration(TXTListConfigurationType.TXTListConfigurationTypeAdd, m_source_dir.Text);
+            TXTItemConfiguration dialog = new TXTItemConfiguration(TXTListConfigurationType.TXTListConfigurationTypeAdd, m_source_dir.Text);
 
-            if (configs.ShowDialog() == DialogResult.OK)            
+            if (dialog.ShowDialog() == DialogResult.OK)            
             {
-                CSVFilterCriterionListViewItem item = new CSVFilterCriterionListViewItem(configs.Content);
+                CSVFilterCriterionListViewItem item = new CSVFilterCriterionListViewItem(dialog.Content);
                 m_filter_list.Items.Add(item);
                 SetModified();
             }
-            configs.Dispose();
+            dialog.Dispose();
         }
 
         /// <summary> Eventhandler while double clicking a filter criterion</summary>
@@ -750,17 +750,17 @@ namespace BrareMex.DirectoryService.Configuration.TXT
                 // With no selection this index throws, and the empty catch turns the edit into a
                 // no-op. A double-click on empty space does nothing for the same reason.
                 CSVFilterCriterionListViewItem selectedItem = (CSVFilterCriterionListViewItem)m_filter_list.SelectedItems[0];
-                TXTItemConfiguration configs = new TXTItemConfiguration(TXTListConfigurationType.TXTListConfigurationTypeEdit, m_source_dir.Text);
-                configs.Content = selectedItem.Content;
+                TXTItemConfiguration dialog = new TXTItemConfiguration(TXTListConfigurationType.TXTListConfigurationTypeEdit, m_source_dir.Text);
+                dialog.Content = selectedItem.Content;
 
-                if (configs.ShowDialog() == DialogResult.OK)            
+                if (dialog.ShowDialog() == DialogResult.OK)            
                 {
                     // The edited content replaces the content of the existing list item, so its
                     // position in the list is kept.
-                    selectedItem.Content = configs.Content;
+                    selectedItem.Content = dialog.Content;
                     SetModified();
                 }
-                configs.Dispose();
+                dialog.Dispose();
             }
             catch
             {
