@@ -202,14 +202,14 @@ namespace BrareMex.DirectoryService.Configuration {
                     foreach (TXTLine line in src.Content) {
 
                         // check if all expressions are valid (syntactically correct)
-                        foreach (RegularExpressionItem epi in cr.Selection_ExpressionItems) {
+                        foreach (RegularExpressionItem expression in cr.Selection_ExpressionItems) {
                             try {
                                 // Matching an empty string forces the pattern to be parsed. An
                                 // invalid pattern throws here, and only that expression is skipped
                                 // for this line.
-                                System.Text.RegularExpressions.Regex.Match("", epi.Expression);
+                                System.Text.RegularExpressions.Regex.Match("", expression.Expression);
                             } catch (Exception e) {
-                                log.LogFormat("Error: The search expression '{0}' is invalid.", epi.Expression);
+                                log.LogFormat("Error: The search expression '{0}' is invalid.", expression.Expression);
                                 log.LogFormat("Error: {0}", e.Message);
                                 // no exit operation - isolated errors are ignored.
                                 continue;
@@ -218,19 +218,19 @@ namespace BrareMex.DirectoryService.Configuration {
                             // create regex and try transformation expression
                             string content = line.Content;
                             System.Text.RegularExpressions.Regex RegExp;
-                            RegExp = new System.Text.RegularExpressions.Regex(epi.Expression, System.Text.RegularExpressions.RegexOptions.Compiled);
+                            RegExp = new System.Text.RegularExpressions.Regex(expression.Expression, System.Text.RegularExpressions.RegexOptions.Compiled);
                             System.Text.RegularExpressions.Match m = RegExp.Match(content);
                             if (m.Success) {
                                 // With an empty replacement a matching line is only logged and
                                 // nothing is written for it.
-                                if (epi.Replacement != "") {
+                                if (expression.Replacement != "") {
                                     // Result expands substitutions such as $1 against the first
                                     // match in the line only.
-                                    string modified = m.Result(RegularExpressionItem.MakePriroza(epi.Replacement));
+                                    string modified = m.Result(RegularExpressionItem.MakePriroza(expression.Replacement));
                                     log.LogFormat("Regex Replacement '{0}' ==> Writing '{1}'", content, modified);
                                     sw.WriteLine(modified);
                                 } else {
-                                    log.LogFormat("Error: The number expression pattern '{0}' is valid but the replacement pattern is empty.", epi.Expression);
+                                    log.LogFormat("Error: The number expression pattern '{0}' is valid but the replacement pattern is empty.", expression.Expression);
                                 }
                             }
 
