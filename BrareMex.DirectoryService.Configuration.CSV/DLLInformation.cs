@@ -672,7 +672,7 @@ namespace BrareMex.DirectoryService.Configuration
             {
                 // 0x80004005 is the generic COM failure code. It is set on any job error, but
                 // later jobs still run.
-                Result.ErrorCode = 0x80004005u;
+                Result.ErrorCode = JobExecutionInfo.E_FAIL;
                 Result.ErrorTextFormat("There is no configuration for plugin type {0} available.", SourceCSV.PLUGIN_NAME_CSV);
                 return Result;
             }
@@ -728,13 +728,13 @@ namespace BrareMex.DirectoryService.Configuration
                     else
                     {
                         JobLogEngine.LogFormat("Error: LST transfer for '{0}' reported errors.", ej.CSVConfiguration.ConfigName);
-                        Result.ErrorCode = 0x80004005u;
+                        Result.ErrorCode = JobExecutionInfo.E_FAIL;
                         Result.ErrorTextFormat("Error: LST transfer for '{0}' reported errors.", ej.CSVConfiguration.ConfigName);
                     }
                 }
                 else
                 {
-                    Result.ErrorCode = 0x80004005u;
+                    Result.ErrorCode = JobExecutionInfo.E_FAIL;
                     // This message names the plugin type, not the configuration that failed.
                     Result.ErrorTextFormat("Error: List creation for '{0}' reported errors.", SourceCSV.PLUGIN_NAME_CSV);
                 }
